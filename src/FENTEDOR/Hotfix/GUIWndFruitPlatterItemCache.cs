@@ -1,0 +1,70 @@
+using UnityEngine;
+using FENTEDOR.CustomUI;
+
+namespace FENTEDOR.Hotfix
+{
+    /// <summary>
+    /// Pool of fruit-platter entries, each built from a copy of the template skin.
+    /// </summary>
+    public class GUIWndFruitPlatterItemCache : _AHotfixCacheController<GUIWndFruitPlatterItem, GUIMonoSkin>
+    {
+        protected override string _warningTxt
+        {
+            get
+            {
+                return "GUIWndFruitPlatterItemCache";
+            }
+        }
+
+        public GUIWndFruitPlatterItemCache(int _minCount, int _maxCount) : base(_minCount, _maxCount)
+        {
+        }
+
+        protected override void _onInit(GUIMonoSkin _template)
+        {
+
+        }
+        protected override GUIWndFruitPlatterItem _createItem(GUIMonoSkin _template)
+        {
+            // Returns null when there is no template or the copy is not a GUIMonoSkin.
+            if (_template == null)
+            {
+                return null;
+            }
+            GUIMonoSkin newInstanzeGUIMonoSkin = GameObject.Instantiate(_template) as GUIMonoSkin;
+
+
+            if (newInstanzeGUIMonoSkin == null)
+            {
+                return null;
+            }
+            return new GUIWndFruitPlatterItem(newInstanzeGUIMonoSkin);
+        }
+        protected override void _resetItem(GUIWndFruitPlatterItem _item)
+        {
+            if (_item != null)
+            {
+                // A returned entry is hidden and detached so it leaves the list that showed it.
+                _item.hideWnd();
+
+                if (_item.rectTransform != null)
+                {
+                    _item.rectTransform.SetParent(null);
+                }
+            }
+        }
+        protected override void _discardItem(GUIWndFruitPlatterItem _item)
+        {
+            if (_item != null)
+            {
+                // The wrapper is discarded first, then its goItem game object is released.
+                _item.discard();
+                HofixCommon.releaseGameObj(_item.goItem);
+            }
+        }
+        protected override void _onPopItem(GUIWndFruitPlatterItem _item)
+        {
+
+        }
+    }
+}

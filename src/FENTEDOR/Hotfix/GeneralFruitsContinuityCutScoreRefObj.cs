@@ -1,0 +1,24 @@
+namespace FENTEDOR.Hotfix {
+	/// <summary>
+	/// One row of the "continuity_cut_score" table. It holds only an id key and a score.
+	/// </summary>
+	public class GeneralFruitsContinuityCutScoreRefObj : BasicCSVRefdata {
+		public long id;
+		public int score;
+
+		public override long _refId {
+			get { return id; }
+		}
+
+		/// <summary>
+		/// Both columns are read with the required flag.
+		/// </summary>
+		protected override void _parseFromString(string _line) {
+			id = getLong("id", true);
+			score = getInt("score", true);
+		}
+
+		static public string assetPath { get { 						return "refdata/game_refdata.unity3d"; } }
+		static public string objName { get {						return "continuity_cut_score"; } }
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using FENTEDOR;
+using System.Collections.Generic;
+using FENTEDOR.Hotfix;
+
+/// <summary>
+/// Patches the single general mount settings object. isGeneral returning true makes every line
+/// apply to that shared record.
+/// </summary>
+public class TablePatcher_mount_other : _AHotFixTablePatcherBase<MountOtherRefObj>
+{
+    public override int getOrder() {
+        return 1;
+    }
+
+    public override string getTableName() {
+        return MountOtherRefObj.objName;
+    }
+
+    protected override MountOtherRefObj ensureRefObj(Dictionary<string, string> _line) {
+        // Every line maps to this same shared object, so the id column is ignored.
+        return HotfixRefdataCoreMgr.instance.mountGeneralCore;
+    }
+
+    protected override bool isGeneral() {
+        return true;
+    }
+
+    private HashSet<string> onlyServerUseList;
+    
+    public override bool onlyServerUseLine(string _key) {
+        return (null != onlyServerUseList) && onlyServerUseList.Contains(_key);
+    }
+}
