@@ -4,7 +4,6 @@ using UnityEngine;
 using DG.Tweening;
 using Object = UnityEngine.Object;
 using Hotfix.GS2GC;
-using cfg;
 
 /// <summary>
 /// Integer IDs for events raised inside the module, grouped by activity in blocks of a thousand,

@@ -1,5 +1,4 @@
 using ALBasicProtocolPack;
-using Hotfix.GS2GC.p105_MapOp;
 
 namespace Hotfix.HotfixCommon {
 	/// <summary>

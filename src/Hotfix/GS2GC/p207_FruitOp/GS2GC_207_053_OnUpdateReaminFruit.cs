@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Common;
 using Hotfix;
-using HotfixCommon;
 
 namespace Hotfix.GS2GC.p207_FruitOp
 {

@@ -1,7 +1,6 @@
 using System.Text;
 using Common;
 using Hotfix;
-using HotfixCommon;
 
 namespace Hotfix.GS2GC.p207_FruitOp
 {

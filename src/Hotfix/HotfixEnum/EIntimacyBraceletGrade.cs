@@ -1,0 +1,9 @@
+namespace Hotfix.HotfixEnum
+{
+    /// <summary>
+    /// Intimacy bracelet grade; no member is named yet.
+    /// </summary>
+    public enum EIntimacyBraceletGrade
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Hotfix.HotfixEnum
+{
+    /// <summary>
+    /// Intimacy jewel type; no member is named yet.
+    /// </summary>
+    public enum EIntimacyJewelType
+    {
+    }
+}
