@@ -17,6 +17,9 @@ namespace FENTEDOR
             count = _count;
         }
 
+        public CommonCostItem(Common.Common_ItemInfo _info)
+            : this(new CommonItem { itemType = (CommonEnum.EItemType)_info.getItemType(), itemId = _info.getSubId() }, _info.getCount()) { }
+
         public static CommonCostItem readFromStr(string _str)
         {
             if (string.IsNullOrEmpty(_str))

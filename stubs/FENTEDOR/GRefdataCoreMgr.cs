@@ -1,7 +1,9 @@
-// Stand-in for the client's own tables (FENTEDOR.GRefdataCoreMgr): only the bag item use table,
-// which a hotfix patcher patches, held as plain rows that the host side fills.
+// Stand-in for the client's own tables (FENTEDOR.GRefdataCoreMgr): the ones that the hotfix
+// reads, held as plain rows that the host side fills; and the bag item use table, which a hotfix
+// patcher patches.
 using System.Collections.Generic;
 using ALPackage;
+using UnityEngine;
 
 namespace FENTEDOR
 {
@@ -10,6 +12,46 @@ namespace FENTEDOR
         public static readonly GRefdataCoreMgr instance = new GRefdataCoreMgr();
 
         public GSOBagItemUseRefSet bagItemUseCore = new GSOBagItemUseRefSet();
+        public GRefSet<BagItemRefObj> bagItemCore = new GRefSet<BagItemRefObj>();
+        public GRefSet<ActivityMainRefObj> activityMainRefCore = new GRefSet<ActivityMainRefObj>();
+        public GRefSet<TeamGroupRefObj> teamGroupRefCore = new GRefSet<TeamGroupRefObj>();
+        public GRefSet<QualityRefObj> qualityCore = new GRefSet<QualityRefObj>();
+        public GRefSet<TDSceneRefObj> tdSceneRefMap = new GRefSet<TDSceneRefObj>();
+
+        public TeamGroupRefObj getTeamGroupRefByActivityId(long _activityId)
+        {
+            return teamGroupRefCore.refList.Find(_r => _r.activity_id == _activityId);
+        }
+
+        /// <summary>The quality row of a class and level; the id of a row is class * 100 + level.</summary>
+        public QualityRefObj getQuality(EQualityClass _class, long _quality)
+        {
+            return qualityCore.getRef((long)_class * 100 + _quality, true);
+        }
+    }
+
+    public class GRefSet<T> where T : _IALBasicRefObj
+    {
+        public readonly List<T> refList = new List<T>();
+
+        public T getRef(long _id, bool _canNull = false)
+        {
+            T refObj = refList.Find(_r => _r._refId == _id);
+            if (null == refObj && !_canNull)
+                Debug.LogError(typeof(T).Name + " has no row " + _id);
+            return refObj;
+        }
+
+        public void addRef(T _refObj)
+        {
+            refList.RemoveAll(_r => _r._refId == _refObj._refId);
+            refList.Add(_refObj);
+        }
+    }
+
+    public class GSOBagItemUseRefSet : GRefSet<BagItemUseRefObj>
+    {
+        public static string objName { get { return "bag_item_use"; } }
     }
 
     public class BagItemUseRefObj : _IALBasicRefObj
@@ -20,23 +62,31 @@ namespace FENTEDOR
         public long _refId { get { return id; } }
     }
 
-    public class GSOBagItemUseRefSet
+    public class BagItemRefObj : _IALBasicRefObj
     {
-        public static string objName { get { return "bag_item_use"; } }
+        public long id;
+        public string transDesc;
+        public string transSource;
 
-        private readonly Dictionary<long, BagItemUseRefObj> _m_dicRef = new Dictionary<long, BagItemUseRefObj>();
+        public long _refId { get { return id; } }
+    }
 
-        public BagItemUseRefObj getRef(long _id, bool _canNull = false)
-        {
-            BagItemUseRefObj refObj;
-            if (!_m_dicRef.TryGetValue(_id, out refObj) && !_canNull)
-                Debug.LogError("bag_item_use has no row " + _id);
-            return refObj;
-        }
+    public class TeamGroupRefObj : _IALBasicRefObj
+    {
+        public long group_id;
+        public long activity_id;
+        public long team_rank_id;
 
-        public void addRef(BagItemUseRefObj _refObj)
-        {
-            _m_dicRef[_refObj._refId] = _refObj;
-        }
+        public long _refId { get { return group_id; } }
+    }
+
+    public enum EQualityClass { QC_ITEM = 1 }
+
+    public class QualityRefObj : _IALBasicRefObj
+    {
+        public long id;
+        public Color font_color;
+
+        public long _refId { get { return id; } }
     }
 }

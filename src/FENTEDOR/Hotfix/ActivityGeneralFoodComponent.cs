@@ -278,12 +278,12 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            ALMsgSys.SendMsg(ALSceneMsgType.MACRO00205_RESP_0002, _msg);
+            ALMsgSys.SendMsg(HotfixMsgType.GENERAL_FOOD_RET_CHOOSE_FOOD, _msg);
         }
 
         public void retEnterRoom(GS2GC_205_003_RetEnterRoom _msg)
         {
-            ALMsgSys.SendMsg(ALSceneMsgType.MACRO00205_RESP_0003, _msg);
+            ALMsgSys.SendMsg(HotfixMsgType.GENERAL_FOOD_RET_ENTER_ROOM, _msg);
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace FENTEDOR.Hotfix
             else
             {
                 _m_hasReward = true;
-                ALMsgSys.SendMsg(ALSceneMsgType.MACRO00205_RESP_0004, _msg);
+                ALMsgSys.SendMsg(HotfixMsgType.GENERAL_FOOD_RET_TAKE_REWARD, _msg);
             }
 
             _refreshFoodRed();
@@ -311,7 +311,7 @@ namespace FENTEDOR.Hotfix
         {
             _m_ticketNum = _msg.getFoodTicket();
 
-            ALMsgSys.SendMsg(ALSceneMsgType.MACRO00205_NOTI_0050, _msg);
+            ALMsgSys.SendMsg(HotfixMsgType.GENERAL_GOOD_ON_TICKET_CHGED, _msg);
         }
 
         /// <summary>
@@ -333,7 +333,7 @@ namespace FENTEDOR.Hotfix
             _m_myChooseFoodList.Clear();
             _m_myChooseFoodList.AddRange(_msg.getFoodIdList());
 
-            ALMsgSys.SendMsg(ALSceneMsgType.MACRO00205_NOTI_0051, _msg);
+            ALMsgSys.SendMsg(HotfixMsgType.GENERAL_GOOD_ON_CHOOSE_FOOD_CHGED, _msg);
         }
 
         /// <summary>
@@ -344,7 +344,7 @@ namespace FENTEDOR.Hotfix
             _m_blessedFoodIdList = _msg.getBlessedFooodList();
             _m_blessPlayerNum = _msg.getBlessedPlayerNum();
 
-            ALMsgSys.SendMsg(ALSceneMsgType.MACRO00205_NOTI_0052, _msg);
+            ALMsgSys.SendMsg(HotfixMsgType.GENERAL_GOOD_ON_BLESSED_FOOD_CHGED, _msg);
 
             _refreshFoodRed();
         }
@@ -371,7 +371,7 @@ namespace FENTEDOR.Hotfix
             _m_blessPlayerNum = 0;
             _m_hasFreeTicket = true;
 
-            ALMsgSys.SendMsg(ALSceneMsgType.MACRO00205_NOTI_0053, _msg);
+            ALMsgSys.SendMsg(HotfixMsgType.GENERAL_GOOD_ON_RESET, _msg);
 
             _refreshFoodRed();
         }

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
-using ALGameTools.Log;
 using ALPackage;
 using Hotfix.GC2GS.p207_FruitOp;
 using Hotfix.GS2GC.p207_FruitOp;
 using Hotfix.HotfixCommon;
-using Pb.Raw;
-using PDDGame;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

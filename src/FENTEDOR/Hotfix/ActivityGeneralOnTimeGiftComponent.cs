@@ -7,9 +7,7 @@ using Hotfix.HotfixCommon;
 using Common;
 
 using ALBasicProtocolPack;
-using ALBasicGamePlayUtils.ResDataMgr;
 using ALPackage;
-using ALBasicGamePlayUtils;
 using UnityEngine;
 
 namespace FENTEDOR.Hotfix

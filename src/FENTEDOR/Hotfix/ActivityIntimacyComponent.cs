@@ -7,17 +7,8 @@ using Hotfix.GS2GC;
 using Hotfix.GS2GC.p201_IntimacyOp;
 using Hotfix.GC2GS;
 using Hotfix.GC2GS.p201_IntimacyOp;
-using Stage.Input;
-using Hotfix.GS2GC.p200_ConsortiumOp;
-using StageLogicSimulator;
 using UnityEngine.EventSystems;
-using FastBuf;
-using Hotfix.GC2GS.p200_ConsortiumOp;
 using Hotfix.HotfixCommon;
-using Hotfix.GC2GS.p301_ActivityOp;
-using Hotfix.GC2GS.p300_AchievementOp;
-using WCGUtil;
-using Hotfix.GS2GC.p200_QuestOp;
 
 namespace FENTEDOR.Hotfix
 {
@@ -517,7 +508,7 @@ namespace FENTEDOR.Hotfix
             if ( null != _node )
             {
                 long _time = 0;
-                AccountSettingMgr.instance.CommonRedTipTimeTagSaver.getTimeTagBySaveKey( _node.saveKey, ref _time );
+                AccountSettingMgr.instance.CommonRedTipTimeTagSaver.getTimeTagBySaveKey( _node.saveKey, out _time );
                 CommonActivityInfo _commonInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo( INTIMACY_ACTIVITY_ID );
                 if ( null != _commonInfo )
                 {
@@ -758,7 +749,7 @@ namespace FENTEDOR.Hotfix
 
 
             // Only a successful reply is broadcast; errors show a tip and stop here.
-            ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_MAKE_NECKLACE, _msg.getResultItem() );
+            ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Get_Necklace, _msg.getResultItem() );
         }
 
         public void retDrawReward( GS2GC_201_003_RetDrawReward _msg )
@@ -785,7 +776,7 @@ namespace FENTEDOR.Hotfix
                 _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextInfo( _s );
             }
 
-            ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_GIVE_BRACELET_SUCCESS );
+            ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Give_Bracelet );
         }
 
         public void retGiveNecklace( GS2GC_201_005_RetGiveNecklace _msg )
@@ -803,7 +794,7 @@ namespace FENTEDOR.Hotfix
             }
 
             _calNecklaceRedTip();
-            ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_GIVE_NECKLACE_SUCCESS );
+            ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Give_Necklace );
         }
 
         public void retMakeBracelet( GS2GC_201_006_RetMakeBracelet _msg )
@@ -822,7 +813,7 @@ namespace FENTEDOR.Hotfix
             if ( null != _msg && _msg.getIsFinish() )
                 _m_rLastGradeRef = HotfixRefdataCoreMgr.instance.jewelScoreGradeCore.getRef( _msg.getGradeId() );
 
-            ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_MAKE_PROGRESS, _msg );
+            ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Make_Bracelet_Result, _msg );
         }
 
         public void retJewelList( GS2GC_201_011_RetJewelList _msg )
@@ -833,7 +824,7 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_MAKE_RESULT, _msg.getShowJewelList(), _msg.getIsPositive(), _msg.getNextIsSpecial() );
+            ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Get_Jewel_Show_List, _msg.getShowJewelList(), _msg.getIsPositive(), _msg.getNextIsSpecial() );
         }
 
         public void retStartMakeBracelet( GS2GC_201_012_RetStartMakeBracelet _msg )
@@ -861,7 +852,7 @@ namespace FENTEDOR.Hotfix
             if ( null != _msg )
                 _m_rLastGradeRef = HotfixRefdataCoreMgr.instance.jewelScoreGradeCore.getRef( _msg.getGradeId() );
 
-            ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_MAKE_END, _msg );
+            ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Make_Bracelet_Result_Manual, _msg );
         }
 
         public void updateMakeBracelete( GS2GC_201_050_OnUpdateMakeBracelete _msg )
@@ -872,7 +863,7 @@ namespace FENTEDOR.Hotfix
                 _m_mbiMakingBraceletInfo = null;
             else
                 _m_mbiMakingBraceletInfo = new MakingBraceletInfo( _msg.getMakeBraceletInfo() );
-            ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_UPDATE_BRACELET, _m_mbiMakingBraceletInfo );
+            ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Update_Make_Bracelet, _m_mbiMakingBraceletInfo );
         }
 
         public void addBracelete( GS2GC_201_053_OnAddBracelete _msg )
@@ -886,7 +877,7 @@ namespace FENTEDOR.Hotfix
             // Sorted again after each insert to keep the highest grade first.
             _m_lBraceletInfoList.Sort(sortBracelet);
             _calBraceletRedTip();
-            ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_ADD_BRACELET_SUCCESS, _info );
+            ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Add_Bracelete, _info );
         }
 
         public void removeBracelete( GS2GC_201_054_OnRemoveBracelete _msg )
@@ -895,9 +886,9 @@ namespace FENTEDOR.Hotfix
                 return;
             // Removes every bracelet with the given id; an id that is not present changes nothing,
             // but the hint and the message are still sent.
-            _m_lBraceletInfoList.Remove( ( BraceletInfo _item ) => { return _item.id == _msg.getBraceletId(); } );
+            _m_lBraceletInfoList.RemoveAll( ( BraceletInfo _item ) => { return _item.id == _msg.getBraceletId(); } );
             _calBraceletRedTip();
-            ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_REMOVE_BRACELET_SUCCESS, _msg.getBraceletId() );
+            ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Remove_Bracelete, _msg.getBraceletId() );
         }
 
         public void onUpdateRewardCount( Int64 _rewardCount )
@@ -907,9 +898,9 @@ namespace FENTEDOR.Hotfix
             // value.
             _m_iRewardCount = (Int32)_rewardCount;
             if ( _m_iRewardCount > 0 )
-                ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_REWARD_UPDATE );
+                ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Add_Reward_List );
             else
-                ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.REF_INTIMACY_REWARD_EMPTY );
+                ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Remove_Reward_List );
             _calEntranceRedTip();
         }
 
@@ -917,7 +908,7 @@ namespace FENTEDOR.Hotfix
         {
             Int64 _oRomanticValue = _m_lRomanticValue;
             _m_lRomanticValue = _msg.getRomantic();
-            ALPackage.ALMsgSys.SendMsg( (Int32)WinMsgType.UPDATE_ROMANTIC_VALUE, _m_lRomanticValue );
+            ALPackage.ALMsgSys.SendMsg( HotfixMsgType.Intimacy_Update_Romantic, _m_lRomanticValue );
 
             // Only a rise in the value shows a gain tip and refreshes the romance rank. A drop or
             // no change still updates the value and broadcasts it.

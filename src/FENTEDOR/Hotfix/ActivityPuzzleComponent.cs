@@ -4,7 +4,6 @@ using Hotfix.GC2GS.p204_PuzzleOp;
 using Hotfix.GS2GC.p204_PuzzleOp;
 using Hotfix.HotfixCommon;
 using Hotfix.HotfixEnum;
-using HotfixRef;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -664,6 +663,14 @@ namespace FENTEDOR.Hotfix
 				{
 					_msg
 				});
+			}
+		}
+
+		public void RetEnterPuzzle(GS2GC_204_010_RetEnterPuzzle _msg)
+		{
+			if (_msg.getErrCode() != 0)
+			{
+				GUIAddSceneCenterTip.instance.showErrorInfo(_msg.getErrCode());
 			}
 		}
 

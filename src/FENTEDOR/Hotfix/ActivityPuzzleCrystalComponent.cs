@@ -610,6 +610,14 @@ namespace FENTEDOR.Hotfix
             ALMsgSys.SendMsg(CConstHotfix.MSG_PUZZLE_SELECT_BUFF, _msg);
         }
 
+        public void RetEnterPuzzle(GS2GC_204_110_RetEnterPuzzle _msg)
+        {
+            if (_msg.getErrCode() != 0)
+            {
+                GUIAddSceneCenterTip.instance.showErrorInfo(_msg.getErrCode());
+            }
+        }
+
         public void RetTakeLineBox(GS2GC_204_105_RetTakeLineBox _msg)
         {
             // Errors are shown, but success sends nothing here; state changes arrive through

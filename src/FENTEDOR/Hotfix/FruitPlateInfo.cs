@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ALGameTools.Log;
 using ALPackage;
 using Hotfix.HotfixCommon;
 using UnityEngine;

@@ -1627,7 +1627,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
         // sent back. During a stage-up popup, every valid item is added to the tip list instead.
         if (gS2GC_209_004_RetArcheryTarget.getItemList().Count > 0 && !_m_bpopUpStageUp)
         {
-            if (HotfixAccountSettingMgr.instance.hotfixAccountSetting.lastOpenArcheryStoreBoxTime)
+            if (HotfixAccountSettingMgr.instance.hotfixAccountSetting.LastOpenArcheryStoreBoxTime)
             {
                 if (_m_wTipContainer != null)
                 {

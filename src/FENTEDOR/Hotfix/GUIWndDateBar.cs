@@ -92,7 +92,7 @@ namespace FENTEDOR.Hotfix
         {
             // The bar itself is the only message argument, so a listener can tell which bar was
             // tapped, for example by its barIndex.
-            ALMsgSys.SendMsg(E_MESSAGE_TYPE.EMT_CS_FP_CLICK_DATE_BAR, new System.Object[] { this });
+            ALMsgSys.SendMsg(HotfixMsgType.TameHorse_Record_Data_Bar_Click, new System.Object[] { this });
         }
     }
 }

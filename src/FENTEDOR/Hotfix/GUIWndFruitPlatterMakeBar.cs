@@ -6,7 +6,6 @@ using FENTEDOR.Task;
 using FENTEDOR.CustomUI;
 using System.Collections.Generic;
 using ALPackage;
-using Pb;
 
 namespace FENTEDOR.Hotfix
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Hotfix;
+using HotfixEnum = Hotfix.HotfixEnum;
 using Hotfix.HotfixCommon;
 
 namespace FENTEDOR.Hotfix {

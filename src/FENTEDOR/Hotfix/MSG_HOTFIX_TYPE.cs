@@ -1,0 +1,24 @@
+namespace FENTEDOR.Hotfix
+{
+    /// <summary>
+    /// Fruit events sent by ActivityGeneralFruitsComponent; the numbers are the fruit block of
+    /// HotfixMsgType (7001 to 7014).
+    /// </summary>
+    public enum MSG_HOTFIX_TYPE
+    {
+        FRUIT_HIT_FRUIT = HotfixMsgType.GENERAL_FRUIT_RET_HIT, // 7001
+        FRUIT_EXCHANG_PLATE = HotfixMsgType.GENERAL_FRUIT_RET_EXCHANGE_PLATE, // 7002
+        FRUIT_CHG_FRUIT = HotfixMsgType.GENERAL_FRUIT_ON_FRUIT_INFO_CHG, // 7003
+        FRUIT_PLATE = HotfixMsgType.GENERAL_FRUIT_ON_FRUIT_PLATE_NEW, // 7004
+        FRUIT_EXCHANG_PLATE_LIST = HotfixMsgType.GENERAL_FRUIT_ON_FRUIT_PLATE_EXCHANGE_CHG, // 7005
+        FRUIT_CHG_PLATE_FRUIT = HotfixMsgType.GENERAL_FRUIT_ON_FRUIT_PLATE_CHG, // 7006
+        FRUIT_CHG_MONEY = HotfixMsgType.GENERAL_FRUIT_ON_MONEY_CHG, // 7007
+        FRUIT_SHOP_ITEMLIST = HotfixMsgType.GENERAL_FRUIT_ON_SHOP_LIST_RET, // 7008
+        FRUIT_SHOP_BUY_FRUIT = HotfixMsgType.GENERAL_FRUIT_ON_SHOP_BUY_RET, // 7009
+        FRUIT_SHOP_SELL_FRUIT = HotfixMsgType.GENERAL_FRUIT_ON_SHOP_SELL_RET, // 7010
+        FRUIT_FRIEND_INFO = HotfixMsgType.GENERAL_FRUIT_ON_FRIEND_SCORE_CHG, // 7011
+        FRUIT_SHOP_EXCHANGE_KEEPSAKE = HotfixMsgType.CUT_FRUIT_CONSORT_EXCHANGE_RET, // 7012
+        FRUIT_INIT = HotfixMsgType.GENERAL_FRUIT_INIT_RET, // 7013
+        FRUIT_EXCHANGE_NTF = HotfixMsgType.GENERAL_FRUIT_ON_EXCHANGE_PLATE_COUNT_CHG, // 7014
+    }
+}

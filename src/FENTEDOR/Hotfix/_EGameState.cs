@@ -1,0 +1,18 @@
+namespace FENTEDOR.Hotfix
+{
+    /// <summary>
+    /// 射箭游戏状态机的状态id
+    /// </summary>
+    public enum _EGameState
+    {
+        None,
+        Init,
+        Ready,
+        TakeAim,
+        ArrowFly,
+        ArrowHit,
+        SkillTakeAim,
+        SkillArrowFly,
+        Quit,
+    }
+}

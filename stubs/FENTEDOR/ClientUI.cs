@@ -1,0 +1,79 @@
+// Stand-ins for the client's small UI services that the hotfix calls: the centre tip and gain
+// tip (_AT_AdditionUIScene<T>), the reconnecting mask (MGGame), the marquee (HorseLampMgr) and
+// the translations (TextTranslate). What they would show is kept in shown, where the host side
+// reads it.
+using System.Collections.Generic;
+using System.Linq;
+
+public class _AT_AdditionUIScene<T> where T : new()
+{
+    private static T _g_instance;
+
+    public static T instance
+    {
+        get
+        {
+            if (null == _g_instance)
+                _g_instance = new T();
+            return _g_instance;
+        }
+    }
+
+    /// <summary>Each text shown, in order.</summary>
+    public static readonly List<string> shown = new List<string>();
+}
+
+public class GUIAddSceneCenterTip : _AT_AdditionUIScene<GUIAddSceneCenterTip>
+{
+    public void showErrorInfo(int _errCode) { shown.Add("error " + _errCode); }
+    public void showTextInfo(string _text) { shown.Add(_text); }
+    public void showTextTranslate(string _text) { shown.Add(_text); }
+}
+
+public class GUIAddSceneGainTips : _AT_AdditionUIScene<GUIAddSceneGainTips>
+{
+    public void showTip(string _text) { shown.Add(_text); }
+}
+
+/// <summary>No translations here: a text is its key followed by its arguments.</summary>
+public class TextTranslate
+{
+    public static TextTranslate instance { get { return WCGSingleton<TextTranslate>.instance; } }
+
+    public string getLanguage(string _key, params object[] _args)
+    {
+        return string.Join(" ", new[] { _key }.Concat((_args ?? new object[0]).Select(_a => _a?.ToString())));
+    }
+}
+
+namespace FENTEDOR
+{
+    public class MGGame
+    {
+        public static MGGame instance { get { return WCGSingleton<MGGame>.instance; } }
+
+        /// <summary>The request whose reply the mask waits for, or null.</summary>
+        public string reconnecting;
+        public bool? hotfixDataInitResult;
+
+        public void openAddSceneReconnecting(int _mainOrder, int _subOrder, float _delay, float _timeout) { reconnecting = _mainOrder + "/" + _subOrder; }
+        public void closeAddSceneReconnecting(int _mainOrder, int _subOrder) { reconnecting = null; }
+        public void aftInitHotfixData(bool _isAllInitDone) { hotfixDataInitResult = _isAllInitDone; }
+    }
+
+    public class HorseLampInfo
+    {
+        public string text;
+    }
+
+    public class HorseLampMgr
+    {
+        public static readonly HorseLampMgr instance = new HorseLampMgr();
+
+        public List<HorseLampInfo> msgList;
+
+        public void initData(List<HorseLampInfo> _msgList) { msgList = _msgList; }
+
+        public void addMsgAndTryShowWnd(string _text) { msgList.Add(new HorseLampInfo { text = _text }); }
+    }
+}

@@ -1,0 +1,41 @@
+// Stand-in for the client's red-tip (badge) system (FENTEDOR.RefdataRedTipMgr, _ARedTipNode): a
+// count, a read flag and a time tag for each badge id, kept where the host side reads them.
+using System.Collections.Generic;
+
+namespace FENTEDOR
+{
+    public class _ARedTipNode
+    {
+        public long refRedTipId;
+        public long count;
+        public bool isRead;
+        public long tag;
+        public string saveKey;
+    }
+
+    public class RefdataRedTipMgr
+    {
+        public static readonly RefdataRedTipMgr instance = new RefdataRedTipMgr();
+
+        private readonly Dictionary<long, _ARedTipNode> _m_dicNodes = new Dictionary<long, _ARedTipNode>();
+
+        public _ARedTipNode getNodeByRefRedTipId(long _refRedTipId)
+        {
+            _ARedTipNode node;
+            if (!_m_dicNodes.TryGetValue(_refRedTipId, out node))
+                _m_dicNodes[_refRedTipId] = node = new _ARedTipNode { refRedTipId = _refRedTipId, saveKey = "redtip_" + _refRedTipId };
+            return node;
+        }
+
+        public void setCountByRefRedTipId(long _refRedTipId, long _count)
+        {
+            _ARedTipNode node = getNodeByRefRedTipId(_refRedTipId);
+            node.count = _count;
+            node.isRead = false;
+        }
+
+        public void setReadByRefRedTipId(long _refRedTipId) { getNodeByRefRedTipId(_refRedTipId).isRead = true; }
+
+        public void setTagByRefRedTipId(long _refRedTipId, long _tag) { getNodeByRefRedTipId(_refRedTipId).tag = _tag; }
+    }
+}
