@@ -19,6 +19,7 @@ namespace Hotfix.Tests
             { "archery_other", "key\tvalue\nskill_energy_limit\t100\narrow_common_item\tITEM:5001" },
             { "puzzle_line", "id\tline_id\tmap_reward_type_id\n1\t1\t10\n2\t2\t10" },
             { "intimacy_other", "key\tvalue\ngive_gift_need_romantic\t50" },
+            { "puzzle_other", "key\tvalue\nvip_exp\t100" },
             { "general_task_step_reward", "id\tactivity_score\n1\t10\n2\t20\n3\t30\n4\t40" },
         };
 
@@ -51,7 +52,8 @@ namespace Hotfix.Tests
         }
     }
 
-    public class RefdataTests : IClassFixture<RefdataFixture>
+    [Collection("Host")]
+    public class RefdataTests
     {
         private readonly RefdataFixture _m_fixture;
 

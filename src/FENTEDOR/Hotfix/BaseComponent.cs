@@ -34,9 +34,13 @@ namespace FENTEDOR.Hotfix
             catch (Exception _e)
             {
                 Debug.LogError(string.Format("{0} init failed\n{1}", componentName, _e));
+                // A component that already reported done keeps that result.
+                Action<BaseComponent, bool> _delegate = _m_dInitDelegate;
                 _m_dInitDelegate = null;
+                if (null == _delegate)
+                    return;
                 _onInitFail();
-                _initDelegate?.Invoke(this, false);
+                _delegate(this, false);
             }
         }
 

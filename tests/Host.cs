@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ALBasicProtocolPack;
+using ALPackage;
+using FENTEDOR;
+using FENTEDOR.Hotfix;
+using Xunit;
+
+// The hotfix runs on one host (singletons, one clock), so the tests take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Hotfix.Tests
+{
+    [CollectionDefinition("Host")]
+    public class HostCollection : ICollectionFixture<RefdataFixture>
+    {
+    }
+
+    /// <summary>The host's part, as the client does it.</summary>
+    public static class Host
+    {
+        private static bool _g_bRegistered;
+
+        /// <summary>Account settings and the ten components, registered as HotfixMain.initRegisterComp does, then inited.</summary>
+        public static void initComponents(Action<bool> _done = null)
+        {
+            HotfixAccountSettingMgr.instance.initAll();
+            if (!_g_bRegistered)
+            {
+                Model.Instance.RegisterComponent(new ActivityMountainComponent());
+                Model.Instance.RegisterComponent(new ActivityIntimacyComponent());
+                Model.Instance.RegisterComponent(new ActivityTameHorseComponent());
+                Model.Instance.RegisterComponent(new ActivityGeneralFoodComponent());
+                Model.Instance.RegisterComponent(new ActivityGeneralTaskComponent());
+                Model.Instance.RegisterComponent(new ActivityGeneralFruitsComponent());
+                Model.Instance.RegisterComponent(new ActivityGeneralOnTimeGiftComponent());
+                Model.Instance.RegisterComponent(new ActivityPuzzleComponent());
+                Model.Instance.RegisterComponent(new ActivityPuzzleCrystalComponent());
+                Model.Instance.RegisterComponent(new ActivityArcheryComponent());
+                _g_bRegistered = true;
+            }
+            Model.Instance.discard();
+            Model.Instance.initComponents(_done ?? (_b => { }));
+        }
+
+        /// <summary>Registers the dealers of one main order, as HotfixMain.initProtocolDealer does.</summary>
+        public static void regDealers(byte _mainOrder, int _capacity, params _IALProtocolSubOrderDealer[] _dealers)
+        {
+            ALBasicProtocolMainOrderDealer dealer = new ALBasicProtocolMainOrderDealer(_mainOrder, _capacity);
+            foreach (_IALProtocolSubOrderDealer subDealer in _dealers)
+                dealer.regDealer(subDealer);
+            NPGSProtocolDispather.instance.RegProtocol(dealer);
+        }
+
+        /// <summary>A packet from the server: the reply's orders and body, as the connection hands it over.</summary>
+        public static bool receive(_IALProtocolStructure _reply)
+        {
+            return NPGSProtocolDispather.instance.dealPacket(_reply.makeFullPackage());
+        }
+
+        /// <summary>The argument lists that reach a listener of the event id while _action runs.</summary>
+        public static List<object[]> listen(int _id, Action _action)
+        {
+            List<object[]> got = new List<object[]>();
+            MsgRecAction listener = _params => got.Add(_params);
+            ALMsgSys.RegisterMsg(_id, listener);
+            try { _action(); }
+            finally { ALMsgSys.UnregisterMsg(_id, listener); }
+            return got;
+        }
+
+        /// <summary>The bytes of the requests sent while _action runs.</summary>
+        public static List<byte[]> sent(Action _action)
+        {
+            int before = NPGSClientListener.sentPackets.Count;
+            _action();
+            return NPGSClientListener.sentPackets.Skip(before).Select(_p => _p.Item2).ToList();
+        }
+    }
+}
