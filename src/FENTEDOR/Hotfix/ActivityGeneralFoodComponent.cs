@@ -361,7 +361,7 @@ namespace FENTEDOR.Hotfix
             }
             _m_myChooseFoodList.Clear();
             _m_time2StartRoll = (long)Math.Ceiling(_msg.getTime2StartDinner() / 1000f + Time.realtimeSinceStartup);
-            _m_time2EndRoll = (long)Math.Ceiling(_msg.getTime2StartDinner() / 1000f + Time.realtimeSinceStartup);
+            _m_time2EndRoll = (long)Math.Ceiling(_msg.getTime2EndDinner() / 1000f + Time.realtimeSinceStartup);
             _m_ticketNum = 0;
             if (_m_blessedFoodIdList != null)
             {
