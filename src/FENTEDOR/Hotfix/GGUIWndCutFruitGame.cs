@@ -1,7 +1,6 @@
 using ALPackage;
 using DG.Tweening;
 using Hotfix.GS2GC.p207_FruitOp;
-using Hotfix.GS2GC.p8_player;
 using FENTEDOR.CustomUI;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GUIFramework;
 using ALPackage;
-using CustomUIFactory;
 
 namespace FENTEDOR.Hotfix
 {

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using GUIFramework;
 using ALPackage;
-using CustomUIFactory;
 
 namespace FENTEDOR.Hotfix
 {

@@ -4,7 +4,6 @@ using UnityEngine;
 using DG.Tweening;
 using FENTEDOR.CustomUI;
 using Object = UnityEngine.Object;
-using NaiveProtocol;
 using ALPackage;
 using UnityEngine.UI;
 

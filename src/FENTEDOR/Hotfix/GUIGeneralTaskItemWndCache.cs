@@ -2,7 +2,6 @@ namespace FENTEDOR.Hotfix
 {
     using ALPackage;
     using UnityEngine;
-    using CustomUI;
 
     /// <summary>
     /// 任务节点池

@@ -2,7 +2,6 @@ using UnityEngine;
 using ALPackage;
 using ALProto;
 using FENTEDOR.CustomUI;
-using TableTool;
 namespace FENTEDOR.Hotfix
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using Common;
 using Common.CustomUI;
-using CustomUI;
 using Hotfix;
 using FENTEDOR.CustomUI;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using Common.CustomUI;
-using CustomUI;
 using Hotfix;
 using FENTEDOR.CustomUI;
 using UnityEngine;

@@ -4,7 +4,6 @@ namespace FENTEDOR.Hotfix
     using FENTEDOR;
     using FENTEDOR.CustomUI;
     using System;
-    using TableTool;
     using UnityEngine;
     using UnityEngine.EventSystems;
     using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using Blocks;
 using ALPackage;
 
 namespace FENTEDOR.Hotfix

@@ -1,5 +1,4 @@
 using ALPackage;
-using Blocks;
 using Common;
 using Hotfix;
 using Hotfix.HotfixCommon;

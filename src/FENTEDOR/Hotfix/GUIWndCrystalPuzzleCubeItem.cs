@@ -1,13 +1,11 @@
 using UnityEngine;
 using ALPackage;
 using UnityEngine.UI;
-using CustomUI;
 using DG.Tweening;
 using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using WCGTool;
 using FENTEDOR;
-using WxGzip.MNFramework;
 using Hotfix;
 
 

@@ -2,7 +2,6 @@ using System;
 using ALPackage;
 using Common;
 using Common.CustomUI;
-using CustomUI;
 using Hotfix;
 using Hotfix.HotfixCommon;
 using Hotfix.HotfixEnum;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CustomUI;
 using UnityEngine.UI;
 using ALPackage;
 using DG.Tweening;
@@ -7,7 +6,6 @@ using DG.Tweening.Core;
 using DG.Tweening.Plugins.Options;
 using WCGTool;
 using FENTEDOR;
-using WxGzip.MNFramework;
 using Hotfix;
 
 namespace FENTEDOR.Hotfix

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Hotfix.Data;
 using ALPackage;
 using Hotfix;
 using FENTEDOR.CustomUI;

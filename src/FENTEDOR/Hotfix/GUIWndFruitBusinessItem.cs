@@ -1,6 +1,5 @@
 using ALPackage;
 using Hotfix;
-using Hotfix.Data;
 using Hotfix.HotfixCommon;
 using FENTEDOR.CustomUI;
 using FENTEDOR.Customize.Tips;

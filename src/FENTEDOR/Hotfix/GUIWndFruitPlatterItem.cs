@@ -3,7 +3,6 @@ using FENTEDOR.CustomUI;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityET;
 
 namespace FENTEDOR.Hotfix
 {

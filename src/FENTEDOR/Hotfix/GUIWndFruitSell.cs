@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using FENTEDOR.CustomUI;
-using PCSCommon;
 using UnityEngine.Serialization;
 using System;
 

@@ -1,5 +1,4 @@
 using Common;
-using MessageCommon;
 using ALPackage;
 using System;
 using UnityEngine;

@@ -3,7 +3,6 @@ namespace FENTEDOR.Hotfix
     using global::Hotfix.GS2GC.p205_FoodOp;
     using global::Hotfix.HotfixCommon;
     using System.Collections.Generic;
-    using TableDB.DBModel;
     using UnityEngine;
 
     /// <summary>

@@ -2,7 +2,6 @@ namespace FENTEDOR.Hotfix
 {
     using System.Collections.Generic;
     using ALPackage;
-    using CustomUI;
     using UnityEngine;
 
     /// <summary>

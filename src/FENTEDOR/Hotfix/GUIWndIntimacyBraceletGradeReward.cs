@@ -4,7 +4,6 @@ namespace FENTEDOR.Hotfix
     using FENTEDOR;
     using System;
     using System.Collections.Generic;
-    using TableTool;
     using UnityEngine;
     using UnityEngine.EventSystems;
     using UnityEngine.UI;

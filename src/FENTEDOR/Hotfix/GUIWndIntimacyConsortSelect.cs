@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
 using ALPackage;
-using ALLogger;
-using ALCSInterface;
-using Logger;
 
 namespace FENTEDOR.Hotfix
 {

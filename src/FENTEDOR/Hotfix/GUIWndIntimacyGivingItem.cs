@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ALPackage;
-using ALLogger;
-using ALCSInterface;
-using Logger;
 
 namespace FENTEDOR.Hotfix
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using ALPackage;
-using ALCSInterface;
-using Logger;
 
 namespace FENTEDOR.Hotfix
 {

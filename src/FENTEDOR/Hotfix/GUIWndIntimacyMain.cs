@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ALPackage;
 using CommonEnum;
 using DG.Tweening;
-using FastNetProto;
 using UnityEngine;
 using UnityEngine.UI;
 namespace FENTEDOR.Hotfix

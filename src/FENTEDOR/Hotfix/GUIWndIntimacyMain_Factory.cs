@@ -2,9 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using ALPackage;
-using ALLogger;
-using ALCSInterface;
-using Logger;
 
 namespace FENTEDOR.Hotfix
 {

@@ -3,7 +3,6 @@ using ALPackage;
 using DG.Tweening;
 using FENTEDOR.CustomUI;
 using UnityEngine;
-using UnityEngine.UIExt;
 using UnityEngine.UI;
 using UnityEngine.iOS;
 

@@ -1,15 +1,12 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using NPBehave;
-using NpGUITask;
 using UnityEngine.UI;
 using ALPackage;
 using DG.Tweening;
 using Hotfix.HotfixEnum;
 using CommonEnum;
 using Hotfix.GS2GC.p200_MountainOp;
-using Hotfix.CS2GC;
 
 namespace FENTEDOR.Hotfix{
     public class GUIWndMountainMakeManigan : NPGGUIPrefabSubWndCustom {

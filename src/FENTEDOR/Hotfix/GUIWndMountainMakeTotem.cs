@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using DigitalOpus;
 using UnityEngine;
 using UnityEngine.UI;
 using ALPackage;
 using WCGBEProtocol;
 using Common;
-using Sheet;
 
 namespace FENTEDOR.Hotfix
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ALPackage;
 using DG.Tweening;
-using GAEnum;
 using Hotfix;
 using Hotfix.GS2GC.p200_MountainOp;
 using FENTEDOR.CustomUI;

@@ -1,7 +1,6 @@
 namespace FENTEDOR.Hotfix
 {
     using ALPackage;
-    using CustomUI;
     using UnityEngine;
 
     /// <summary>

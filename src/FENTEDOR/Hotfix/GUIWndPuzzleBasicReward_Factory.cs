@@ -1,4 +1,3 @@
-using CustomUI;
 using Hotfix;
 using Hotfix.HotfixCommon;
 using Hotfix.HotfixEnum;

@@ -2,7 +2,6 @@ using System;
 using Hotfix.HotfixCommon;
 using Hotfix;
 using UnityEngine;
-using DoorLordProto;
 using ALPackage;
 using FENTEDOR.CustomUI;
 

@@ -1,6 +1,5 @@
 using Hotfix;
 using UnityEngine;
-using DoorLordProto;
 using System.Collections.Generic;
 using ALPackage;
 using FENTEDOR.CustomUI;

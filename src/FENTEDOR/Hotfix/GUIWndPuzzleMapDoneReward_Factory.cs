@@ -1,7 +1,6 @@
 using Hotfix;
 using UnityEngine;
 using FENTEDOR.CustomUI;
-using DoorLordProto;
 using Hotfix.HotfixCommon;
 using ALPackage;
 

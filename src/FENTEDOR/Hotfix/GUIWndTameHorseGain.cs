@@ -2,7 +2,6 @@ using ALPackage;
 using CommonEnum;
 using FENTEDOR.CustomUI;
 using DG.Tweening;
-using GS2GC.p305_Stable;
 using UnityEngine;
 using UnityEngine.UI;
 

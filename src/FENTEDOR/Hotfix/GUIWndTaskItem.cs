@@ -2,7 +2,6 @@ using ALPackage;
 using ALProto;
 using FENTEDOR;
 using FENTEDOR.CustomUI;
-using TableTool;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -1,8 +1,5 @@
 using ALBasicProtocolPack;
 using ALPackage;
-using ClientServiceCommon;
-using cmd_mount;
-using CustomeMessageUtility;
 using FENTEDOR.CustomUI;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using CommonEnum;
-using DragonU3DSDK;
 using ALPackage;
 using UnityEngine; 
 

@@ -1,12 +1,7 @@
 using FENTEDOR.Hotfix;
 using UnityEngine;
 using ALPackage;
-using ProductCloudServ;
-using libx;
-using LuaInterface;
-using Mosframe;
 using DG.Tweening;
-using Template;
 
 namespace FENTEDOR.Hotfix
 {   

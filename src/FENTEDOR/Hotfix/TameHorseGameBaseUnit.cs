@@ -2,8 +2,6 @@ using System;
 
 using UnityEngine;
 
-using AL.Grail;
-using AL.ASlot;
 
 namespace FENTEDOR.Hotfix
 {

@@ -1,12 +1,8 @@
 using UnityEngine;
 
-using AL.Grail;
-using AL.ASlot;
-using TableTool;
 
 #region Framework Core Version 3
 
-using ALHotfixCore.Framework.Refdata;
 
 #endregion
 

@@ -2,12 +2,9 @@ using System;
 
 using UnityEngine;
 
-using AL.ASlot;
-using TableTool;
 
 #region Framework Core Version 3
 
-using ALHotfixCore.Framework.Refdata;
 
 #endregion
 

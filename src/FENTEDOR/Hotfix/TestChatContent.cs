@@ -1,6 +1,5 @@
 using System.Collections.Generic; 
 using UnityEngine;
-using DragonU3DSDK;
 using CommonEnum;
 using ALPackage;
 
