@@ -33,10 +33,18 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string _name)
+        public GameObject(string _name) : this(_name, Type.EmptyTypes) { }
+
+        /// <summary>With RectTransform among the types, the object's transform is a RectTransform.</summary>
+        public GameObject(string _name, params Type[] _components)
         {
             name = _name;
-            transform = _attach(new Transform());
+            transform = _attach(_components.Contains(typeof(RectTransform)) ? new RectTransform() : new Transform());
+            foreach (Type type in _components)
+            {
+                if (!typeof(Transform).IsAssignableFrom(type))
+                    AddComponent(type);
+            }
         }
 
         private T _attach<T>(T _component) where T : Component
@@ -91,7 +99,7 @@ namespace UnityEngine
 
         internal GameObject clone()
         {
-            GameObject copy = new GameObject(name + "(Clone)") { _m_bActiveSelf = _m_bActiveSelf, tag = tag, layer = layer };
+            GameObject copy = new GameObject(name + "(Clone)", transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes) { _m_bActiveSelf = _m_bActiveSelf, tag = tag, layer = layer };
             copy.transform.localPosition = transform.localPosition;
             copy.transform.localRotation = transform.localRotation;
             copy.transform.localScale = transform.localScale;
