@@ -88,13 +88,19 @@ namespace FENTEDOR
         }
     }
 
-    /// <summary>Calls its action once, _delay seconds of the host clock from now.</summary>
-    public static class NPMonoTaskTimerDelayAction
+    /// <summary>Calls its action once, _delay seconds of the host clock from now, unless discarded first.</summary>
+    public class NPMonoTaskTimerDelayAction
     {
-        public static void makeFrameTask(Action _action, float _delay)
+        private bool _m_bDiscard;
+
+        public static NPMonoTaskTimerDelayAction makeFrameTask(Action _action, float _delay)
         {
-            ALPackage.ALMonoTaskMgr.instance.schedule(_delay, _action);
+            NPMonoTaskTimerDelayAction task = new NPMonoTaskTimerDelayAction();
+            ALPackage.ALMonoTaskMgr.instance.schedule(_delay, () => { if (!task._m_bDiscard) _action(); });
+            return task;
         }
+
+        public void discard() { _m_bDiscard = true; }
     }
 }
 

@@ -4,7 +4,9 @@
 // init is done, and is shown with the param of the queue node that opened it.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using ALPackage;
+using FENTEDOR.CustomUI;
 using UnityEngine;
 
 public interface ICustomWndFactory
@@ -89,10 +91,24 @@ public abstract class NPGGUISubWndCustom
     {
         wnd = _wnd;
         if (null != _wnd)
-        {
             _wnd.owner = this;
-            _onWndInitDone();
+    }
+
+    /// <summary>Binds the [Observer] fields to the skin's properties, then the window's own init.</summary>
+    public void initWnd()
+    {
+        if (null == wnd)
+            return;
+        foreach (FieldInfo field in GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            ObserverAttribute observer = field.GetCustomAttribute<ObserverAttribute>();
+            if (null == observer)
+                continue;
+            field.SetValue(this, field.FieldType.IsArray
+                ? wnd.GetMultipleProperty(observer.name, field.FieldType.GetElementType())
+                : wnd.GetSingleProperty(observer.name));
         }
+        _onWndInitDone();
     }
 
     public void showWnd()
