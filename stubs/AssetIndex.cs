@@ -6,6 +6,9 @@ public class GActorIndex : BasicResIndexInfo
 
     public GActorIndex(string _actorName) { actorName = _actorName; }
 
+    /// <summary>An actor written as its main and sub id: named "mainId_subId".</summary>
+    public GActorIndex(int _mainId, int _subId) : this(_mainId + "_" + _subId) { }
+
     public override string ToString() { return actorName; }
 }
 
@@ -41,6 +44,11 @@ public class CommonAssetPathInfo
 {
     public string assetPath;
     public string objName;
+
+    public string wndObjName { get { return objName; } }
+
+    public CommonAssetPathInfo() { }
+    public CommonAssetPathInfo(string _assetPath, string _objName) { assetPath = _assetPath; objName = _objName; }
 
     public static CommonAssetPathInfo readFromStr(string _str)
     {

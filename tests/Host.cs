@@ -21,6 +21,39 @@ namespace Hotfix.Tests
     public static class Host
     {
         private static bool _g_bRegistered;
+        private static bool _g_bHotfixInited;
+
+        /// <summary>The client's first call: HotfixMain.init (windows, scenes, dealers, table patchers), once.</summary>
+        public static void initHotfix()
+        {
+            if (!_g_bHotfixInited)
+                HotfixMain.init();
+            _g_bHotfixInited = true;
+        }
+
+        /// <summary>An item stack as the server writes it.</summary>
+        public static Common.Common_ItemInfo item(int _type, long _subId, long _count)
+        {
+            ALProtocolBuf buf = ALProtocolBuf.allocate(20);
+            buf.putInt(_type);
+            buf.putLong(_subId);
+            buf.putLong(_count);
+            buf.setPosition(0);
+            Common.Common_ItemInfo info = new Common.Common_ItemInfo();
+            info.ReadUnzipBuf(buf, -1);
+            return info;
+        }
+
+        /// <summary>The texts set on labels while _action runs, by label name.</summary>
+        public static Dictionary<string, string> labels(Action _action)
+        {
+            Dictionary<string, string> got = new Dictionary<string, string>();
+            Action<UnityEngine.UI.Text, string> listener = (_label, _text) => got[_label.name] = _text;
+            ALUGUICommon.onLabelTxt += listener;
+            try { _action(); }
+            finally { ALUGUICommon.onLabelTxt -= listener; }
+            return got;
+        }
 
         /// <summary>Account settings and the ten components, registered as HotfixMain.initRegisterComp does, then inited.</summary>
         public static void initComponents(Action<bool> _done = null)

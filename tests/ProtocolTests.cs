@@ -11,18 +11,6 @@ namespace Hotfix.Tests
 {
     public class ProtocolTests
     {
-        private static Common_ItemInfo Item(int _type, long _subId, long _count)
-        {
-            ALProtocolBuf buf = ALProtocolBuf.allocate(20);
-            buf.putInt(_type);
-            buf.putLong(_subId);
-            buf.putLong(_count);
-            Common_ItemInfo item = new Common_ItemInfo();
-            buf.setPosition(0);
-            item.ReadUnzipBuf(buf, -1);
-            return item;
-        }
-
         [Fact]
         public void RequestFullPackageReadsBackAfterTheOrderBytes()
         {
@@ -46,7 +34,7 @@ namespace Hotfix.Tests
             buf.putLong(7);
             buf.putShort(1);
             buf.putInt(20);
-            Item(3, 1001, 5).PutUnzipBuf(buf);
+            Host.item(3, 1001, 5).PutUnzipBuf(buf);
             buf.putInt(2);
 
             GS2GC_209_006_RetDrawSpoilsReward msg = new GS2GC_209_006_RetDrawSpoilsReward();
@@ -75,7 +63,7 @@ namespace Hotfix.Tests
         [Fact]
         public void BufSizeCountsTheBytesOfANonAsciiString()
         {
-            GS2GC_204_063_OnPuzzleMarquee msg = new GS2GC_204_063_OnPuzzleMarquee(42, "Ünïcødé 玩家", EPuzzleMarqueeType.GAIN_BOX, Item(1, 2, 3), EPuzzleActivityType.DIAMOND);
+            GS2GC_204_063_OnPuzzleMarquee msg = new GS2GC_204_063_OnPuzzleMarquee(42, "Ünïcødé 玩家", EPuzzleMarqueeType.GAIN_BOX, Host.item(1, 2, 3), EPuzzleActivityType.DIAMOND);
 
             byte[] body = msg.makePackage();
             Assert.Equal(msg.GetBufSize(), body.Length);

@@ -14,6 +14,9 @@ namespace ALPackage
             return (_value - _from1) / (_to1 - _from1) * (_to2 - _from2) + _from2;
         }
 
+        /// <summary>Destroys a skin's object (the client returns it to its pool).</summary>
+        public static void releaseGameObj(UnityEngine.Component _obj) { if (null != _obj) UnityEngine.Object.Destroy(_obj.gameObject); }
+
         public static int ParseInt(string _str) { return int.Parse(_str.Trim(), CultureInfo.InvariantCulture); }
     }
 }

@@ -17,6 +17,8 @@ namespace ALPackage
             _m_dAllDoneDelegate = null;
         }
 
+        public int totalStep { get { return _m_iTotalCount; } }
+
         public void chgTotalStepCount(int _count) { _m_iTotalCount += _count; }
 
         public void regAllDoneDelegate(Action _delegate) { _m_dAllDoneDelegate += _delegate; }

@@ -39,9 +39,13 @@ namespace ALPackage
         public static void combineBtnClick(object _btn, Action<GameObject> _handler) { _add(_g_dicClick, _go(_btn), _handler); }
         public static void uncombineBtnClick(object _btn, Action<GameObject> _handler) { _remove(_g_dicClick, _go(_btn), _handler); }
         public static void combinePointerDown(object _btn, Action<GameObject> _handler) { _add(_g_dicPress, _go(_btn), _handler); }
+        /// <summary>The form that takes the press's screen point (a host-side press has none: zero).</summary>
+        public static void combinePointerDown(object _btn, Action<Vector2> _handler) { if (null != _handler) _add(_g_dicPress, _go(_btn), (GameObject _g) => _handler(Vector2.zero)); }
         public static void combineBtnPress(object _btn, Action<GameObject> _handler) { _add(_g_dicPress, _go(_btn), _handler); }
         public static void uncombineBtnPress(object _btn, Action<GameObject> _handler) { _remove(_g_dicPress, _go(_btn), _handler); }
         public static void combineDrag(object _btn, Action<GameObject, Vector2> _handler) { _add(_g_dicDrag, _go(_btn), _handler); }
+        /// <summary>The form that takes the pointer's event: its position is the drag's point.</summary>
+        public static void combineDrag(object _btn, Action<UnityEngine.EventSystems.PointerEventData> _handler) { if (null != _handler) _add(_g_dicDrag, _go(_btn), (GameObject _g, Vector2 _pos) => _handler(new UnityEngine.EventSystems.PointerEventData { position = _pos })); }
 
         /// <summary>Host side: a click on the object calls its click handlers; false when it has none.</summary>
         public static bool click(GameObject _go)
@@ -65,17 +69,28 @@ namespace ALPackage
             return true;
         }
 
-        public static void setGameObjEnable(this GameObject _go, bool _enable = true) { _go?.SetActive(_enable); }
-        public static void setGameObjEnable(Component _component, bool _enable) { _component?.gameObject.SetActive(_enable); }
+        public static void setGameObjEnable(this GameObject _go, bool isSign = true) { _go?.SetActive(isSign); }
+        public static void setGameObjEnable(this Component _component, bool isSign = true) { _component?.gameObject.SetActive(isSign); }
+        public static void setGameObjEnable(this IEnumerable<GameObject> _gos, bool isSign = true) { if (null != _gos) foreach (GameObject go in _gos) go?.SetActive(isSign); }
         public static void setGameObjDisable(this GameObject _go) { _go?.SetActive(false); }
+        public static void setGameObjEnable(this GameObject[] _gos, bool isSign = true) { if (null != _gos) foreach (GameObject go in _gos) go?.SetActive(isSign); }
 
-        public static void setLabelTxt(Text _label, string _text)
+        public static void setLabelTxt(this Text _label, long _value) { setLabelTxt(_label, _value.ToString()); }
+
+        public static void setLabelTxt(this Text _label, string _text)
         {
             if (null == _label)
                 return;
             _label.text = _text ?? "";
             onLabelTxt?.Invoke(_label, _label.text);
         }
+
+        public static void combineBtnClick(this GameObject _go, Action<GameObject> _handler, bool _isForceDotween) { combineBtnClick((object)_go, _handler); }
+        public static void uncombineBtnClick(this GameObject _go, Action<GameObject> _handler) { uncombineBtnClick((object)_go, _handler); }
+
+        private static readonly Dictionary<GameObject, List<Action<bool, UnityEngine.EventSystems.PointerEventData>>> _g_dicPressState = new Dictionary<GameObject, List<Action<bool, UnityEngine.EventSystems.PointerEventData>>>();
+        public static void combineBtnPress(object _btn, Action<bool, UnityEngine.EventSystems.PointerEventData> _handler) { _add(_g_dicPressState, _go(_btn), _handler); }
+        public static void uncombineBtnPress(object _btn, Action<bool, UnityEngine.EventSystems.PointerEventData> _handler) { _remove(_g_dicPressState, _go(_btn), _handler); }
 
         public static void setButtonEnable(object _btn, bool _enable)
         {
@@ -101,7 +116,7 @@ namespace ALPackage
     }
 }
 
-public static class MGUtil
+public static partial class MGUtil
 {
-    public static void combineBtnClick(object _btn, Action<GameObject> _handler) { ALPackage.ALUGUICommon.combineBtnClick(_btn, _handler); }
+    public static void combineBtnClick(object _btn, Action<GameObject> _handler, bool isForceDotween = false) { ALPackage.ALUGUICommon.combineBtnClick(_btn, _handler); }
 }

@@ -15,9 +15,32 @@ namespace FENTEDOR
 
         public static long getTimeStampSec() { return dateTime2Seconds(now); }
 
+        public static long getTimeStampMill() { return (long)(now - DateTime.UnixEpoch).TotalMilliseconds; }
+
+        public static string getStringYMD(int _year, int _month, int _day) { return string.Format("{0:D4}-{1:D2}-{2:D2}", _year, _month, _day); }
+
         public static long dateTime2Seconds(DateTime _time) { return (long)(_time - DateTime.UnixEpoch).TotalSeconds; }
 
         public static DateTime FromUTCMilliseconds(long _ms) { return DateTime.UnixEpoch.AddMilliseconds(_ms); }
+
+        public static DateTime FromUTCSeconds(long _sec) { return DateTime.UnixEpoch.AddSeconds(_sec); }
+
+        /// <summary>The server's UTC offset in hours (the stand-in server runs on UTC).</summary>
+        public static int getServerTimeZone() { return 0; }
+
+        public static string DateTime2StringHMS(DateTime _time) { return _time.ToString("HH:mm:ss"); }
+
+        public static string SecondsToTime_hms(double _sec) { TimeSpan span = TimeSpan.FromSeconds(Math.Max(0, _sec)); return string.Format("{0:00}:{1:00}:{2:00}", (int)span.TotalHours, span.Minutes, span.Seconds); }
+
+        /// <summary>The largest unit only: days, hours, minutes or seconds.</summary>
+        public static string SecondsToTime_One(double _sec)
+        {
+            TimeSpan span = TimeSpan.FromSeconds(Math.Max(0, _sec));
+            if (span.TotalDays >= 1) return (int)span.TotalDays + "d";
+            if (span.TotalHours >= 1) return (int)span.TotalHours + "h";
+            if (span.TotalMinutes >= 1) return (int)span.TotalMinutes + "m";
+            return (int)span.TotalSeconds + "s";
+        }
 
         /// <summary>The time _ms milliseconds from now.</summary>
         public static DateTime FromIntervalMilliseconds(long _ms) { return now.AddMilliseconds(_ms); }
@@ -41,7 +64,7 @@ namespace ALPackage
 
     public class ALMonoMain : _AALMonoMain
     {
-        public static new readonly ALMonoMain instance = new ALMonoMain();
+        public static new readonly ALMonoMain instance = new MGMainCameraMono();
     }
 }
 
@@ -68,24 +91,6 @@ namespace FENTEDOR
     public enum ERedTipId
     {
         FRUITS_ENTRENCE_ICON = 22101, FRUITS_EXCHANGE = 22102, IPENUTS_EXCHANGE_MONEY = 22103, IPENUTS_EXCHANGE_QHB = 22104,
-    }
-
-    /// <summary>
-    /// Which of the two exchange costs the player can pay now: the item cost (taken first) or the
-    /// money cost.
-    /// </summary>
-    public static class ExchangeState
-    {
-        public enum E_AF_STATE { ESAS_None, ESAS_OnlyQhb, ESAS_OnlyMoney }
-
-        public static E_AF_STATE getState(CommonItem _item, CommonCostItem _cost, CommonCostItem _showCost, CommonCostItem _moneyCost, long _money)
-        {
-            if (null != _cost && NPGCommon.getItemCount(_cost.item) >= _cost.count)
-                return E_AF_STATE.ESAS_OnlyQhb;
-            if (null != _moneyCost && _money >= _moneyCost.count)
-                return E_AF_STATE.ESAS_OnlyMoney;
-            return E_AF_STATE.ESAS_None;
-        }
     }
 
     /// <summary>Calls its action once, _delay seconds of the host clock from now, unless discarded first.</summary>

@@ -23,6 +23,9 @@ namespace FENTEDOR
             gameObject = _go;
         }
 
+        /// <summary>The names to leave out of the look-up are art only here: the same as above.</summary>
+        public RecursiveGameObject(GameObject _go, HashSet<string> _ignoreNames) : this(_go) { }
+
         public RecursiveGameObject this[string _name]
         {
             get
@@ -44,9 +47,10 @@ namespace FENTEDOR
     {
         public MonoBehaviour sfxMono;
 
-        public void setGoEnable(bool _enable) { sfxMono.gameObject.SetActive(_enable); }
+        public void setGoEnable(bool _enable = true) { sfxMono.gameObject.SetActive(_enable); }
         public void setLocalPos(Vector3 _pos) { sfxMono.transform.localPosition = _pos; }
         public void setLocalRotation(Quaternion _rotation) { sfxMono.transform.localRotation = _rotation; }
+        public void setLocalRotation(Vector3 _euler) { sfxMono.transform.localEulerAngles = _euler; }
         public void discard() { Object.Destroy(sfxMono.gameObject); }
     }
 
@@ -60,6 +64,13 @@ namespace FENTEDOR
             GameObject go = new GameObject("sfx_" + _sfxId);
             go.transform.SetParent(_parent, false);
             _onLoaded?.Invoke(new UISfxObj { sfxMono = go.AddComponent<MonoBehaviour>() });
+        }
+
+        /// <summary>As above; the effect ends at the next step of the host clock, which always calls _onDone (whatever the id).</summary>
+        public void playUISfx(long _sfxId, Transform _parent, System.Action<UISfxObj> _onLoaded, System.Action _onDone)
+        {
+            playUISfx(_sfxId, _parent, _onLoaded);
+            ALPackage.ALMonoTaskMgr.instance.schedule(0, () => _onDone?.Invoke());
         }
     }
 
@@ -97,6 +108,12 @@ namespace FENTEDOR
     {
         public static readonly GActorPrefabResObjCore instance = new GActorPrefabResObjCore();
 
+        /// <summary>The form for any asset reference: an actor reference loads as above, another by its name.</summary>
+        public void loadObj(BasicResIndexInfo _index, System.Action<_ATALObjResObj<GameObject>> _onLoaded)
+        {
+            loadObj(_index as GActorIndex ?? new GActorIndex(_index?.ToString()), _onLoaded);
+        }
+
         public void loadObj(GActorIndex _index, System.Action<_ATALObjResObj<GameObject>> _onLoaded)
         {
             _ATALObjResObj<GameObject> resObj = new _ATALObjResObj<GameObject>();
@@ -121,6 +138,13 @@ namespace FENTEDOR
     {
         /// <summary>Runs the action once _delay seconds of the host clock have passed.</summary>
         public static void doInUpdate(System.Action _action, float _delay) { ALPackage.ALMonoTaskMgr.instance.schedule(_delay, _action); }
+        public static void doInUpdate(System.Action _action, float _delay, bool _ignoreTimeScale) { doInUpdate(_action, _delay); }
+        public static void doInNextUpdate(System.Action _action) { ALPackage.ALMonoTaskMgr.instance.schedule(0, _action); }
+        public static void doInLateUpdate(System.Action _action, float _delay) { ALPackage.ALMonoTaskMgr.instance.schedule(_delay, _action); }
+        public static void doInNextLateUpdate(System.Action _action) { ALPackage.ALMonoTaskMgr.instance.schedule(0, _action); }
+
+        /// <summary>Runs the action every _interval seconds of the host clock (each frame for 0) until the task is disabled.</summary>
+        public static ALPackage.ALCommonEnableTaskController tickInUpdate(System.Action _action, float _interval, bool _ignoreTimeScale) { return new ALPackage.ALCommonEnableTaskController(_action, _interval); }
     }
 
     /// <summary>Calls its action on every frame of the host clock until it is discarded.</summary>

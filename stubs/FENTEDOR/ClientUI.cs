@@ -33,6 +33,7 @@ public class GUIAddSceneCenterTip : _AT_AdditionUIScene<GUIAddSceneCenterTip>
 public class GUIAddSceneGainTips : _AT_AdditionUIScene<GUIAddSceneGainTips>
 {
     public void showTip(string _text) { shown.Add(_text); }
+    public void showTip(GSpriteIndex _icon, string _text, long _count) { shown.Add(_text + " " + _count); }
 }
 
 /// <summary>No translations here: a text is its key followed by its arguments.</summary>
@@ -55,10 +56,21 @@ namespace FENTEDOR
         /// <summary>The request whose reply the mask waits for, or null.</summary>
         public string reconnecting;
         public bool? hotfixDataInitResult;
+        public bool isInTutorial;
+
+        /// <summary>The main camera mono (the UI camera and the full-screen canvas).</summary>
+        public MGMainCameraMono mainCamera { get { return ALPackage._AALMonoMain.instance as MGMainCameraMono; } }
 
         public void openAddSceneReconnecting(int _mainOrder, int _subOrder, float _delay, float _timeout) { reconnecting = _mainOrder + "/" + _subOrder; }
         public void closeAddSceneReconnecting(int _mainOrder, int _subOrder) { reconnecting = null; }
         public void aftInitHotfixData(bool _isAllInitDone) { hotfixDataInitResult = _isAllInitDone; }
+
+        /// <summary>The mask shown by a window itself (not waiting for one request).</summary>
+        public void showReconnecting(float _timeout) { reconnecting = "wnd"; }
+        public void quitReconnecting() { reconnecting = null; }
+
+        /// <summary>Brings an asset bundle up to date; here every bundle is there, so it reports success at once.</summary>
+        public void updateRes(ALPackage._AALResourceCore _resCore, string _assetPath, System.Action _onSuc, System.Action _onFail) { _onSuc?.Invoke(); }
     }
 
     public class HorseLampInfo

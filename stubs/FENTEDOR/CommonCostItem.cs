@@ -6,7 +6,8 @@ namespace FENTEDOR
 {
     public class CommonCostItem
     {
-        public CommonItem item;
+        /// <summary>A new cost has a blank item, which its maker fills in.</summary>
+        public CommonItem item = new CommonItem();
         public long count;
 
         public CommonCostItem() { }

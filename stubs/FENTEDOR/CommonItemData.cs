@@ -22,6 +22,7 @@ namespace FENTEDOR
 
         public EItemType getItemType() { return itemType; }
         public long getCount() { return count; }
+        public GSpriteIndex getIcon() { return NPGCommon.getItemIcon(new CommonItem { itemType = itemType, itemId = subId }); }
         public void setCount(long _count) { count = _count; }
 
         public override string ToString() { return itemType + ":" + subId + "x" + count; }

@@ -17,6 +17,17 @@ namespace FENTEDOR
         public GRefSet<TeamGroupRefObj> teamGroupRefCore = new GRefSet<TeamGroupRefObj>();
         public GRefSet<QualityRefObj> qualityCore = new GRefSet<QualityRefObj>();
         public GRefSet<TDSceneRefObj> tdSceneRefMap = new GRefSet<TDSceneRefObj>();
+        public GRefSet<SfxRefObj> sfxRefCore = new GRefSet<SfxRefObj>();
+        public GRefSet<CommonBoxRefObj> commonBoxRefCore = new GRefSet<CommonBoxRefObj>();
+        public GRefSet<StoreRoomBoxRefObj> storeRoomBoxRefCore = new GRefSet<StoreRoomBoxRefObj>();
+        public GRefSet<HeroRefObj> heroRefCore = new GRefSet<HeroRefObj>();
+        public GRefSet<global::ConsortRefObj> consortRefCore = new GRefSet<global::ConsortRefObj>();
+        public GRefSet<AllianceFlagRefObj> allianceFlagRefCore = new GRefSet<AllianceFlagRefObj>();
+        public GRefSet<PlayerLazyCDRefObj> lazyCdRefCore = new GRefSet<PlayerLazyCDRefObj>();
+        public GRefSet<RewardRefObj> rewardMap = new GRefSet<RewardRefObj>();
+        public GRefSet<global::ConsortMessageRefObj> consortMessageRefCore = new GRefSet<global::ConsortMessageRefObj>();
+        public GRefSet<TribeResRefObj> tribeResRefCore = new GRefSet<TribeResRefObj>();
+        public GeneralRefObj general = new GeneralRefObj();
 
         public TeamGroupRefObj getTeamGroupRefByActivityId(long _activityId)
         {
@@ -66,7 +77,10 @@ namespace FENTEDOR
     {
         public long id;
         public string transDesc;
+        public string transName;
         public string transSource;
+        public GSpriteIndex spt_icon;
+        public GTextureIndex tex_icon;
 
         public long _refId { get { return id; } }
     }
@@ -76,6 +90,7 @@ namespace FENTEDOR
         public long group_id;
         public long activity_id;
         public long team_rank_id;
+        public CommonItem rank_item;
 
         public long _refId { get { return group_id; } }
     }

@@ -99,5 +99,8 @@ namespace FENTEDOR
         public static readonly GUIAddSceneCloudBridge instance = new GUIAddSceneCloudBridge();
 
         public void setCanHideWnd(object _wnd) { }
+
+        /// <summary>The cloud transition is visual: the action runs at once.</summary>
+        public void showCloudBridge(Action _action) { _action?.Invoke(); }
     }
 }

@@ -10,6 +10,9 @@ namespace FENTEDOR
     {
         public static readonly NPPlayer instance = new NPPlayer();
 
+        /// <summary>Host side: the player's character id.</summary>
+        public long cid;
+
         public CommonActivityComponent commonActivityComponent = new CommonActivityComponent();
         public PlayerBagComponent bagComp = new PlayerBagComponent();
         public CommonRankComponent commonRankComp = new CommonRankComponent();
@@ -17,6 +20,8 @@ namespace FENTEDOR
         public StoreRoomBoxComponent storeRoomBoxComp = new StoreRoomBoxComponent();
         public PlayerLazyCDComponent lazyCdComp = new PlayerLazyCDComponent();
         public PlayerHeroComponent heroComp = new PlayerHeroComponent();
+        public PlayerInfoComponent playerInfoComp = new PlayerInfoComponent();
+        public PlayerConsortComponent consortComp = new PlayerConsortComponent();
     }
 
     public class ActivityMainRefObj : ALPackage._IALBasicRefObj
@@ -38,6 +43,9 @@ namespace FENTEDOR
         public DateTime DtStartTime;
         public DateTime DtEndTime;
         public List<CommonActivityAchieveInfo> achieveList = new List<CommonActivityAchieveInfo>();
+
+        /// <summary>The end as whole seconds of the host clock (Time.realtimeSinceStartup).</summary>
+        public long timeToEnd { get { return (long)(DtEndTime - TimeUtil.serverStartTime).TotalSeconds; } }
 
         public long getAchievementRewardCount()
         {
@@ -80,6 +88,16 @@ namespace FENTEDOR
         {
             CommonActivityInfo info;
             _m_dicActivity.TryGetValue(_activityId, out info);
+            return info;
+        }
+
+        /// <summary>Host side: the activity shops' items, by activity id and shop item id.</summary>
+        public readonly Dictionary<Tuple<long, long>, CommonActivityCommonShopItemInfo> shopItems = new Dictionary<Tuple<long, long>, CommonActivityCommonShopItemInfo>();
+
+        public CommonActivityCommonShopItemInfo getCommonActivityCommonShopItemInfo(long _activityId, long _shopItemId)
+        {
+            CommonActivityCommonShopItemInfo info;
+            shopItems.TryGetValue(Tuple.Create(_activityId, _shopItemId), out info);
             return info;
         }
 

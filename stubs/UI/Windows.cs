@@ -23,6 +23,9 @@ public abstract class NPGGUIWndCustom
     public GUIMonoSkin wnd { get; private set; }
     public bool isShow { get; private set; }
 
+    public RectTransform rectTransform { get { return wnd?.transform as RectTransform; } }
+    public GameObject getGameObj() { return wnd?.gameObject; }
+
     protected NPGGUIWndCustom(string _assetPath, string _objName, EALUIWndLayer _layer)
     {
         assetPath = _assetPath;
@@ -86,6 +89,8 @@ public abstract class NPGGUISubWndCustom
     public GameObject gameObject { get { return wnd.gameObject; } }
     public Transform transform { get { return wnd.transform; } }
     public RectTransform rectTransform { get { return wnd.transform as RectTransform; } }
+    public GameObject go { get { return wnd?.gameObject; } }
+    public GameObject getGameObj() { return wnd?.gameObject; }
 
     protected NPGGUISubWndCustom(GUIMonoSkin _wnd)
     {
@@ -128,7 +133,7 @@ public abstract class NPGGUISubWndCustom
     public void resetWnd() { _onReset(); }
     public void discard() { _onDiscard(); }
 
-    protected abstract void _onWndInitDone();
+    protected virtual void _onWndInitDone() { }
     protected abstract void _onShowWnd();
     protected abstract void _onHideWnd();
     protected abstract void _onReset();
@@ -148,6 +153,7 @@ public abstract class NPGGUIPrefabSubWndCustom
     public GameObject gameObject { get { return wnd?.gameObject; } }
     public Transform transform { get { return wnd?.transform; } }
     public RectTransform rectTransform { get { return wnd?.transform as RectTransform; } }
+    public GameObject go { get { return wnd?.gameObject; } }
 
     protected NPGGUIPrefabSubWndCustom(string _assetPath, string _objName, Transform _parent)
     {
@@ -187,7 +193,7 @@ public abstract class NPGGUIPrefabSubWndCustom
     public void resetWnd() { _onReset(); }
     public void discard() { _onDiscard(); }
 
-    protected abstract void _onWndInitDoneMG();
+    protected virtual void _onWndInitDoneMG() { }
     protected abstract void _onShowWndMG();
     protected abstract void _onHideWnd();
     protected abstract void _onReset();
@@ -215,6 +221,7 @@ public abstract class _ATGGUIWndTabItem<T> where T : GUIMonoSkin
     }
 
     public void setSelected(bool _selected) { isSelected = _selected; }
+    public void setSelected(bool _selected, bool _needCallBack) { isSelected = _selected; }
 
     public void showWnd() { wnd?.gameObject.SetActive(true); _onShowWndMG(); }
     public void hideWnd() { wnd?.gameObject.SetActive(false); _onHideWnd(); }

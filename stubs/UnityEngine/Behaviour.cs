@@ -18,6 +18,11 @@ namespace UnityEngine
     {
         public string name;
         public float speed = 1;
+        public bool enabled;
+        public float weight;
+        public float normalizedTime;
+        public float length;
+        public int layer;
     }
 
     public class Animation : Behaviour, IEnumerable
@@ -27,6 +32,14 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() { return _m_states.GetEnumerator(); }
 
         public bool IsPlaying(string _name) { return false; }
+
+        public bool isPlaying { get { return false; } }
+        public AnimationClip clip;
+        public AnimationState this[string _name] { get { return _m_states.Find(_s => _s.name == _name); } }
+        public AnimationClip GetClip(string _name) { return null; }
+        public bool Play(string _name, PlayMode _mode = PlayMode.StopSameLayer) { return false; }
+        public void Stop() { }
+        public void Sample() { }
     }
 
     public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }

@@ -7,10 +7,18 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
+        public Texture texture;
+        public Rect rect;
+        public Rect textureRect;
+        public Vector2 textureRectOffset;
     }
 
     public class Material : Object
     {
+        public void SetFloat(string _name, float _value) { }
+        public void SetFloat(int _nameId, float _value) { }
+        public void SetVector(int _nameId, Vector4 _value) { }
+        public void SetTexture(string _name, Texture _value) { }
     }
 }
 
@@ -95,6 +103,7 @@ namespace UnityEngine.UI
         public float minValue;
         public float maxValue = 1;
         public float value;
+        public bool wholeNumbers;
         public SliderEvent onValueChanged = new SliderEvent();
     }
 
@@ -103,10 +112,16 @@ namespace UnityEngine.UI
         public RectTransform content;
         public float verticalNormalizedPosition;
         public float horizontalNormalizedPosition;
+
+        public virtual void OnBeginDrag(EventSystems.PointerEventData _data) { }
+        public virtual void OnDrag(EventSystems.PointerEventData _data) { }
+        public virtual void OnEndDrag(EventSystems.PointerEventData _data) { }
     }
 
     public class LayoutGroup : MonoBehaviour
     {
+        public RectOffset padding = new RectOffset();
+        public TextAnchor childAlignment;
     }
 
     public class HorizontalLayoutGroup : LayoutGroup

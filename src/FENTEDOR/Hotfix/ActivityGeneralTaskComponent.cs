@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using ALPackage;
 using UnityEngine;
-using GS2GC = Hotfix.GS2GC;
 using GC2GS = Hotfix.GC2GS;
 using HotfixCommon = Hotfix.HotfixCommon;
 
 namespace FENTEDOR.Hotfix
 {
+	using GS2GC = global::Hotfix.GS2GC;
 	// 温情江南推广活动任务
 	public class ActivityGeneralTaskComponent : BaseComponent
 	{

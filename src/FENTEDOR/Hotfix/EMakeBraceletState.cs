@@ -11,5 +11,7 @@ namespace FENTEDOR.Hotfix
 		public const int SWITCH = 3;
 		public const int FREE = 4;
 		public const int END = 5;
+		// After a move round: waiting for the next tap, which is the normal state.
+		public const int CLICK = NORMAL;
 	}
 }

@@ -25,6 +25,16 @@ namespace FENTEDOR.Hotfix
         public const int HAS_CONSORT = 4;
 
         /// <summary>
+        /// The states the fruit component's red dots switch on: the keepsake is held (the consort
+        /// can be exchanged), or the money is enough to buy the keepsake.
+        /// </summary>
+        public static class E_AF_STATE
+        {
+            public const int ESAS_OnlyQhb = HAS_KEEPSAKE_NO_CONSORT;
+            public const int ESAS_OnlyMoney = NO_KEEPSAKE_ITEM_ENOUGH;
+        }
+
+        /// <summary>
         /// 得到当前状态
         /// 0 无状态
         /// 1 没道具兑换朱果 不足
@@ -56,7 +66,7 @@ namespace FENTEDOR.Hotfix
                 return HAS_CONSORT;
             }
 
-            if (HotfixNPGCommon.isItemEnough(_unlockCostItem))
+            if (HotfixNPGCommon.isItemEnough(_unlockCostItem, false))
             {
                 return HAS_KEEPSAKE_NO_CONSORT;
             }

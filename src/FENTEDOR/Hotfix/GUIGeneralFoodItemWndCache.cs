@@ -52,7 +52,7 @@ namespace FENTEDOR.Hotfix
             {
                 //清理的预制体释放
                 _item.discard();
-                _item.goItem.releaseGameObj();
+                HofixCommon.releaseGameObj(_item.goItem);
             }
         }
 

@@ -1488,7 +1488,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
 
     private void _onClickTeamSkillButton(GameObject _go)
     {
-        if (ArcheryGameMgr.instance.isCanActivateSkill(_isShowMes: true))
+        if (ArcheryGameMgr.instance.isCanActivateSkill(true))
         {
             ArcheryGameMgr.instance.activateSkill(ModelUtil.archeryComponent.skillId);
         }
@@ -1770,7 +1770,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
                     }
                     else
                     {
-                        _m_wRightTipContainer.addShowTip(new ShowTipInfo(HotfixRefdataCoreMgr.instance.archeryGameCore.skill_icon, WCGSingleton<TextTranslate>.instance.getLanguage("#1_archery_skillEnergy_tip"), curEnergy - origEnergy, isOtherPlayerTip: true, common_PlayerBaseInfo));
+                        _m_wRightTipContainer.addShowTip(new ShowTipInfo(HotfixRefdataCoreMgr.instance.archeryGameCore.skill_icon, WCGSingleton<TextTranslate>.instance.getLanguage("#1_archery_skillEnergy_tip"), curEnergy - origEnergy, true, common_PlayerBaseInfo));
                     }
                 }
             }

@@ -22,7 +22,7 @@ namespace FENTEDOR.Hotfix
         
         
         private GUIWndArcheryGetRewardItemContainer  _m_wRewardContainerWnd;
-        private Hotfix.GS2GC.p209_ArcheryOp.GS2GC_209_006_RetDrawSpoilsReward _msg;
+        private global::Hotfix.GS2GC.p209_ArcheryOp.GS2GC_209_006_RetDrawSpoilsReward _msg;
 
         public GUIWndArcheryGetSpoilsReward(string _monoAssetPath, string _monoObjName, EALUIWndLayer _layer = EALUIWndLayer.UI_LAYER_NORMAL) : base(_monoAssetPath, _monoObjName, _layer)
         {
@@ -32,9 +32,9 @@ namespace FENTEDOR.Hotfix
         {
             // A parameter of any other type leaves the previous message in place, so reopening
             // without one shows the last rewards again.
-            if (_customParam != null && _customParam is Hotfix.GS2GC.p209_ArcheryOp.GS2GC_209_006_RetDrawSpoilsReward)
+            if (_customParam != null && _customParam is global::Hotfix.GS2GC.p209_ArcheryOp.GS2GC_209_006_RetDrawSpoilsReward)
             {
-                _msg = _customParam as Hotfix.GS2GC.p209_ArcheryOp.GS2GC_209_006_RetDrawSpoilsReward;
+                _msg = _customParam as global::Hotfix.GS2GC.p209_ArcheryOp.GS2GC_209_006_RetDrawSpoilsReward;
             }
 
             if (_m_wRewardContainerWnd != null)
@@ -78,7 +78,7 @@ namespace FENTEDOR.Hotfix
         {
             base._onWndInitDoneMG();
             monoRewardContainer = wnd.GetSingleProperty("monoRewardContainer") as GUIMonoSkin;
-            goNoItemShow = wnd.GetSingleProperty("goNoItemShow");
+            goNoItemShow = wnd.GetSingleProperty("goNoItemShow") as UnityEngine.Object;
             // If the skin lacks this property the window still opens but never lists rewards.
             if (monoRewardContainer != null)
             {

@@ -119,7 +119,7 @@ namespace FENTEDOR.Hotfix
             List<CrystalPuzzleItemPoolRefObj> sortPoolList = new List<CrystalPuzzleItemPoolRefObj>();
             sortPoolList.AddRange(HotfixRefdataCoreMgr.instance.crystalPuzzleItemPoolCore.refList);
             // Sorts by quality in descending order, so the best items come first.
-            sortPoolList.Sort((_a, _b) => { return _b.item.getQuality().CompareTo(_a.item.getQuality()); });
+            sortPoolList.Sort((_a, _b) => { return CommonCostItemExternsion.getQuality(_b.item).CompareTo(CommonCostItemExternsion.getQuality(_a.item)); });
             // Each chance is weight / totalWeight; for example, weights 1, 3 and 6 give 0.1, 0.3
             // and 0.6.
             var totalWeight = 0;
@@ -138,7 +138,7 @@ namespace FENTEDOR.Hotfix
                 item.rectTransform.SetParent(this.itemParent);
                 item.rectTransform.localPosition = Vector3.zero;
                 item.rectTransform.localScale = Vector3.one;
-                GameObject _goItem = ((ALPackage._ATALBasicUISubWnd<CustomUI.GUIMonoSkin>)item).getGameObj();
+                GameObject _goItem = item.getGameObj();
                 if (null != _goItem && null != _goItem.transform)
                 {
                     // Moves the row to the end so rows appear in the order they were popped.
@@ -175,7 +175,7 @@ namespace FENTEDOR.Hotfix
                 item.rectTransform.SetParent(this.itemMapDoneParent);
                 item.rectTransform.localPosition = Vector3.zero;
                 item.rectTransform.localScale = Vector3.one;
-                GameObject _goItem = ((ALPackage._ATALBasicUISubWnd<CustomUI.GUIMonoSkin>)item).getGameObj();
+                GameObject _goItem = item.getGameObj();
                 if (null != _goItem && null != _goItem.transform)
                 {
                     _goItem.transform.SetAsLastSibling();

@@ -4,6 +4,7 @@ using UnityEngine;
 using MG.CustomUI;
 using UnityEngine.UI;
 using Hotfix;
+using HotfixEnum = Hotfix.HotfixEnum;
 
 namespace FENTEDOR.Hotfix
 {
@@ -50,7 +51,7 @@ namespace FENTEDOR.Hotfix
 			// buff of type none.
 			_m_hideAction = listObjParam[1] as System.Action;
         
-			if ((int)buffType == (int)HotfixEnum.EPuzzleBuffType.none)
+			if ((int)buffType == (int)HotfixEnum.EPuzzleBuffType.NONE)
 				return;
 			// If the buff has no ref entry, the labels and icon keep their previous content.
 			CrystalPuzzleBuffRefObj buffRefObj = HotfixRefdataCoreMgr.instance.crystalPuzzleBuffCore.getRef(buffType);

@@ -5,7 +5,6 @@ namespace FENTEDOR.Hotfix {
 	using global::Hotfix.GS2GC.p204_PuzzleDiamondOp;
 	using global::Hotfix.HotfixCommon;
 	using global::Hotfix.HotfixEnum;
-	using global::Hotfix.RefData;
     using FENTEDOR.CustomUI;
     using DG.Tweening;
     using UnityEngine;

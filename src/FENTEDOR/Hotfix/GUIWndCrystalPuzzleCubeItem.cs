@@ -7,6 +7,7 @@ using DG.Tweening.Plugins.Options;
 using WCGTool;
 using FENTEDOR;
 using Hotfix;
+using HotfixEnum = Hotfix.HotfixEnum;
 
 
 namespace FENTEDOR.Hotfix

@@ -197,7 +197,7 @@ namespace FENTEDOR.Hotfix
             {
                 // The cache is built once per window and seeded from the prefabBuffLuckItem
                 // template.
-                _m_cacheItem = new GUICrystalPuzzleMapDoneRewardItemWndCache(3);
+                _m_cacheItem = new GUICrystalPuzzleMapDoneRewardItemWndCache(3, 100);
                 _m_cacheItem.init(prefabBuffLuckItem);
             }
 
@@ -284,7 +284,7 @@ namespace FENTEDOR.Hotfix
             if (_m_wIconWnd != null && _m_bagItem != null)
             {
                 _m_wIconWnd.showWnd();
-                Sprite _sprite = NPGCommon.getItemIcon(CommonEnum.EItemType.Item, _m_bagItem.itemId);
+                var _sprite = NPGCommon.getItemIcon(CommonEnum.EItemType.Item, _m_bagItem.itemId);
 
                 _m_wIconWnd.setTexture(_sprite);
             }

@@ -1,4 +1,5 @@
 using System;
+using ALPackage;
 using UnityEngine;
 using FENTEDOR.CustomUI;
 

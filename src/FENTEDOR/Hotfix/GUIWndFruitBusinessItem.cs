@@ -172,7 +172,7 @@ namespace FENTEDOR.Hotfix
             }
             else
             {
-                string fruitMoneyName = NPGCommon.getItemName(EItemType.Item, 100L);
+                string fruitMoneyName = NPGCommon.getItemName(CommonEnum.EItemType.Item, 100L);
                 GGUIWndCenterTips.instance.showTextInfo(TextTranslate.instance.getLanguage("#1_activity_buy_no_money_get", fruitMoneyName, fruitMoneyName));
             }
         }

@@ -148,7 +148,7 @@ namespace FENTEDOR.Hotfix
             var costItemNumStr = string.Format("x{0}", _m_cCostCommonItem.count);
             // The count label gets the enough or not-enough colour, and exactly one of the two
             // lists is shown, so the two lists must never overlap.
-            if (HotfixNPGCommon.isItemEnough(_m_cCostCommonItem))
+            if (HotfixNPGCommon.isItemEnough(_m_cCostCommonItem, false))
             {
                 ALUGUICommon.setLabelTxt(txtCommonCostItemNum, NPGCommon.addColorForRichText(costItemNumStr, ViewUtil.GetColor(enoughColor)));
                 ALUGUICommon.setGameObjEnable(enableGetShowGoList, true);

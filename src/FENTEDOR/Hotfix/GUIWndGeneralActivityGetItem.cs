@@ -232,7 +232,7 @@ namespace FENTEDOR.Hotfix
         {
             _refreshWnd();
 
-            if (HotfixNPGCommon.isItemEnough(_m_cGetCommonItem))
+            if (HotfixNPGCommon.isItemEnough(_m_cGetCommonItem, false))
             {
                 NPGUIQueueMgr.instance.DoUIRollBackByEsc();
                 // Deferred to the quit callback so the use-token popup appears after the reward

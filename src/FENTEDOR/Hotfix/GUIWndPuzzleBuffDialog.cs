@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ALPackage;
 using Hotfix;
+using HotfixEnum = Hotfix.HotfixEnum;
 using FENTEDOR.CustomUI;
 using UnityEngine;
 using UnityEngine.UI;

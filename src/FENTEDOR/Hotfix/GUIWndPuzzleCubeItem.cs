@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using ALPackage;
 using Hotfix;
+using HotfixEnum = Hotfix.HotfixEnum;
 
 namespace FENTEDOR.Hotfix
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Hotfix;
+using HotfixCommon = Hotfix.HotfixCommon;
 using UnityEngine;
 namespace FENTEDOR.Hotfix
 {

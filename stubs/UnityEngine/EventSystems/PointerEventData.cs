@@ -4,5 +4,6 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public Vector2 position;
+        public Vector2 delta;
     }
 }
