@@ -34,7 +34,6 @@ namespace Hotfix.Tests
         public void MountainFaithNoticeSetsTheFaithAndReachesTheSacrificeWindow()
         {
             Host.initComponents();
-            Host.regDealers(200, 70, new GSSubDealer_200_001_RetMountainInfo(), new GSSubDealer_200_054_OnFaithChged());
             // A notice only counts once the info reply has built the component's data.
             Host.receive(new GS2GC_200_001_RetMountainInfo());
 
@@ -64,7 +63,6 @@ namespace Hotfix.Tests
         public void IntimacyRomanticRiseSetsTheValueTellsTheMainWindowAndShowsTheGain()
         {
             Host.initComponents();
-            Host.regDealers(201, 70, new GSSubDealer_201_060_OnUpdateRomantic());
             int ranksBefore = NPPlayer.instance.commonRankComp.requestedRankIds.Count;
 
             List<object[]> got = Host.listen(HotfixMsgType.Intimacy_Update_Romantic, () => Host.receive(new GS2GC_201_060_OnUpdateRomantic(1200)));
@@ -95,7 +93,6 @@ namespace Hotfix.Tests
         public void TameHorseCatchReplyReplacesTheHorsesAndReachesTheCatchState()
         {
             Host.initComponents();
-            Host.regDealers(202, 70, new GSSubDealer_202_004_RetHorseList(), new GSSubDealer_202_002_RetCatchHorse());
             // The catch reply replaces a list that the horse list reply made.
             Host.receive(new GS2GC_202_004_RetHorseList(0, new List<TameHorse_HorseInfo> { new TameHorse_HorseInfo(1, 11) }));
             GS2GC_202_002_RetCatchHorse reply = new GS2GC_202_002_RetCatchHorse(0, true, new List<Common.Common_ItemInfo>(),
@@ -130,7 +127,6 @@ namespace Hotfix.Tests
         public void FoodTicketNoticeSetsTheTicketCountAndReachesTheFoodWindow()
         {
             Host.initComponents();
-            Host.regDealers(205, 70, new GSSubDealer_205_050_OnFoodTicketChged());
             GS2GC_205_050_OnFoodTicketChged notice = new GS2GC_205_050_OnFoodTicketChged(4);
 
             List<object[]> got = Host.listen(HotfixMsgType.GENERAL_GOOD_ON_TICKET_CHGED, () => Host.receive(notice));
@@ -158,7 +154,6 @@ namespace Hotfix.Tests
         public void TaskScoreNoticeSetsTheTotalScoreAndReachesTheTaskWindow()
         {
             Host.initComponents();
-            Host.regDealers(206, 70, new GSSubDealer_206_050_OnActivityScoreUpdated());
             // Below every second-last step score of the fixture, so no loop reward is computed.
             GS2GC_206_050_OnActivityScoreUpdated notice = new GS2GC_206_050_OnActivityScoreUpdated(5);
 

@@ -39,7 +39,6 @@ namespace Hotfix.Tests
         public void FruitMoneyPushStoresNewTotalAndTellsShopTheDifference()
         {
             Host.initComponents();
-            Host.regDealers(207, 70, new GSSubDealer_207_054_OnFruitMoneyChged());
             Host.receive(new GS2GC_207_054_OnFruitMoneyChged(30));
 
             var got = Host.listen(HotfixMsgType.GENERAL_FRUIT_ON_MONEY_CHG, () => Host.receive(new GS2GC_207_054_OnFruitMoneyChged(45)));
@@ -68,7 +67,6 @@ namespace Hotfix.Tests
         public void CrossDayPushReplacesGiftSlotsAndTellsGiftWindowToReset()
         {
             Host.initComponents();
-            Host.regDealers(208, 70, new GSSubDealer_208_050_OnCrossDay());
             var today = new List<OnTimeGift_Section>
             {
                 new OnTimeGift_Section(1, 0L, 60000L, true, new List<Common_ItemInfo>()),
@@ -102,7 +100,6 @@ namespace Hotfix.Tests
         public void PuzzleFreeDicePushStoresCountSetsBadgeAndTellsVipPage()
         {
             Host.initComponents();
-            Host.regDealers(204, 200, new GSSubDealer_204_061_FreeDiceChged());
 
             var got = Host.listen(HotfixMsgType.PUZZLE_ON_FREE_CHG, () => Host.receive(new GS2GC_204_061_FreeDiceChged(3, 5000L)));
 
@@ -129,7 +126,6 @@ namespace Hotfix.Tests
         public void CrystalMapCleanPushStoresFlagsLightsRewardBadgeAndTellsCrystalPage()
         {
             Host.initComponents();
-            Host.regDealers(204, 200, new GSSubDealer_204_164_OnMapClean());
 
             var got = Host.listen(CConstHotfix.MSG_PUZZLE_ON_MAP_CLEAN, () => Host.receive(new GS2GC_204_164_OnMapClean(7L, true, false)));
 
@@ -156,7 +152,6 @@ namespace Hotfix.Tests
         public void ArcherySkillPushStoresEnergyAndSkillAndTellsGameOldAndNewEnergy()
         {
             Host.initComponents();
-            Host.regDealers(209, 70, new GSSubDealer_209_052_OnSkillChg());
 
             var got = Host.listen(HotfixMsgType.ARCHERY_SKILL_CHG, () => Host.receive(new GS2GC_209_052_OnSkillChg(40, 3L, new Common_PlayerBaseInfo())));
 

@@ -20,7 +20,6 @@ namespace Hotfix.Tests
     /// <summary>The host's part, as the client does it.</summary>
     public static class Host
     {
-        private static bool _g_bRegistered;
         private static bool _g_bHotfixInited;
 
         /// <summary>The client's first call: HotfixMain.init (windows, scenes, dealers, table patchers), once.</summary>
@@ -55,35 +54,16 @@ namespace Hotfix.Tests
             return got;
         }
 
-        /// <summary>Account settings and the ten components, registered as HotfixMain.initRegisterComp does, then inited.</summary>
-        public static void initComponents(Action<bool> _done = null)
+        /// <summary>
+        /// The client's data start, after a discard as on a new login: account settings, the ten
+        /// components, then MGGame.aftInitHotfixData with the result.
+        /// </summary>
+        public static void initComponents()
         {
-            HotfixAccountSettingMgr.instance.initAll();
-            if (!_g_bRegistered)
-            {
-                Model.Instance.RegisterComponent(new ActivityMountainComponent());
-                Model.Instance.RegisterComponent(new ActivityIntimacyComponent());
-                Model.Instance.RegisterComponent(new ActivityTameHorseComponent());
-                Model.Instance.RegisterComponent(new ActivityGeneralFoodComponent());
-                Model.Instance.RegisterComponent(new ActivityGeneralTaskComponent());
-                Model.Instance.RegisterComponent(new ActivityGeneralFruitsComponent());
-                Model.Instance.RegisterComponent(new ActivityGeneralOnTimeGiftComponent());
-                Model.Instance.RegisterComponent(new ActivityPuzzleComponent());
-                Model.Instance.RegisterComponent(new ActivityPuzzleCrystalComponent());
-                Model.Instance.RegisterComponent(new ActivityArcheryComponent());
-                _g_bRegistered = true;
-            }
-            Model.Instance.discard();
-            Model.Instance.initComponents(_done ?? (_b => { }));
-        }
-
-        /// <summary>Registers the dealers of one main order, as HotfixMain.initProtocolDealer does.</summary>
-        public static void regDealers(byte _mainOrder, int _capacity, params _IALProtocolSubOrderDealer[] _dealers)
-        {
-            ALBasicProtocolMainOrderDealer dealer = new ALBasicProtocolMainOrderDealer(_mainOrder, _capacity);
-            foreach (_IALProtocolSubOrderDealer subDealer in _dealers)
-                dealer.regDealer(subDealer);
-            NPGSProtocolDispather.instance.RegProtocol(dealer);
+            initHotfix();
+            HotfixMain.discard();
+            MGGame.instance.hotfixDataInitResult = null;
+            HotfixMain.initDataComponent();
         }
 
         /// <summary>A packet from the server: the reply's orders and body, as the connection hands it over.</summary>

@@ -1,4 +1,5 @@
 using FENTEDOR;
+using FENTEDOR.Hotfix;
 using Hotfix.GS2GC.p200_MountainOp;
 using Hotfix.GS2GC.p201_IntimacyOp;
 using Hotfix.GS2GC.p204_PuzzleDiamondOp;
@@ -15,19 +16,10 @@ namespace Hotfix.Tests
     public class ModelTests
     {
         [Fact]
-        public void InitComponentsCallsBackOnceEveryComponentHasItsData()
+        public void TheStartRegistersWindowsAndScenesAndReportsDoneOnceEveryComponentHasItsData()
         {
-            Host.regDealers(200, 70, new GSSubDealer_200_001_RetMountainInfo());
-            Host.regDealers(201, 70, new GSSubDealer_201_001_RetIntimacy());
-            Host.regDealers(204, 200, new GSSubDealer_204_001_RetPuzzleInit(), new GSSubDealer_204_101_RetPuzzleInit());
-            Host.regDealers(205, 70, new GSSubDealer_205_001_RetFoodInit());
-            Host.regDealers(206, 70, new GSSubDealer_206_001_RetTaskInit());
-            Host.regDealers(207, 70, new GSSubDealer_207_001_RetFruitInit(), new GSSubDealer_207_007_RetExchangePlateList());
-            Host.regDealers(208, 70, new GSSubDealer_208_001_RetOnTimeGiftInit());
-            bool? result = null;
-
-            Host.initComponents(_allDone => result = _allDone);
-            Assert.Null(result);
+            Host.initComponents();
+            Assert.Null(MGGame.instance.hotfixDataInitResult);
 
             Host.receive(new GS2GC_200_001_RetMountainInfo());
             Host.receive(new GS2GC_201_001_RetIntimacy());
@@ -36,17 +28,19 @@ namespace Hotfix.Tests
             Host.receive(new GS2GC_205_001_RetFoodInit());
             Host.receive(new GS2GC_206_001_RetTaskInit());
             Host.receive(new GS2GC_207_001_RetFruitInit());
-            Assert.Null(result);
+            Assert.Null(MGGame.instance.hotfixDataInitResult);
             Host.receive(new GS2GC_207_007_RetExchangePlateList());
             Host.receive(new GS2GC_208_001_RetOnTimeGiftInit());
 
-            Assert.True(result);
+            Assert.True(MGGame.instance.hotfixDataInitResult);
+            Assert.True(NPGGUICustomWndMgr.instance.isRegistered("gui/act/puzzle.unity3d", "win_puzzle_main"));
+            Assert.IsType<GTDAddSceneTameHorse>(GTDCustomAddSceneMgr.instance.scenes[1200001]);
         }
 
         [Fact]
         public void APacketThatNoDealerTakesIsDropped()
         {
-            Host.regDealers(209, 70, new GSSubDealer_209_050_OnAddTarget());
+            Host.initHotfix();
 
             Assert.False(NPGSProtocolDispather.instance.dealPacket(new byte[] { 209, 61, 0, 0, 0, 0 }));
             Assert.False(NPGSProtocolDispather.instance.dealPacket(new byte[] { 199, 1 }));

@@ -20,20 +20,19 @@ namespace Hotfix.Tests
             { "puzzle_line", "id\tline_id\tmap_reward_type_id\n1\t1\t10\n2\t2\t10" },
             { "intimacy_other", "key\tvalue\ngive_gift_need_romantic\t50" },
             { "puzzle_other", "key\tvalue\nvip_exp\t100" },
+            { "archery_stage_instance", "id\tscene_id\tis_reward_stage\n1\t9501\tfalse\n2\t9501\tfalse\n3\t9502\ttrue" },
             { "general_task_step_reward", "id\tactivity_score\n1\t10\n2\t20\n3\t30\n4\t40" },
         };
 
         public readonly string folder = Path.Combine(Path.GetTempPath(), "hotfix-refdata-" + Guid.NewGuid().ToString("N"));
-        public bool calledBack;
 
+        /// <summary>The client's start: HotfixMain.init, then the tables from the folder.</summary>
         public RefdataFixture()
         {
             writeTables(folder, null);
             RefdataResCore.instance.rootFolder = folder;
-            HotfixRefdataCoreMgr.instance.InitAllRefCore(() => calledBack = true);
-            RefPatcherMgr.instance.registPatcher(new TablePatcher_puzzle_line());
-            RefPatcherMgr.instance.registPatcher(new TablePatcher_intimacy_other());
-            RefPatcherMgr.instance.registPatcher(new TablePatcher_general_task_step_reward());
+            Host.initHotfix();
+            HotfixMain.initRefdata();
         }
 
         /// <summary>Writes each table that the manager holds, empty unless texts has it; leaves out _skip.</summary>
@@ -73,9 +72,11 @@ namespace Hotfix.Tests
         }
 
         [Fact]
-        public void InitAllRefCoreLoadsListTablesAndSettingsThenCallsBack()
+        public void InitRefdataLoadsTheTablesThenRegistersOneSceneAStageScene()
         {
-            Assert.True(_m_fixture.calledBack);
+            Assert.Contains(WCGSingleton<EvenTrackingListener>.instance.reports, _r => _r.StartsWith(EvenConst.INIT_ILRUNTIME_HOTFIX_INIT_REFDATA_DONE.stepId + " "));
+            Assert.Same(GTDAddsceneArchery.instance, GTDCustomAddSceneMgr.instance.scenes[9501]);
+            Assert.Same(GTDAddsceneArcheryRewardStage.instance, GTDCustomAddSceneMgr.instance.scenes[9502]);
             HotfixRefdataCoreMgr mgr = HotfixRefdataCoreMgr.instance;
             Assert.Equal("orc", mgr.archeryEnemyCore.getRef(2).name);
             Assert.Equal(45, mgr.archeryEnemyCore.getRef(2).enemy_life_time);

@@ -412,7 +412,7 @@ namespace FENTEDOR
     /// <summary>Stands in for the client's GameResCore: the game's asset-bundle loader.</summary>
     public class GameResCore : ALPackage._AALResourceCore
     {
-        public static readonly GameResCore instance = new GameResCore();
+        public static readonly GameResCore instance = new GameResCore { uiPrefabs = true };
     }
 }
 
