@@ -50,7 +50,12 @@ namespace FENTEDOR
             _node.wnd = NPGGUICustomWndMgr.instance.getWnd(_node.assetPath, _node.objName, _node.layer);
             if (null == _node.wnd)
             {
-                UnityEngine.Debug.LogError("no window registered for " + _node.assetPath + " " + _node.objName);
+                // The client's own windows (the "client" asset path) are not here; any other
+                // unregistered window is an error.
+                if ("client" == _node.assetPath)
+                    UnityEngine.Debug.Log("client window " + _node.objName);
+                else
+                    UnityEngine.Debug.LogError("no window registered for " + _node.assetPath + " " + _node.objName);
                 return;
             }
             nodes.Add(_node);

@@ -68,9 +68,6 @@ namespace FENTEDOR.CustomUI
             }
             set { base.content = value; }
         }
-
-        /// <summary>Layout: the content does not follow a drag here.</summary>
-        public void OnDrag(PointerEventData _eventData) { }
     }
 
     #endregion

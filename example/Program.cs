@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Linq;
+using ALPackage;
+using FENTEDOR;
+using FENTEDOR.Hotfix;
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// The host's part, and no more: sets the stand-in client up, loads the hotfix as the client
+    /// does (init, the tables, the data components, the version), then reads standard input line
+    /// by line: a server packet in hex (main order, sub order, body) goes to the dispatcher,
+    /// "open assetPath objName [param]" opens that window through the queue. After each line the
+    /// host clock moves on a second. It prints each request the hotfix sends, each window that
+    /// opens or closes, the texts set on labels and what the hotfix logs as errors.
+    /// </summary>
+    public static class Program
+    {
+        /// <summary>The activities that run here: food, tasks, fruits, on-time gift, archery, puzzle, mountain, intimacy, tame horse, crystal puzzle.</summary>
+        private static readonly long[] _g_activityIds = { 12, 13, 14, 16, 950, 990, 1010, 1020, 1030, 1040 };
+
+        private static int _g_iSentCount;
+
+        public static int Main(string[] _args)
+        {
+            string tables = _args.Length > 0 ? _args[0] : Path.Combine(AppContext.BaseDirectory, "tables");
+            Application.logMessageReceived += (_msg, _stack, _type) =>
+            {
+                if (_type == LogType.Error || _type == LogType.Exception)
+                    Console.WriteLine("error: " + _msg);
+            };
+            NPGUIQueueMgr.instance.onWndChg += (_wnd, _shown) => Console.WriteLine((_shown ? "window open: " : "window closed: ") + _wnd.assetPath + " " + _wnd.objName);
+            ALUGUICommon.onLabelTxt += (_label, _text) => Console.WriteLine("  text " + _label.name + ": " + _text);
+
+            foreach (long activityId in _g_activityIds)
+                NPPlayer.instance.commonActivityComponent.setActivityStatus(activityId, EActivityStatus.START);
+            RefdataResCore.instance.rootFolder = tables;
+
+            HotfixMain.init();
+            HotfixMain.initRefdata();
+            HotfixMain.initDataComponent();
+            HotfixMain.setSCVersion();
+            _printSent();
+
+            string line;
+            while (null != (line = Console.ReadLine()))
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#"))
+                    continue;
+                Console.WriteLine("> " + line);
+                if (line.StartsWith("open "))
+                    _open(line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries));
+                else
+                    _receive(Convert.FromHexString(line.Replace(" ", "")));
+                ALMonoTaskMgr.instance.step(1f);
+                _printSent();
+            }
+            return 0;
+        }
+
+        private static void _open(string[] _parts)
+        {
+            if (_parts.Length < 3)
+            {
+                Console.WriteLine("usage: open <assetPath> <objName> [param]");
+                return;
+            }
+            object param = null;
+            if (_parts.Length > 3)
+                param = long.TryParse(_parts[3], out long number) ? number : (object)_parts[3];
+            NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(_parts[1], _parts[2], EALUIWndLayer.NORMAL, param));
+        }
+
+        private static void _receive(byte[] _packet)
+        {
+            if (!NPGSProtocolDispather.instance.dealPacket(_packet))
+                Console.WriteLine("dropped: no dealer takes " + string.Join("/", _packet.Take(2)));
+        }
+
+        private static void _printSent()
+        {
+            for (; _g_iSentCount < NPGSClientListener.sentPackets.Count; _g_iSentCount++)
+            {
+                var sent = NPGSClientListener.sentPackets[_g_iSentCount];
+                Console.WriteLine("request " + sent.Item1.getMainOrder() + "/" + sent.Item1.getSubOrder() + " " + sent.Item1.GetType().Name + " " + sent.Item1);
+            }
+        }
+    }
+}
