@@ -10,7 +10,10 @@ using Xunit;
 
 namespace Hotfix.Tests
 {
-    /// <summary>Every table of HotfixRefdataCoreMgr as text in a folder, loaded once through InitAllRefCore.</summary>
+    /// <summary>
+    /// The example's tables with these texts in place of some, in a folder, loaded once as the
+    /// client does.
+    /// </summary>
     public class RefdataFixture
     {
         public static readonly Dictionary<string, string> texts = new Dictionary<string, string>
@@ -35,18 +38,18 @@ namespace Hotfix.Tests
             HotfixMain.initRefdata();
         }
 
-        /// <summary>Writes each table that the manager holds, empty unless texts has it; leaves out _skip.</summary>
+        /// <summary>Writes each table that the manager holds: the example's, or texts' where it has one; leaves out _skip.</summary>
         public static void writeTables(string _folder, string _skip)
         {
             foreach (FieldInfo field in typeof(HotfixRefdataCoreMgr).GetFields())
             {
                 Type table = field.FieldType.IsGenericType ? field.FieldType.GetGenericArguments()[0] : field.FieldType;
-                string assetPath = (string)table.GetProperty("assetPath").GetValue(null);
-                string objName = (string)table.GetProperty("objName").GetValue(null);
+                string file = Path.Combine((string)table.GetProperty("assetPath").GetValue(null), table.GetProperty("objName").GetValue(null) + ".txt");
+                string objName = Path.GetFileNameWithoutExtension(file);
                 if (objName == _skip)
                     continue;
-                Directory.CreateDirectory(Path.Combine(_folder, assetPath));
-                File.WriteAllText(Path.Combine(_folder, assetPath, objName + ".txt"), texts.GetValueOrDefault(objName, ""));
+                Directory.CreateDirectory(Path.Combine(_folder, Path.GetDirectoryName(file)));
+                File.WriteAllText(Path.Combine(_folder, file), texts.GetValueOrDefault(objName) ?? File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "tables", file)));
             }
         }
     }
