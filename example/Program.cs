@@ -12,8 +12,9 @@ namespace Example
     /// The host's part, and no more: sets the stand-in client up, loads the hotfix as the client
     /// does (init, the tables, the data components, the version), then reads standard input line
     /// by line: a server packet in hex (main order, sub order, body) goes to the dispatcher,
-    /// "open assetPath objName [param]" opens that window through the queue. After each line the
-    /// host clock moves on a second. It prints each request the hotfix sends, each window that
+    /// "open assetPath objName [param]" opens that window through the queue, "click name" clicks
+    /// the object of that name in the open windows (the top one first). After each line the host
+    /// clock moves on a second. It prints each request the hotfix sends, each window that
     /// opens or closes, the texts set on labels and what the hotfix logs as errors.
     /// </summary>
     public static class Program
@@ -36,6 +37,13 @@ namespace Example
 
             foreach (long activityId in _g_activityIds)
                 NPPlayer.instance.commonActivityComponent.setActivityStatus(activityId, EActivityStatus.START);
+            // The client's rows of the custom scenes: the camera looks down on the stage from behind.
+            foreach (long sceneId in new long[] { 1200001, 1200002, 1500001, 1900002, 1900003, 1900004 })
+                GRefdataCoreMgr.instance.tdSceneRefMap.addRef(new TDSceneRefObj { id = sceneId, camera_setting = new ALCameraSetting { cameraPosition = new Vector3(0, 30, -20), focusPosition = new Vector3(0, 0, 10) } });
+            // The player's data that archery reads: a team in its team group, 8 of 10 arrows.
+            NPPlayer.instance.commonActivityComponent.getActivityInfo(950).ActivityMainRef.team_group_id = 95001;
+            NPPlayer.instance.teamComponent.teamGroups[95001] = new TeamGroupInfo { teamGroupId = 95001, myTeamInfo = new TeamInfo { teamId = 1 } };
+            NPPlayer.instance.lazyCdComp.setCount(6, 0, 8, 10);
             RefdataResCore.instance.rootFolder = tables;
 
             HotfixMain.init();
@@ -53,6 +61,8 @@ namespace Example
                 Console.WriteLine("> " + line);
                 if (line.StartsWith("open "))
                     _open(line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries));
+                else if (line.StartsWith("click "))
+                    _click(line.Substring(6).Trim());
                 else
                     _receive(Convert.FromHexString(line.Replace(" ", "")));
                 ALMonoTaskMgr.instance.step(1f);
@@ -72,6 +82,30 @@ namespace Example
             if (_parts.Length > 3)
                 param = long.TryParse(_parts[3], out long number) ? number : (object)_parts[3];
             NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(_parts[1], _parts[2], EALUIWndLayer.NORMAL, param));
+        }
+
+        private static void _click(string _name)
+        {
+            foreach (NPGGUICustomWndQueueNode node in Enumerable.Reverse(NPGUIQueueMgr.instance.nodes).ToList())
+            {
+                Transform found = _find(node.wnd.wnd.transform, _name);
+                if (null != found && ALUGUICommon.click(found.gameObject))
+                    return;
+            }
+            Console.WriteLine("nothing to click named " + _name);
+        }
+
+        private static Transform _find(Transform _trans, string _name)
+        {
+            if (_trans.gameObject.name == _name && _trans.gameObject.activeInHierarchy)
+                return _trans;
+            for (int i = 0; i < _trans.childCount; i++)
+            {
+                Transform found = _find(_trans.GetChild(i), _name);
+                if (null != found)
+                    return found;
+            }
+            return null;
         }
 
         private static void _receive(byte[] _packet)

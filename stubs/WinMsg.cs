@@ -1,16 +1,17 @@
 // Stand-in for the client's window message system (global WinMsg, WinMsgType): listeners by the
 // client's message type. Spellings of one message share one value, so a message that the host
-// side sends reaches every listener of that meaning.
+// side sends reaches every listener of that meaning; where the hotfix names a message by its
+// number (the archery game window), the client's number is the value.
 using System.Collections.Generic;
 using ALPackage;
 
 public enum WinMsgType
 {
     ACTIVITY_START = 1, GS2GC_ACTIVITY_START = 1, UPDATE_ACTIVITY_START = 1, WMT_CommonActivityStart = 1, ACTIVITY_IS_STATE_START = 1,
-    ACTIVITY_CLOSE = 2, GS2GC_ACTIVITY_CLOSE = 2, UPDATE_ACTIVITY_CLOSE = 2, WMT_CommonActivityClose = 2,
-    ACTIVITY_END = 3, WMT_CommonActivityEnd = 3, ACTIVITY_IS_STATE_END = 3,
-    ACTIVITY_START_ANNOUNCE = 4,
-    ACTIVITY_END_ANNOUNCE_CLOSE = 5, ACTIVITY_END_ANNOUNCE_FORCE_CLOSE = 5,
+    ACTIVITY_CLOSE = 303, GS2GC_ACTIVITY_CLOSE = 303, UPDATE_ACTIVITY_CLOSE = 303, WMT_CommonActivityClose = 303,
+    ACTIVITY_END = 302, WMT_CommonActivityEnd = 302, ACTIVITY_IS_STATE_END = 302,
+    ACTIVITY_START_ANNOUNCE = 1,
+    ACTIVITY_END_ANNOUNCE_CLOSE = 302, ACTIVITY_END_ANNOUNCE_FORCE_CLOSE = 303,
     BAG_ADD_ITEM = 10, BAG_ADD = 10, BAG_ITEM_ADD = 10, BagItemAdd = 10, ITEM_ADD = 10, EWMT_GET_ITEM = 10, E_PLAYER_SYNC_NEW_ADD_ITEM = 10,
     WMSG_ADD_ITEM_NOTIFY = 10, WMSG_WND_BAG_ADD_ITEM = 10, ePS_ADD_TO_BAG = 10, BAG_ADD_ITEMS = 10,
     BAG_REMOVE_ITEM = 11, BagItemRemove = 11, ITEM_REMOVE = 11, EWMT_REMOVE_ITEM = 11, E_PLAYER_SYNC_ITEM_REMOVE = 11,
@@ -25,7 +26,7 @@ public enum WinMsgType
     ACTIVITY_SOURCE_CHG = 23,
     ACHIEVE_CHG = 30, COMMONACT_ACHIEVE_CHG = 30,
     ACHIEVE_REFRESH_ACHIEVE_LIST = 31,
-    ACHIEVE_REWARD_GAIN_STATE_CHG = 32,
+    ACHIEVE_REWARD_GAIN_STATE_CHG = 30,
     COMMONRANK_REWARD_CHANGE = 33, WMT_COMMON_RANK_REWARD_CHG = 33,
     CONSORT_INTIMACY_CHG = 40, UPDATE_ROMANTIC_VALUE = 41,
     REF_INTIMACY_ADD_BRACELET_SUCCESS = 42, REF_INTIMACY_GIVE_BRACELET_SUCCESS = 43, REF_INTIMACY_GIVE_NECKLACE_SUCCESS = 44,
@@ -34,7 +35,7 @@ public enum WinMsgType
     REF_INTIMACY_UPDATE_BRACELET = 52,
     CLEANUP_SCREEN = 60,
     HOTFIX_RED_TIP_REFRESH = 61,
-    MSG_TEAM_RED_TIP_CHG = 70, MSG_TEAM_REMIND_MSG = 71, OnGetTeamRemindMsg = 71, WMT_TEAM_MEMBER_CHG_REMOVE = 72,
+    MSG_TEAM_RED_TIP_CHG = 519, MSG_TEAM_REMIND_MSG = 500, OnGetTeamRemindMsg = 514, WMT_TEAM_MEMBER_CHG_REMOVE = 72,
     STORE_ROOM_BOX_OPEN_BATCH = 80, STORE_ROOM_BOX_OPEN_ONE = 81, WMSG_ON_SROREROOM_BOX_TIME_OUT = 82,
     WMSG_ON_SROREROOM_BOX_TIME_REQ = 83, WMSG_ON_SROREROOM_BOX_UPDATE = 84, eAddStorePack = 85, eRemoveStorePack = 86,
     WMSG_ON_COMPOSE_COST_SHOW = 90,

@@ -1,6 +1,7 @@
 // Stand-in for the client's camera control (ALPackage.ALCameraController, _IALCameraExtraController,
 // WCGCameraController): each frame check puts the control camera at the scene's camera setting
 // moved by the extra controller's offsets, looking at the setting's focus moved the same way.
+// Once an extra controller is set, the check runs on every frame, as the client's does.
 using UnityEngine;
 
 namespace ALPackage
@@ -34,7 +35,22 @@ namespace ALPackage
             frameCheck();
         }
 
-        public void setStaticExtraController(_IALCameraExtraController _extra) { _m_extra = _extra; }
+        private bool _m_bFrameTask;
+
+        /// <summary>From then on the camera checks its frame on every frame of the host clock, as the client's does.</summary>
+        public void setStaticExtraController(_IALCameraExtraController _extra)
+        {
+            _m_extra = _extra;
+            if (!_m_bFrameTask)
+                _onFrame();
+            _m_bFrameTask = true;
+        }
+
+        private void _onFrame()
+        {
+            frameCheck();
+            ALMonoTaskMgr.instance.schedule(0, _onFrame);
+        }
 
         public void frameCheck()
         {

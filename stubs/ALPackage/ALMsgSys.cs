@@ -35,6 +35,8 @@ namespace ALPackage
             {
                 if (listener is MsgRecAction recAction)
                     recAction(_params);
+                else if (listener is BroadcastCallBack broadcast)
+                    broadcast(_params);
                 else
                     ((Action)listener)();
             }

@@ -69,6 +69,20 @@ namespace ALPackage
             return true;
         }
 
+        /// <summary>Host side: a press at a screen point on the object, then its release.</summary>
+        public static bool press(GameObject _go, Vector2 _pos)
+        {
+            List<Action<bool, UnityEngine.EventSystems.PointerEventData>> list;
+            if (null == _go || !_g_dicPressState.TryGetValue(_go, out list) || list.Count == 0)
+                return false;
+            foreach (Action<bool, UnityEngine.EventSystems.PointerEventData> handler in list.ToArray())
+            {
+                handler(true, new UnityEngine.EventSystems.PointerEventData { position = _pos });
+                handler(false, new UnityEngine.EventSystems.PointerEventData { position = _pos });
+            }
+            return true;
+        }
+
         public static void setGameObjEnable(this GameObject _go, bool isSign = true) { _go?.SetActive(isSign); }
         public static void setGameObjEnable(this Component _component, bool isSign = true) { _component?.gameObject.SetActive(isSign); }
         public static void setGameObjEnable(this IEnumerable<GameObject> _gos, bool isSign = true) { if (null != _gos) foreach (GameObject go in _gos) go?.SetActive(isSign); }

@@ -1,6 +1,7 @@
-// Stand-in for DOTween (DG.Tweening): visual only. A tween does not animate; when the host clock
-// passes its duration it sets its end value and calls its completion callback, which is what
-// the hotfix's flow waits for. A looping or paused tween never completes.
+// Stand-in for DOTween (DG.Tweening): visual only. A tween does not animate (but a local path,
+// see there); when the host clock passes its duration it sets its end value and calls its
+// completion callback, which is what the hotfix's flow waits for. A looping or paused tween
+// never completes.
 using System;
 using System.Collections.Generic;
 using ALPackage;
@@ -122,9 +123,25 @@ namespace DG.Tweening
             return new Tweener(_duration, () => _target.localRotation = _mode == RotateMode.LocalAxisAdd ? _target.localRotation * Quaternion.Euler(_endValue) : Quaternion.Euler(_endValue));
         }
 
+        /// <summary>
+        /// The one tween that moves on each frame of the host clock (straight from point to point
+        /// of the path), as what the target crosses on its way may be tested: an arrow's hit.
+        /// </summary>
         public static Tweener DOLocalPath(this Transform _target, Vector3[] _path, float _duration, PathType _pathType = PathType.Linear, PathMode _pathMode = PathMode.Full3D)
         {
-            return new Tweener(_duration, () => { if (_path.Length > 0) _target.localPosition = _path[_path.Length - 1]; });
+            Tweener tween = new Tweener(_duration, () => { if (_path.Length > 0) _target.localPosition = _path[_path.Length - 1]; });
+            float start = Time.realtimeSinceStartup;
+            Action onFrame = null;
+            onFrame = () =>
+            {
+                float part = (Time.realtimeSinceStartup - start) / _duration * (_path.Length - 1);
+                if (!tween.IsPlaying() || !(part < _path.Length - 1))
+                    return;
+                _target.localPosition = Vector3.Lerp(_path[(int)part], _path[(int)part + 1], part - (int)part);
+                ALMonoTaskMgr.instance.schedule(0, onFrame);
+            };
+            ALMonoTaskMgr.instance.schedule(0, onFrame);
+            return tween;
         }
     }
 }

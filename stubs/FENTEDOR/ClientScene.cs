@@ -103,10 +103,13 @@ namespace FENTEDOR
         public ALObjLoadedInfo<T> loadedInfo = new ALObjLoadedInfo<T>();
     }
 
-    /// <summary>The client's actor prefabs: each actor is a blank object named after it (the actor is art).</summary>
+    /// <summary>The client's actor prefabs: each actor is a blank object named after it (the actor is art), or a copy of the art the host side gave.</summary>
     public class GActorPrefabResObjCore
     {
         public static readonly GActorPrefabResObjCore instance = new GActorPrefabResObjCore();
+
+        /// <summary>Host side: the art of an actor where a job rests on it (a target's colliders), by name; a load hands over a copy.</summary>
+        public readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
         /// <summary>The form for any asset reference: an actor reference loads as above, another by its name.</summary>
         public void loadObj(BasicResIndexInfo _index, System.Action<_ATALObjResObj<GameObject>> _onLoaded)
@@ -117,7 +120,7 @@ namespace FENTEDOR
         public void loadObj(GActorIndex _index, System.Action<_ATALObjResObj<GameObject>> _onLoaded)
         {
             _ATALObjResObj<GameObject> resObj = new _ATALObjResObj<GameObject>();
-            resObj.loadedInfo.obj = new GameObject(_index.actorName ?? "actor");
+            resObj.loadedInfo.obj = null != _index.actorName && prefabs.TryGetValue(_index.actorName, out GameObject art) ? Object.Instantiate(art) : new GameObject(_index.actorName ?? "actor");
             _onLoaded?.Invoke(resObj);
         }
     }

@@ -24,6 +24,6 @@ namespace FENTEDOR
 
     public enum ECommonActivity
     {
-        PUZZLE4 = 990,
+        PUZZLE4 = 1040,
     }
 }

@@ -39,6 +39,9 @@ namespace FENTEDOR
 
         public _IDefaultInputDealer currentInputDealer { get; private set; }
 
+        /// <summary>Host side: the scene's objects (what a touch lands on).</summary>
+        public RecursiveGameObject sceneObjs { get { return _m_dSceneObjs; } }
+
         protected abstract TDSceneRefObj getSceneRef();
         protected abstract HashSet<string> ignoreGameObject();
         protected abstract _IDefaultInputDealer getSceneInputerDealer(TDSceneRefObj _sceneRef);

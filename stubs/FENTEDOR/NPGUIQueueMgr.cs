@@ -30,6 +30,9 @@ namespace FENTEDOR
             sceneId = _sceneId;
             this.closeCallBack = closeCallBack;
         }
+
+        /// <summary>A node that goes back to the client's main scene: the open windows close first.</summary>
+        public virtual bool backToMain { get { return false; } }
     }
 
     public class NPGUIQueueMgr
@@ -44,6 +47,8 @@ namespace FENTEDOR
 
         public void AddNode(NPGGUICustomWndQueueNode _node)
         {
+            while (_node.backToMain && nodes.Count > 0)
+                DoUIRollBackByEsc();
             GTDAddSceneCustom scene;
             if (0 != _node.sceneId && GTDCustomAddSceneMgr.instance.scenes.TryGetValue(_node.sceneId, out scene))
                 scene.enterScene();

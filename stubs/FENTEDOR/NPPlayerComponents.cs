@@ -38,7 +38,8 @@ namespace FENTEDOR
             return item;
         }
 
-        public BagItem GetItem(long _itemId, bool _log = true) { return getItem(EItemType.ITEM, _itemId); }
+        /// <summary>The bag item of that id: the ITEM kind, or an energy item, which the host keeps under FRUIT_ENERGY (see NPGCommon.getDefectCommonItem).</summary>
+        public BagItem GetItem(long _itemId, bool _log = true) { return getItem(EItemType.ITEM, _itemId) ?? getItemList(EItemType.FRUIT_ENERGY).Find(_i => _i.itemId == _itemId); }
 
         public long GetItemCount(long _itemId) { return GetItem(_itemId)?.count ?? 0; }
 

@@ -111,7 +111,7 @@ namespace UnityEngine
             for (int i = 0; i < transform.childCount; i++)
             {
                 GameObject child = transform.GetChild(i).gameObject.clone();
-                child.name = transform.GetChild(i).name;
+                child.name = transform.GetChild(i).gameObject.name;
                 child.transform.SetParent(copy.transform, false);
             }
             return copy;

@@ -199,6 +199,8 @@ namespace FENTEDOR
         public static readonly GQueueMainNodeDefault instance = new GQueueMainNodeDefault();
 
         private GQueueMainNodeDefault() : base(0) { }
+
+        public override bool backToMain { get { return true; } }
     }
 
     /// <summary>Stands in for the client's GQueueAddNodeCreateTeam: create a team in a team group.</summary>

@@ -361,7 +361,7 @@ namespace FENTEDOR
     public class GQueueMainNodeCashStore : NPGGUICustomWndQueueNode
     {
         public GQueueMainNodeCashStore(long _groupId, Action _onClose = null)
-            : base("gui/cash_store.unity3d", "win_cash_store", ALPackage.EALUIWndLayer.NORMAL, _groupId, 0, _onClose) { }
+            : base("client", "win_cash_store", ALPackage.EALUIWndLayer.NORMAL, _groupId, 0, _onClose) { }
     }
 
     /// <summary>Stands in for the client's item tooltip node (visual: no window of it here).</summary>

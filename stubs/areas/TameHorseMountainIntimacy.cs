@@ -245,7 +245,7 @@ namespace FENTEDOR
     /// <summary>Stands in for the client's refilling-counter ids.</summary>
     public enum ELazyCDType
     {
-        ELazyCDType_Consort_CutFruit_Power = 1,
+        ELazyCDType_Consort_CutFruit_Power = 2001,
     }
 
     /// <summary>Stands in for the client's general table: the rows the hotfix reads.</summary>
@@ -342,6 +342,9 @@ namespace FENTEDOR
     /// </summary>
     public class GQueueAddNodeGetItemNode : GClientQueueNode
     {
+        /// <summary>Host side: each pop-up made, in order.</summary>
+        public static readonly List<GQueueAddNodeGetItemNode> made = new List<GQueueAddNodeGetItemNode>();
+
         public readonly List<CommonItemData> items;
         public readonly string title;
 
@@ -350,6 +353,7 @@ namespace FENTEDOR
             param = _items;
             items = _items;
             title = _title;
+            made.Add(this);
             ALMonoTaskMgr.instance.schedule(0, () => _onClose?.Invoke());
         }
     }

@@ -982,7 +982,7 @@ namespace FENTEDOR.Hotfix
 				return;
 			}
 			long level = this._m_level;
-			long score = (long)this._m_score;
+			int score = this._m_score;
 			// Capture the old level and score before overwriting so the 16104 broadcast carries
 			// both. Its payload order is old level, new level, old score, new score.
 			this._setCurStage(_msg.getStep());

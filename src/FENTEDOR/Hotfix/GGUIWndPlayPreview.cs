@@ -83,6 +83,17 @@ namespace FENTEDOR.Hotfix
         {
         }
 
+        protected override void _onWndInitDoneMG()
+        {
+            base._onWndInitDoneMG();
+            btnLeft = base.wnd.GetSingleProperty("btnLeft") as GameObject;
+            btnRight = base.wnd.GetSingleProperty("btnRight") as GameObject;
+            scRect = base.wnd.GetSingleProperty("scRect") as MGScrollRect;
+            goPreviewList = base.wnd.GetMultipleProperty("goPreviewList", typeof(GameObject)) as GameObject[];
+            goCircleList = base.wnd.GetMultipleProperty("goCircleList", typeof(GameObject)) as GameObject[];
+            fSpeed = base.wnd.GetSingleFloatProperty("fSpeed");
+        }
+
         protected override void _onDiscard()
         {
             _m_aTickTask.setDisable();

@@ -1150,7 +1150,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
             // previous one without touching the exp lerp.
             _m_lLerpSpoilsSerialize++;
             long callLerpBegin = _m_lWndShowSpoilsValue;
-            MonoTaskLerpLongBySpeed.startLerpTask(() => null == base.wnd || !base.isShow, _m_lOpSerialize, callLerpBegin, callLerpBegin + _realAddValue, 0.01f, delegate(long _curValue)
+            MonoTaskLerpLongBySpeed.startLerpTask(() => null == base.wnd || !base.isShow, _m_lLerpSpoilsSerialize, callLerpBegin, callLerpBegin + _realAddValue, 0.01f, delegate(long _curValue)
             {
                 _setCurSpoilsValues(_curValue);
             }, () => _m_lLerpSpoilsSerialize, _onDoneAction);
@@ -2180,8 +2180,8 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
         // The check runs one frame after the arrow count is redrawn.
         MGTask.doInNextUpdate(delegate
         {
-            long origArrowCount = (long)_params[0];
-            long curArrowCount = (long)_params[1];
+            long origArrowCount = (int)_params[0];
+            long curArrowCount = (int)_params[1];
             // The done prompt appears only when arrows go from some to zero. Its confirm sends the
             // player back to the entrance and the normal stage for the current progress.
             if (origArrowCount > 0 && curArrowCount == 0L)

@@ -88,7 +88,7 @@ namespace FENTEDOR.Hotfix
         }
 
         /// <summary>
-        /// Needs at least six entries, in order: sprite index, Int64 score, extra score, grade,
+        /// Needs at least six entries, in order: sprite index, int/long score, extra score, grade,
         /// reminder and close callback. With fewer entries nothing changes, including the old
         /// callback.
         /// </summary>
@@ -100,7 +100,7 @@ namespace FENTEDOR.Hotfix
             if (null == _paramList || _paramList.Count < 6)
                 return;
             _m_sSptIndex = (GSpriteIndex)_paramList[0];
-            _m_lScore = (Int64)_paramList[1];
+            _m_lScore = Convert.ToInt64(_paramList[1]);
             _m_sExtScore = (String)_paramList[2];
             _m_sGrade = (String)_paramList[3];
             _m_sRemind = (String)_paramList[4];

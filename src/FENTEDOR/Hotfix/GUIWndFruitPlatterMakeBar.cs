@@ -147,7 +147,7 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            ALUGUICommon.setLabelTxt(makeDesc, WCGSingleton<TextTranslate>.instance.getLanguage(_fruitPlateExchangeInfo.freshFruitPlatter.make_desc, _fruitPlateExchangeInfo.freshFruitPlatter.make_desc_args));
+            ALUGUICommon.setLabelTxt(makeDesc, WCGSingleton<TextTranslate>.instance.getLanguage(_fruitPlateExchangeInfo.freshFruitPlatter.make_desc, _fruitPlateExchangeInfo.freshFruitPlatter.make_desc_args.ToArray()));
 
             _m_FruitPlateExchangeInfo = _fruitPlateExchangeInfo;
 

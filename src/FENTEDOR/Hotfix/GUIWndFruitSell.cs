@@ -264,6 +264,7 @@ namespace FENTEDOR.Hotfix
                 var wnd = _m_wFruitItemWndList[i];
                 if (wnd.fruitId == _info.fruitsInfo.id)
                 {
+                    _onFruitSellNumChg(wnd.curSelectNum, 0);
                     // A count of 0 sends the row back to the cache and takes it out of the list.
                     if (_info.num == 0)
                     {

@@ -516,9 +516,9 @@ namespace FENTEDOR.Hotfix
                 wndFood.rectTransform.localScale = Vector3.one;
                 wndFood.showWnd();
                 wndFood.setInfo(refList[i].id);
-                // The handler is added each time an item is popped; whether a pooled item keeps
-                // earlier subscriptions depends on the item class.
-                wndFood.OnClickItem += _onClickFoodWnd;
+                // The handler is set, not added, each time an item is popped, so a pooled item
+                // that comes back after a reset calls it once.
+                wndFood.OnClickItem = _onClickFoodWnd;
                 wndFood.setBless(ModelUtil.generalFoodComponent.getBlessStatus((int)refList[i].id));
             }
 

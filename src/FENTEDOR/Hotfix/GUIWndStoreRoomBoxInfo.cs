@@ -48,8 +48,8 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            // The parameter must be a boxed long; any other type throws on this unbox.
-            _m_boxBagItemId = (long) _customParam;
+            // The parameter is the box item id as the box row passes it, a boxed int.
+            _m_boxBagItemId = (int) _customParam;
             _m_storeRefObj =
                 GRefdataCoreMgr.instance.storeRoomBoxRefCore.getRef(_m_boxBagItemId); // 只获取一个参照对象吧，反正都是一样的
             if (_m_storeRefObj == null)

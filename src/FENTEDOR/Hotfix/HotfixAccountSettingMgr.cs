@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace FENTEDOR.Hotfix
 {
     public class HotfixAccountSettingMgr
@@ -27,19 +29,25 @@ namespace FENTEDOR.Hotfix
         public HotfixAccountSettingData hotfixAccountSetting { get { return _m_hotfixAccountSetting; } }
 
         /// <summary>
-        /// Makes the account's settings when none exist; a repeated call keeps the ones already
-        /// made.
+        /// Each account's settings by the player's character id, kept through deleteAll.
+        /// </summary>
+        private Dictionary<long, HotfixAccountSettingData> _m_dicAccountSetting = new Dictionary<long, HotfixAccountSettingData>();
+
+        /// <summary>
+        /// Takes the logged-in account's settings, made on its first login.
         /// </summary>
         public void initAll()
         {
-            if (_m_hotfixAccountSetting == null)
+            if (!_m_dicAccountSetting.TryGetValue(NPPlayer.instance.cid, out _m_hotfixAccountSetting))
             {
                 _m_hotfixAccountSetting = new HotfixAccountSettingData();
+                _m_dicAccountSetting[NPPlayer.instance.cid] = _m_hotfixAccountSetting;
             }
         }
 
         /// <summary>
-        /// Drops the account's settings, e.g. when the account changes.
+        /// Lets go of the account's settings, e.g. when the account changes; they come back at its
+        /// next initAll.
         /// </summary>
         public void deleteAll()
         {

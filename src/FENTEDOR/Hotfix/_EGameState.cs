@@ -8,11 +8,11 @@ namespace FENTEDOR.Hotfix
         None,
         Init,
         Ready,
+        SkillTakeAim,
         TakeAim,
         ArrowFly,
         ArrowHit,
-        SkillTakeAim,
-        SkillArrowFly,
         Quit,
+        SkillArrowFly,
     }
 }
