@@ -102,7 +102,6 @@ namespace Hotfix.Tests
             GUIWndArcheryMain entrance = (GUIWndArcheryMain)open("win_archery_entrance", null, 1900002);
             ALUGUICommon.click(entrance.btnGame);
             GTDAddSceneCustom scene = GTDCustomAddSceneMgr.instance.scenes[9501];
-            ((ArcheryInputDealer)scene.currentInputDealer).OnEnter();
             Host.receive(new GS2GC_209_008_RetStartChapter(0, 101, 0, _skillId));
             ALMonoTaskMgr.instance.step(0.1f);
             return scene;

@@ -73,8 +73,6 @@ namespace Hotfix.Tests
             HotfixRefdataCoreMgr.instance.tameHorseGameCore.horse_area_height = 0;
             Host.receive(new GS2GC_202_004_RetHorseList(0, _horses.ToList()));
             NPGUIQueueMgr.instance.AddNode(new NPGGUIMainSceneMainCustomWndQueueNode(TAME, "win_tame_horse", EALUIWndLayer.WND, null, 1200001));
-            // The client's input manager enters the scene's dealer, which sets the camera up.
-            ((TameHorseInputDealer)GTDCustomAddSceneMgr.instance.scenes[1200001].currentInputDealer).OnEnter();
             Assert.True(runUntil(() => TameHorseGameMgr.instance.inputController.isEnable));
             return Assert.IsType<GUIWndTameHorseGame>(NPGUIQueueMgr.instance.nodes.Find(_n => _n.objName == "win_tame_horse").wnd);
         }

@@ -31,6 +31,8 @@ namespace FENTEDOR
         void OnDragEnd(GameObject _go, TouchInfo _touchInfo);
         void OnClick(GameObject _go, TouchInfo _touchInfo);
         void OnHold(GameObject _go, TouchInfo _touchInfo, float _holdingTime);
+        void OnEnter();
+        void OnExit();
     }
 
     public abstract class GTDAddSceneCustom
@@ -58,6 +60,8 @@ namespace FENTEDOR
             _m_dSceneObjs = new RecursiveGameObject(new GameObject("scene_" + sceneRef?.id));
             onSceneLoaded();
             currentInputDealer = getSceneInputerDealer(sceneRef);
+            // The client's input manager enters the scene's dealer.
+            currentInputDealer?.OnEnter();
             onActivateScene();
             onSwitchEnterScene();
         }
@@ -66,6 +70,7 @@ namespace FENTEDOR
         public void quitScene()
         {
             onSwitchQuitScene();
+            currentInputDealer?.OnExit();
             onSceneDiscarded();
             currentInputDealer = null;
         }

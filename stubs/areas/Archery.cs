@@ -269,6 +269,8 @@ namespace FENTEDOR
         public void OnDragEnd(GameObject _go, TouchInfo _touchInfo) { }
         public void OnClick(GameObject _go, TouchInfo _touchInfo) { }
         public void OnHold(GameObject _go, TouchInfo _touchInfo, float _holdingTime) { }
+        public void OnEnter() { }
+        public void OnExit() { }
     }
 
     /// <summary>Stands in for the client's table row SfxRefObj: an effect and how long it plays.</summary>
