@@ -44,6 +44,11 @@ namespace Example
             NPPlayer.instance.commonActivityComponent.getActivityInfo(950).ActivityMainRef.team_group_id = 95001;
             NPPlayer.instance.teamComponent.teamGroups[95001] = new TeamGroupInfo { teamGroupId = 95001, myTeamInfo = new TeamInfo { teamId = 1 } };
             NPPlayer.instance.lazyCdComp.setCount(6, 0, 8, 10);
+            // Cut-fruit energy 5 of 10, and a few of the items the activities spend: lassos, woods,
+            // totems, jewels and the two puzzle potions.
+            NPPlayer.instance.lazyCdComp.setCount(2001, 0, 5, 10);
+            foreach (long itemId in new long[] { 4101, 4102, 2101, 2102, 2201, 2202, 3101, 3102, 3103, 6001, 7001 })
+                NPPlayer.instance.bagComp.addItem(CommonEnum.EItemType.ITEM, itemId, 10);
             RefdataResCore.instance.rootFolder = tables;
 
             HotfixMain.init();
@@ -63,10 +68,13 @@ namespace Example
                     _open(line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries));
                 else if (line.StartsWith("click "))
                     _click(line.Substring(6).Trim());
+                else if (line == "back")
+                    NPGUIQueueMgr.instance.DoUIRollBackByEsc();
                 else
                     _receive(Convert.FromHexString(line.Replace(" ", "")));
                 ALMonoTaskMgr.instance.step(1f);
                 _printSent();
+                _printTips();
             }
             return 0;
         }
@@ -112,6 +120,15 @@ namespace Example
         {
             if (!NPGSProtocolDispather.instance.dealPacket(_packet))
                 Console.WriteLine("dropped: no dealer takes " + string.Join("/", _packet.Take(2)));
+        }
+
+        private static int _g_iTipCount;
+
+        /// <summary>The centre tips shown since the last line.</summary>
+        private static void _printTips()
+        {
+            for (; _g_iTipCount < GUIAddSceneCenterTip.shown.Count; _g_iTipCount++)
+                Console.WriteLine("  tip: " + GUIAddSceneCenterTip.shown[_g_iTipCount]);
         }
 
         private static void _printSent()
