@@ -19,16 +19,6 @@ namespace Hotfix.Tests
             return type.GetMethod(_method, BindingFlags.Public | BindingFlags.Static).Invoke(null, _args);
         }
 
-        private static List<string> errors(Action _action)
-        {
-            List<string> got = new List<string>();
-            Application.LogCallback listener = (_msg, _stack, _type) => { if (_type == LogType.Error) got.Add(_msg); };
-            Application.logMessageReceived += listener;
-            try { _action(); }
-            finally { Application.logMessageReceived -= listener; }
-            return got;
-        }
-
         [Fact]
         public void AnEffectOpensItsWindow()
         {
@@ -45,7 +35,7 @@ namespace Hotfix.Tests
         {
             Assert.Equal(true, call("HotfixPlayerCondition", "isEnable", null, "C_HOTFIX_CON_EXA", ""));
             object unknown = null;
-            Assert.Single(errors(() => unknown = call("HotfixPlayerCondition", "isEnable", null, "C_NO_SUCH", "")));
+            Assert.Single(Host.errors(() => unknown = call("HotfixPlayerCondition", "isEnable", null, "C_NO_SUCH", "")));
             Assert.Equal(false, unknown);
         }
 
@@ -53,9 +43,9 @@ namespace Hotfix.Tests
         public void AVariableOfAKnownTypeIsReadAndAnUnknownOneIsLogged()
         {
             object fund = null;
-            Assert.Empty(errors(() => fund = call("HotfixPlayerVariable", "PlayerVariableValue", "ACTIVITY_FUND", 990L)));
+            Assert.Empty(Host.errors(() => fund = call("HotfixPlayerVariable", "PlayerVariableValue", "ACTIVITY_FUND", 990L)));
             Assert.Equal(0L, fund);
-            Assert.Single(errors(() => call("HotfixPlayerVariable", "PlayerVariableValue", "NO_SUCH", 990L)));
+            Assert.Single(Host.errors(() => call("HotfixPlayerVariable", "PlayerVariableValue", "NO_SUCH", 990L)));
         }
 
         [Fact]

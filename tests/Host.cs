@@ -43,6 +43,17 @@ namespace Hotfix.Tests
             return info;
         }
 
+        /// <summary>The errors logged while _action runs.</summary>
+        public static List<string> errors(Action _action)
+        {
+            List<string> got = new List<string>();
+            UnityEngine.Application.LogCallback listener = (_msg, _stack, _type) => { if (_type == UnityEngine.LogType.Error) got.Add(_msg); };
+            UnityEngine.Application.logMessageReceived += listener;
+            try { _action(); }
+            finally { UnityEngine.Application.logMessageReceived -= listener; }
+            return got;
+        }
+
         /// <summary>The texts set on labels while _action runs, by label name.</summary>
         public static Dictionary<string, string> labels(Action _action)
         {

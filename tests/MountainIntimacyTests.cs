@@ -57,17 +57,6 @@ namespace Hotfix.Tests
             return req;
         }
 
-        /// <summary>The errors logged while _action runs.</summary>
-        private static List<string> errors(Action _action)
-        {
-            List<string> got = new List<string>();
-            Application.LogCallback listener = (_msg, _stack, _type) => { if (_type == LogType.Error) got.Add(_msg); };
-            Application.logMessageReceived += listener;
-            try { _action(); }
-            finally { Application.logMessageReceived -= listener; }
-            return got;
-        }
-
         private static void step(int _frames = 1)
         {
             for (int i = 0; i < _frames; i++)
@@ -306,7 +295,7 @@ namespace Hotfix.Tests
             Assert.IsType<GUIWndMountainGame>(NPGUIQueueMgr.instance.nodes.Last().wnd);
             NPGUIQueueMgr.instance.DoUIRollBackByEsc();
             // The shop window is the client's own, not here: the queue is asked for it.
-            Assert.Equal(new List<string> { "no window registered for gui/act/mountain.unity3d win_mountain_buy" }, errors(() => HotfixPlayerEffect_MountainShop.dealEffect("")));
+            Assert.Equal(new List<string> { "no window registered for gui/act/mountain.unity3d win_mountain_buy" }, Host.errors(() => HotfixPlayerEffect_MountainShop.dealEffect("")));
 
             GTDAddSceneCustom scene = GTDCustomAddSceneMgr.instance.scenes[1500001];
             scene.enterScene();

@@ -64,16 +64,6 @@ namespace Hotfix.Tests
             _m_fixture = _fixture;
         }
 
-        private static List<string> captureErrors(Action _action)
-        {
-            List<string> errors = new List<string>();
-            Application.LogCallback onLog = (_msg, _stack, _type) => { if (_type == LogType.Error) errors.Add(_msg); };
-            Application.logMessageReceived += onLog;
-            try { _action(); }
-            finally { Application.logMessageReceived -= onLog; }
-            return errors;
-        }
-
         [Fact]
         public void InitRefdataLoadsTheTablesThenRegistersOneSceneAStageScene()
         {
@@ -122,7 +112,7 @@ namespace Hotfix.Tests
             ArcheryEnemyRefObj noTitle = new ArcheryEnemyRefObj();
             int done = 0;
 
-            List<string> errors = captureErrors(() =>
+            List<string> errors = Host.errors(() =>
             {
                 tooMany.init(() => done++, null);
                 noTitle.parseFromString("1\tgoblin", null);

@@ -7,17 +7,7 @@ using System.Linq;
 
 public class _AT_AdditionUIScene<T> where T : new()
 {
-    private static T _g_instance;
-
-    public static T instance
-    {
-        get
-        {
-            if (null == _g_instance)
-                _g_instance = new T();
-            return _g_instance;
-        }
-    }
+    public static T instance { get { return WCGSingleton<T>.instance; } }
 
     /// <summary>Each text shown, in order.</summary>
     public static readonly List<string> shown = new List<string>();

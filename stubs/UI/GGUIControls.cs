@@ -313,10 +313,6 @@ namespace FENTEDOR.CustomUI
             isHighlight = false;
         }
 
-        protected override void _onWndInitDone() { }
-        protected override void _onShowWnd() { }
-        protected override void _onHideWnd() { }
-        protected override void _onReset() { }
 
         protected override void _onDiscard()
         {
@@ -344,10 +340,6 @@ namespace FENTEDOR.CustomUI
         /// <summary>_playAnim is visual only.</summary>
         public void setSelected(bool _isOn, bool _playAnim = true) { isOn = _isOn; }
 
-        protected override void _onWndInitDone() { }
-        protected override void _onShowWnd() { }
-        protected override void _onHideWnd() { }
-        protected override void _onReset() { }
 
         protected override void _onDiscard()
         {
@@ -366,12 +358,6 @@ namespace FENTEDOR.CustomUI
 
         /// <summary>_playAnim is visual only.</summary>
         public void setSelected(bool _isOn, bool _playAnim = true) { isOn = _isOn; }
-
-        protected override void _onWndInitDone() { }
-        protected override void _onShowWnd() { }
-        protected override void _onHideWnd() { }
-        protected override void _onReset() { }
-        protected override void _onDiscard() { }
     }
 
     /// <summary>A 3D body on a background (art): keeps the model and background shown; its camera is a blank one.</summary>
@@ -400,12 +386,6 @@ namespace FENTEDOR.CustomUI
                 _m_camera = GGUIControlUtil.child<Camera>(wnd, "bodyCamera");
             return _m_camera;
         }
-
-        protected override void _onWndInitDone() { }
-        protected override void _onShowWnd() { }
-        protected override void _onHideWnd() { }
-        protected override void _onReset() { }
-        protected override void _onDiscard() { }
     }
 
     /// <summary>A player's head: keeps the icon, frame, VIP level and id it was given.</summary>
@@ -427,12 +407,6 @@ namespace FENTEDOR.CustomUI
             cid = _cid;
             flag = _flag;
         }
-
-        protected override void _onWndInitDone() { }
-        protected override void _onShowWnd() { }
-        protected override void _onHideWnd() { }
-        protected override void _onReset() { }
-        protected override void _onDiscard() { }
     }
 
     /// <summary>A scrolling text line: the text goes on the skin's label "txtInfo".</summary>
@@ -447,12 +421,6 @@ namespace FENTEDOR.CustomUI
             text = _text ?? "";
             GGUIControlUtil.setLabel(wnd, "txtInfo", text);
         }
-
-        protected override void _onWndInitDone() { }
-        protected override void _onShowWnd() { }
-        protected override void _onHideWnd() { }
-        protected override void _onReset() { }
-        protected override void _onDiscard() { }
     }
 
     /// <summary>A number slider: the window sets its start, range and step and reads the number chosen.</summary>
@@ -475,12 +443,6 @@ namespace FENTEDOR.CustomUI
 
         /// <summary>Host side: the player moves the slider to a number, kept within the range.</summary>
         public void slideTo(int _num) { selectNum = Math.Min(Math.Max(_num, minNum), maxNum); }
-
-        protected override void _onWndInitDone() { }
-        protected override void _onShowWnd() { }
-        protected override void _onHideWnd() { }
-        protected override void _onReset() { }
-        protected override void _onDiscard() { }
     }
 
     /// <summary>A list of report lines: keeps the lines shown.</summary>
@@ -496,12 +458,6 @@ namespace FENTEDOR.CustomUI
             if (null != _lines)
                 lines.AddRange(_lines);
         }
-
-        protected override void _onWndInitDone() { }
-        protected override void _onShowWnd() { }
-        protected override void _onHideWnd() { }
-        protected override void _onReset() { }
-        protected override void _onDiscard() { }
     }
 
     /// <summary>A grid of items: keeps the items shown.</summary>
@@ -517,12 +473,6 @@ namespace FENTEDOR.CustomUI
             if (null != _items)
                 items.AddRange(_items);
         }
-
-        protected override void _onWndInitDone() { }
-        protected override void _onShowWnd() { }
-        protected override void _onHideWnd() { }
-        protected override void _onReset() { }
-        protected override void _onDiscard() { }
     }
 
     /// <summary>A floating number tip: the text goes on the skin's label "txtTip"; the screen point is kept.</summary>
@@ -542,12 +492,6 @@ namespace FENTEDOR.CustomUI
             screenPos = _screenPos;
             GGUIControlUtil.setLabel(base.wnd, "txtTip", tipText);
         }
-
-        protected override void _onWndInitDone() { }
-        protected override void _onShowWnd() { }
-        protected override void _onHideWnd() { }
-        protected override void _onReset() { }
-        protected override void _onDiscard() { }
     }
 
     #endregion

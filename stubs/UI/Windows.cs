@@ -134,10 +134,10 @@ public abstract class NPGGUISubWndCustom
     public void discard() { _onDiscard(); }
 
     protected virtual void _onWndInitDone() { }
-    protected abstract void _onShowWnd();
-    protected abstract void _onHideWnd();
-    protected abstract void _onReset();
-    protected abstract void _onDiscard();
+    protected virtual void _onShowWnd() { }
+    protected virtual void _onHideWnd() { }
+    protected virtual void _onReset() { }
+    protected virtual void _onDiscard() { }
 }
 
 /// <summary>A sub-window loaded from its own prefab (a blank skin) under a parent.</summary>

@@ -65,17 +65,7 @@ public class UniformItemSqliteAssistant
 /// <summary>Stands in for the client's additional main-UI scenes (_AT_AdditionMainUIScene&lt;T&gt;).</summary>
 public class _AT_AdditionMainUIScene<T> where T : new()
 {
-    private static T _g_instance;
-
-    public static T instance
-    {
-        get
-        {
-            if (null == _g_instance)
-                _g_instance = new T();
-            return _g_instance;
-        }
-    }
+    public static T instance { get { return WCGSingleton<T>.instance; } }
 }
 
 /// <summary>Stands in for the client's item-received scene: it is visual, so a quit callback runs at once.</summary>
