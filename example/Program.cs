@@ -73,6 +73,11 @@ namespace Example
                     _click(line.Substring(6).Trim());
                 else if (line == "back")
                     NPGUIQueueMgr.instance.DoUIRollBackByEsc();
+                else if (line.StartsWith("wait ") && int.TryParse(line.Substring(5), out int seconds))
+                {
+                    for (int i = 1; i < seconds; i++)
+                        ALMonoTaskMgr.instance.step(1f);
+                }
                 else
                     _receive(Convert.FromHexString(line.Replace(" ", "")));
                 ALMonoTaskMgr.instance.step(1f);

@@ -1,9 +1,9 @@
-// Stand-in for the engine's UnityEngine.Random.
+// Stand-in for the engine's UnityEngine.Random: one fixed seed, so a run of the host repeats.
 namespace UnityEngine
 {
     public static class Random
     {
-        private static readonly System.Random _g_random = new System.Random();
+        private static readonly System.Random _g_random = new System.Random(1);
 
         public static int Range(int _min, int _max) { return _max <= _min ? _min : _g_random.Next(_min, _max); }
         public static float Range(float _min, float _max) { return _min + (float)_g_random.NextDouble() * (_max - _min); }
