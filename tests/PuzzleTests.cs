@@ -52,6 +52,25 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void AnInitReplyRedrawsTheOpenPageWithItsOwnData()
+        {
+            start(_freeDice: 0);
+            Host.initComponents();
+            page(EPuzzleTabType.vip);
+            Dictionary<string, string> shown = null;
+            List<string> errors = Host.errors(() => shown = Host.labels(() => Host.receive(new GS2GC_204_001_RetPuzzleInit(0, 430, new List<Common_PuzzleCube>(),
+                new List<long>(), new List<Puzzle_Buff>(), new List<Puzzle_TreasureBox>(), new List<Puzzle_PlayerInfo>(), 2, 600000, false, false))));
+            Assert.Empty(errors);
+            Assert.Equal("430/100", shown["txtVipExpCount"]);
+
+            page(EPuzzleTabType.crystal);
+            shown = Host.labels(() => Host.receive(new GS2GC_204_101_RetPuzzleInit(2, new List<Common_PuzzleCube>(), new List<long>(), new List<Puzzle_Buff>(),
+                new List<Puzzle_TreasureBox>(), 1, 600000, false, false)));
+            Assert.Equal("#2_puzzle_btn_free", shown["txtOneRollCount"]);
+            closeAll();
+        }
+
+        [Fact]
         public void VipPageButtonsSendTheirRequests()
         {
             start(_box: box(7001, 0));

@@ -580,7 +580,6 @@ namespace FENTEDOR.Hotfix
 		public void onRetPuzzleInfo(GS2GC_204_001_RetPuzzleInit _msg)
 		{
 			this._m_bIsInited = true;
-			this.setInitDone();
 			if (_AALMonoMain.instance.showDebugOutput)
 			{
 				Debug.Log(string.Format("【{0}】[Hotfix] ActivityPuzzleComponent got server data", Time.frameCount));
@@ -633,6 +632,7 @@ namespace FENTEDOR.Hotfix
 			this._setRedLineReward();
 			this._setHelpRed();
 			this._refreshMapDoneRewardRed();
+			this.setInitDone();
 		}
 
 		public void RetRollOne(GS2GC_204_002_RetRollOne _msg)

@@ -530,10 +530,7 @@ namespace FENTEDOR.Hotfix
 
         public void onRetPuzzleInfo(GS2GC_204_101_RetPuzzleInit _msg)
         {
-            // Marked inited and setInitDone called before the lists are filled, so anything
-            // reacting to init done runs before this reply's data is applied.
             this._m_bIsInited = true;
-            this.setInitDone();
             if (_AALMonoMain.instance.showDebugOutput)
             {
                 Debug.Log(string.Format("【{0}】[Hotfix] ActivityPuzzleCrystalComponent got server data", Time.frameCount));
@@ -586,6 +583,7 @@ namespace FENTEDOR.Hotfix
             _setRedFreeCount();
             _setRedLineReward();
             _refreshMapDoneRewardRed();
+            this.setInitDone();
         }
 
         public void RetRollOne(GS2GC_204_102_RetRollOne _msg)
