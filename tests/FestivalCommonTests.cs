@@ -453,6 +453,17 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void TheGiftBadgeLightsWhileTheGiftActivityRunsWithAnOpenSlot()
+        {
+            login();
+            NPPlayer.instance.commonActivityComponent.setActivityStatus(14, EActivityStatus.END);
+            Host.receive(giftInit(new List<OnTimeGift_Section> { slot(1, -1000, 60000) }, new List<OnTimeGift_Section>()));
+            ALMonoTaskMgr.instance.step(1f);
+            Assert.Equal(1L, RefdataRedTipMgr.instance.getNodeByRefRedTipId(10139L).count);
+            login();
+        }
+
+        [Fact]
         public void ASlotIsClaimableFromItsStartToItsEndAndAfterTheLastComesTomorrowOrTheEnd()
         {
             login();

@@ -133,10 +133,9 @@ namespace FENTEDOR.Hotfix
         }
         private void setOnTimeRed()
         {
-            // The badge is updated only while activity 14 is running, even though start and close
-            // notices for this component check activity 16; in any other state the badge count is
-            // left as it is.
-            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(14L) != EActivityStatus.ACTIVITYSTATUS_START)
+            // The badge is updated only while activity 16 is running; in any other state the badge
+            // count is left as it is.
+            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(16L) != EActivityStatus.ACTIVITYSTATUS_START)
                 return;
             int _iRedCount = 0;
             if (_m_giftInfoList != null)
