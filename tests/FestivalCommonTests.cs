@@ -332,6 +332,24 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void TheChooseTipSetAsideTodayComesBackOnTheNextServerDay()
+        {
+            login();
+            Host.receive(foodInit(3000, 2));
+            GUIWndRamadanMain hub = openHub();
+            GUIMonoSkin food = clickTab(hub, 12);
+            HotfixAccountSettingMgr.instance.hotfixAccountSetting.setIgnoreChooseFoodTip(true);
+            TimeUtil.serverStartTime = TimeUtil.serverStartTime.AddHours(25);
+            List<byte[]> sent = Host.sent(() => ALUGUICommon.click(go(dishes(food, "foodParentList")[1], "btnSelect")));
+            TimeUtil.serverStartTime = TimeUtil.serverStartTime.AddHours(-25);
+
+            Assert.Empty(sent);
+            Assert.IsType<GUIWndGeneralActivityFoodChooseTip>(top());
+            NPGUIQueueMgr.instance.DoUIRollBackByEsc();
+            hub.onClickBackBtn();
+        }
+
+        [Fact]
         public void AfterTheDailyResetTheDinnerCountsDownToItsEndAndADishClickChoosesItOnce()
         {
             login();

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using System.Collections.Generic;
 using ALProto;
@@ -39,7 +38,7 @@ namespace FENTEDOR.Hotfix
         /// </summary>
         private static string _getTodayStr()
         {
-            return DateTime.Now.ToString("yyyyMMdd");
+            return TimeUtil.FromUTCSeconds(TimeUtil.getTimeStampSec()).AddHours(TimeUtil.getServerTimeZone()).ToString("yyyyMMdd");
         }
 
         private static string _getTipTime(bool _isSet)
