@@ -527,7 +527,7 @@ namespace Hotfix.Tests
         }
 
         [Fact]
-        public void PetExplorationGuideOpensOnItsFirstPageAndRunsOnTheClock()
+        public void PetExplorationGuideOpensOnItsFirstPagePagesByItsButtonsAndCloses()
         {
             Host.initHotfix();
 
@@ -538,7 +538,13 @@ namespace Hotfix.Tests
             Assert.False(guide.btnLeft.activeSelf);
             Assert.True(guide.btnRight.activeSelf);
             Assert.Equal(new[] { true, false, false }, guide.goCircleList.Select(_c => _c.activeSelf));
-            NPGUIQueueMgr.instance.DoUIRollBackByEsc();
+            ALUGUICommon.click(guide.btnRight);
+            ALUGUICommon.click(guide.btnRight);
+            Assert.Equal(new[] { true, false }, new[] { guide.btnLeft.activeSelf, guide.btnRight.activeSelf });
+            ALUGUICommon.click(guide.btnLeft);
+            Assert.Equal(new[] { false, true, false }, guide.goCircleList.Select(_c => _c.activeSelf));
+            ALUGUICommon.click(guide.btnClose);
+            Assert.DoesNotContain(guide, NPGUIQueueMgr.instance.nodes.Select(_n => _n.wnd));
         }
 
         [Fact]

@@ -92,6 +92,19 @@ namespace FENTEDOR.Hotfix
             goPreviewList = base.wnd.GetMultipleProperty("goPreviewList", typeof(GameObject)) as GameObject[];
             goCircleList = base.wnd.GetMultipleProperty("goCircleList", typeof(GameObject)) as GameObject[];
             fSpeed = base.wnd.GetSingleFloatProperty("fSpeed");
+            btnClose = base.wnd.GetSingleProperty("btnClose") as GameObject;
+            btnDrag = base.wnd.GetSingleProperty("btnDrag") as GameObject;
+            MGUtil.combineBtnClick(btnLeft, _onClickLeft);
+            MGUtil.combineBtnClick(btnRight, _onClickRight);
+            MGUtil.combineBtnClick(btnClose, _obj => onClickBackBtn());
+            ALUGUICommon.combineDrag(btnDrag, _onDrag);
+            // One normalized scroll position a page, 0 for the first and 1 for the last.
+            _m_lPosList.Clear();
+            int count = (goPreviewList == null) ? 0 : goPreviewList.Length;
+            for (int i = 0; i < count; i++)
+            {
+                _m_lPosList.Add(count > 1 ? (float)i / (count - 1) : 0f);
+            }
         }
 
         protected override void _onDiscard()
