@@ -190,7 +190,7 @@ namespace Hotfix.Tests
                 step();
                 Host.receive(new GS2GC_200_002_RetPlacePole(0, EMountAlignGrade.PERFECT, 20, true, new Mount_FinishData(300, 40, 2), 3, 9));
                 GUIWndCommonGradeReward popup = Assert.IsType<GUIWndCommonGradeReward>(NPGUIQueueMgr.instance.nodes.Last().wnd);
-                Assert.Equal("#1_score 300", popup.texScore.text);
+                Assert.Equal(("#1_score 300", true), (popup.texScore.text, popup.AGo.activeSelf));
 
                 Assert.Single(sent<GC2GS_200_007_ReqRoundStart>(() => NPGUIQueueMgr.instance.DoUIRollBackByEsc()));
             });
