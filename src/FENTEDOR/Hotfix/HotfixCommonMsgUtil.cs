@@ -7,7 +7,7 @@ namespace FENTEDOR.Hotfix
         /// </summary>
         public enum CommonAudioId
         {
-            Activity_Archery_Forzen = 6102,
+            Activity_Archery_Forzen = 6110,
         }
     }
 }
