@@ -338,15 +338,15 @@ namespace Hotfix.Tests
         }
 
         [Fact]
-        public void AHitErrorStillGivesLaunchBack()
+        public void AHitErrorShowsTheErrorTipAndReachesNoGame()
         {
             GGUIWndCutFruitGame game = open<GGUIWndCutFruitGame>(GAME);
             launch(game, 0.02f);
 
-            Host.receive(new GS2GC_207_002_RetHitFruit(5, 0, 0, 0, 0));
+            Assert.Empty(Host.listen((int)MSG_HOTFIX_TYPE.FRUIT_HIT_FRUIT, () => Host.receive(new GS2GC_207_002_RetHitFruit(5, 0, 0, 0, 0))));
 
             Assert.Equal("error 5", GUIAddSceneCenterTip.shown.Last());
-            Assert.True(game.btnKnifeLaunch.activeSelf);
+            Assert.False(game.btnKnifeLaunch.activeSelf);
         }
 
         // ---- the other windows ----

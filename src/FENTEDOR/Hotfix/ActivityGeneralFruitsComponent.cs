@@ -454,6 +454,7 @@ namespace FENTEDOR.Hotfix
             if (_msg.getErrCode() != (ushort)EErrorCode.ERROR_SUCCESS)
             {
                 _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo((int)_msg.getErrCode());
+                return;
             }
 
             ALMsgSys.SendMsg((int)MSG_HOTFIX_TYPE.FRUIT_HIT_FRUIT, _msg);
