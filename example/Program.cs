@@ -20,7 +20,7 @@ namespace Example
     public static class Program
     {
         /// <summary>The activities that run here: food, tasks, fruits, on-time gift, archery, puzzle, mountain, intimacy, tame horse, crystal puzzle.</summary>
-        private static readonly long[] _g_activityIds = { 12, 13, 14, 16, 950, 990, 1010, 1020, 1030, 1040 };
+        private static readonly long[] _g_activityIds = { 12, 13, 14, 16, 950, 990, 1010, 1020, 1030, 1040, 22035 };
 
         private static int _g_iSentCount;
 

@@ -629,21 +629,22 @@ namespace Hotfix.Tests
         }
 
         [Fact]
-        public void HeldJewelsMarkTheIntimacyEntranceWhileActivity1020Runs()
+        public void HeldJewelsMarkTheIntimacyEntranceWhileActivity22035Runs()
         {
             _ARedTipNode entrance = RefdataRedTipMgr.instance.getNodeByRefRedTipId((long)EREFDATAREDTIPID.INTIMACY_ENTRANCE_HAVE_JEWEL);
             entrance.tag = 0;
             setItem(3101, 2);
+            NPPlayer.instance.commonActivityComponent.setActivityStatus(22035, EActivityStatus.START);
             initIntimacy();
             Assert.Equal(TimeUtil.getTimeStampSec(), entrance.tag);
 
             // Once it has ended the entrance is marked read, not tagged.
             (entrance.tag, entrance.isRead) = (0, false);
-            NPPlayer.instance.commonActivityComponent.getActivityInfo(1020).ActivityStatus = EActivityStatus.END;
+            NPPlayer.instance.commonActivityComponent.getActivityInfo(22035).ActivityStatus = EActivityStatus.END;
             Host.initComponents();
             Host.receive(new GS2GC_201_001_RetIntimacy());
             Assert.Equal((0, true), (entrance.tag, entrance.isRead));
-            NPPlayer.instance.commonActivityComponent.getActivityInfo(1020).ActivityStatus = EActivityStatus.START;
+            NPPlayer.instance.commonActivityComponent.getActivityInfo(22035).ActivityStatus = EActivityStatus.START;
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace FENTEDOR.Hotfix
         public const string NAME = "ActivityIntimacyComponent";
 
         private const Int64 INTIMACY_ACTIVITY_ID = 1020;
-        private const Int64 INTIMACY_STATUS_ACTIVITY_ID = 1020;
+        private const Int64 INTIMACY_STATUS_ACTIVITY_ID = 22035;
         private const Int32 ROMANTIC_RANK_ID = 303;
 
         public override string componentName { get { return NAME; }}
