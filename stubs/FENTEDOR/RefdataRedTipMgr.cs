@@ -1,5 +1,6 @@
 // Stand-in for the client's red-tip (badge) system (FENTEDOR.RefdataRedTipMgr, _ARedTipNode): a
-// count, a read flag and a time tag for each badge id, kept where the host side reads them.
+// count, a read flag and a time tag for each badge id, kept where the host side reads them;
+// onCountChg tells the host side of a changed count.
 using System.Collections.Generic;
 
 namespace FENTEDOR
@@ -19,6 +20,9 @@ namespace FENTEDOR
 
         private readonly Dictionary<long, _ARedTipNode> _m_dicNodes = new Dictionary<long, _ARedTipNode>();
 
+        /// <summary>Host side: a badge's count changed (id, count).</summary>
+        public event System.Action<long, long> onCountChg;
+
         public _ARedTipNode getNodeByRefRedTipId(long _refRedTipId)
         {
             _ARedTipNode node;
@@ -30,8 +34,11 @@ namespace FENTEDOR
         public void setCountByRefRedTipId(long _refRedTipId, long _count)
         {
             _ARedTipNode node = getNodeByRefRedTipId(_refRedTipId);
+            bool changed = node.count != _count;
             node.count = _count;
             node.isRead = false;
+            if (changed)
+                onCountChg?.Invoke(_refRedTipId, _count);
         }
 
         public void setReadByRefRedTipId(long _refRedTipId) { getNodeByRefRedTipId(_refRedTipId).isRead = true; }
