@@ -239,13 +239,12 @@ namespace Example
 
         /// <summary>
         /// A touch at the screen point, as the client's input manager hands it to the input dealer of the
-        /// custom scene entered last (the top window's scene): with the object that a ray from the scene
+        /// custom scene that is entered: with the object that a ray from the scene
         /// camera through the point hits. A move after a press drags; a release without a drag clicks.
         /// </summary>
         private static bool _touch(string _phase, Vector2 _pos)
         {
-            NPGGUICustomWndQueueNode node = NPGUIQueueMgr.instance.nodes.FindLast(_n => 0 != _n.sceneId && GTDCustomAddSceneMgr.instance.scenes.ContainsKey(_n.sceneId));
-            _IDefaultInputDealer dealer = null == node ? null : GTDCustomAddSceneMgr.instance.scenes[node.sceneId].currentInputDealer;
+            _IDefaultInputDealer dealer = GTDCustomAddSceneMgr.instance.scenes.Values.Select(_s => _s.currentInputDealer).LastOrDefault(_d => null != _d);
             if (null == dealer)
             {
                 Console.WriteLine("no scene entered to touch");
