@@ -342,6 +342,25 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void AKillsPerfectTipComesBeforeItsRemovalWhenBothFallDueInOneFrame()
+        {
+            setUp();
+            GTDAddSceneCustom scene = enterGame();
+            ArcheryGameUnitEnemy target = addTarget(5001);
+            scene.currentInputDealer.onPress(null, new TouchInfo { curPos = AT_TARGET });
+            steps(0.3f);
+            scene.currentInputDealer.onUnPress(null, new TouchInfo { curPos = AT_TARGET });
+            while (!target.isDeath)
+                ALMonoTaskMgr.instance.step(0.05f);
+
+            // The 0.5 s tip runs before the 1 s removal, though one 2 s frame makes both due.
+            List<object[]> tips = Host.listen(HotfixMsgType.ARCHERY_TARGET_HIT_PERFECT_TIP, () => ALMonoTaskMgr.instance.step(2f));
+
+            Assert.Single(tips);
+            Assert.Null(target.go);
+        }
+
+        [Fact]
         public void ATargetWhoseLifeRunsOutLeavesItsSlotAndTellsTheServer()
         {
             setUp();

@@ -2,6 +2,7 @@
 // host side calls step(seconds) to move Time on a frame, which runs every task that falls due.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace ALPackage
@@ -31,7 +32,7 @@ namespace ALPackage
             Time.frameCount++;
             List<Tuple<float, Action>> due = _m_lTasks.FindAll(_t => _t.Item1 <= Time.realtimeSinceStartup + 1e-4f);
             _m_lTasks.RemoveAll(due.Contains);
-            foreach (Tuple<float, Action> task in due)
+            foreach (Tuple<float, Action> task in due.OrderBy(_t => _t.Item1))
                 task.Item2();
         }
     }
