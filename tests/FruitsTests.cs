@@ -372,7 +372,8 @@ namespace Hotfix.Tests
             Dictionary<string, string> shown = Host.labels(() => { platter = open<GUIWndFruitPlatter>("win_activity_festival_gather_cut_fruit_make"); ALMonoTaskMgr.instance.step(0.02f); });
             GUIWndFruitPlatterMakeBar bar = field<GUIWndFruitPlatterMakeBar>(platter, "_m_fruitPlatterMakeBar");
 
-            List<byte[]> sent = Host.sent(() => { ALUGUICommon.click(bar.rightBtn); ALMonoTaskMgr.instance.step(0.02f); ALUGUICommon.click(bar.makeButton); });
+            // Plus twice: the bar stops at the 2 that the bag makes.
+            List<byte[]> sent = Host.sent(() => { ALUGUICommon.click(bar.rightBtn); ALUGUICommon.click(bar.rightBtn); ALMonoTaskMgr.instance.step(0.02f); ALUGUICommon.click(bar.makeButton); });
 
             Assert.Equal("fruit_platter_make_desc 3 5", shown["makeDesc"]);
             Assert.Equal(new[] { "fruit_platter_name_1", "fruit_platter_name_2" }, field<List<GUIWndFruitPlatterItem>>(platter, "_m_fruitPlatterItemList").Select(_i => _i.fruitPlateExchangeInfo.freshFruitPlatter.name));

@@ -25,7 +25,6 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 _arg0);
 
     public class UnityEvent
     {
@@ -35,16 +34,6 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction _call) { _m_listeners.Remove(_call); }
         public void RemoveAllListeners() { _m_listeners.Clear(); }
         public void Invoke() { foreach (UnityAction call in _m_listeners.ToArray()) call(); }
-    }
-
-    public class UnityEvent<T0>
-    {
-        private readonly List<UnityAction<T0>> _m_listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> _call) { _m_listeners.Add(_call); }
-        public void RemoveListener(UnityAction<T0> _call) { _m_listeners.Remove(_call); }
-        public void RemoveAllListeners() { _m_listeners.Clear(); }
-        public void Invoke(T0 _arg0) { foreach (UnityAction<T0> call in _m_listeners.ToArray()) call(_arg0); }
     }
 }
 
@@ -94,17 +83,22 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
+    /// <summary>As the engine's: the value is clamped to [minValue, maxValue] (and rounded when wholeNumbers is set), again whenever these change.</summary>
     public class Slider : Selectable
     {
-        public class SliderEvent : Events.UnityEvent<float>
-        {
-        }
+        private float _m_fMinValue;
+        private float _m_fMaxValue = 1;
+        private float _m_fValue;
+        private bool _m_bWholeNumbers;
 
-        public float minValue;
-        public float maxValue = 1;
-        public float value;
-        public bool wholeNumbers;
-        public SliderEvent onValueChanged = new SliderEvent();
+        public float minValue { get { return _m_fMinValue; } set { _m_fMinValue = value; this.value = _m_fValue; } }
+        public float maxValue { get { return _m_fMaxValue; } set { _m_fMaxValue = value; this.value = _m_fValue; } }
+        public bool wholeNumbers { get { return _m_bWholeNumbers; } set { _m_bWholeNumbers = value; this.value = _m_fValue; } }
+        public float value
+        {
+            get { return _m_fValue; }
+            set { float clamped = Mathf.Clamp(value, _m_fMinValue, _m_fMaxValue); _m_fValue = _m_bWholeNumbers ? Mathf.RoundToInt(clamped) : clamped; }
+        }
     }
 
     public class ScrollRect : MonoBehaviour
