@@ -406,6 +406,21 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void APatchedGoToOpensItsNewEffect()
+        {
+            login();
+            patchSteps();
+            Assert.True(RefPatcherMgr.instance.patchTable("general_task", "id\tgo_to\n1\tMountainGame\n2\tOPEN_JEWEL_STORE\n3\tOPEN_JEWEL_STORE\n"));
+            Host.receive(new GS2GC_206_001_RetTaskInit(0, 0, new List<Task_Info> { new Task_Info(3, 4, 0) }, new List<long>(), 0));
+            GUIWndRamadanMain hub = openHub();
+            GUIMonoSkin taskThree = rows(clickTab(hub, 13), "parentItem").Single(_r => text(_r, "txtDesc") == "general_task_desc_3");
+
+            ALUGUICommon.click(go(taskThree, "btnGoto"));
+
+            Assert.IsType<GUIWndIntimacyJewelStore>(top());
+        }
+
+        [Fact]
         public void TheLoopRewardIsClaimableOncePerLoopScoreAboveTheSecondLastStep()
         {
             login();

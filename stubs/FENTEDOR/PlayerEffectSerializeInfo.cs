@@ -19,6 +19,12 @@ namespace FENTEDOR
             return list;
         }
 
+        /// <summary>One effect of a list cell, as a table patch reads it.</summary>
+        public void ParseFromString(string _str)
+        {
+            effectStr = _str.Trim();
+        }
+
         /// <summary>Host side: every effect dealt, in order.</summary>
         public static readonly List<string> dealt = new List<string>();
 
