@@ -203,11 +203,13 @@ namespace Hotfix.Tests
         }
 
         [Fact]
-        public void BasicRewardShowsEachPoolItemsShareOfTheWeight()
+        public void BasicRewardShowsEachPoolItemsShareOfTheWeightBestQualityFirst()
         {
             start();
+            GRefdataCoreMgr.instance.bagItemCore.addRef(new BagItemRefObj { id = 6103, quality = 4 });
+            GRefdataCoreMgr.instance.bagItemCore.addRef(new BagItemRefObj { id = 6104, quality = 5 });
             List<string> shares = texts("txtPer", () => open("win_puzzle_basics_reward"));
-            Assert.Equal(new[] { 40.0, 30, 20, 10 }, shares.Take(4).Select(_s => Math.Round(double.Parse(_s.TrimEnd('%')), 3)).OrderByDescending(_p => _p));
+            Assert.Equal(new[] { 10.0, 20, 40, 30 }, shares.Take(4).Select(_s => Math.Round(double.Parse(_s.TrimEnd('%')), 3)));
             closeAll();
         }
 

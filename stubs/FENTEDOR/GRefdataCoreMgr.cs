@@ -81,6 +81,7 @@ namespace FENTEDOR
         public string transSource;
         public GSpriteIndex spt_icon;
         public GTextureIndex tex_icon;
+        public long quality;
 
         public long _refId { get { return id; } }
     }

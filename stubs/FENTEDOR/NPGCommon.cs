@@ -47,7 +47,11 @@ namespace FENTEDOR
             return NPPlayer.instance.bagComp.getItemList(_itemType);
         }
 
-        public static long getItemQuality(EItemType _itemType, long _itemId) { return 0; }
+        /// <summary>An item's quality, from the client's item row (0 without one).</summary>
+        public static long getItemQuality(EItemType _itemType, long _itemId)
+        {
+            return EItemType.ITEM == _itemType ? GRefdataCoreMgr.instance.bagItemCore.getRef(_itemId, true)?.quality ?? 0 : 0;
+        }
 
         public static string getItemName(EItemType _itemType, long _itemId) { return "#item_" + _itemType + "_" + _itemId; }
 
