@@ -459,6 +459,24 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void BuyArrowsListsOnlyWhatMakesUpArrowsAndUsesIt()
+        {
+            setUp();
+            CommonItem arrow = HotfixRefdataCoreMgr.instance.archeryOtherGeneralCore.arrow_common_item;
+            GRefdataCoreMgr.instance.bagItemUseCore.addRef(new BagItemUseRefObj { id = 8502, option_item_list = new List<CommonCostItem> { CommonCostItem.readFromStr(arrow + ":5") } });
+            NPPlayer.instance.bagComp.addItem(CommonEnum.EItemType.ITEM, 8501, 1);
+            NPPlayer.instance.bagComp.addItem(CommonEnum.EItemType.ITEM, 8502, 1);
+
+            GGUIWndArcheryBuy buy = (GGUIWndArcheryBuy)open("win_archery_buy", arrow);
+            List<GUIWndShopBagItem> rows = (List<GUIWndShopBagItem>)typeof(GGUIWndArcheryBuy).GetField("_m_wBagItemWndList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(buy);
+            ALUGUICommon.click(Assert.Single(rows).btnUse);
+
+            Assert.True(buy.bagTabShow.activeSelf);
+            Assert.Equal(Tuple.Create(8502L, 1L), NPPlayer.instance.bagComp.usedItems.Last());
+            NPGUIQueueMgr.instance.DoUIRollBackByEsc();
+        }
+
+        [Fact]
         public void RewardStageIsEnteredFromTheGameAndItsLastArrowOffersTheWayBack()
         {
             setUp();

@@ -355,6 +355,7 @@ namespace Hotfix.Tests
         public void EnergyShopOpensOnTheBagTabAndUsesAnEnergyItem()
         {
             setItem(EItemType.FRUIT_ENERGY, 9001, 2);
+            GRefdataCoreMgr.instance.bagItemUseCore.addRef(new BagItemUseRefObj { id = 9001, option_item_list = new List<CommonCostItem> { CommonCostItem.readFromStr("FRUIT_ENERGY:2001:1") } });
             GGUIWndEnergyBuy shop = open<GGUIWndEnergyBuy>("win_activity_festival_gather_cut_fruit_buy");
 
             GGUIWndEnergyBagItem row = Assert.Single(field<List<GGUIWndEnergyBagItem>>(shop, "_m_wEnergyBagItemWndList"));

@@ -41,10 +41,10 @@ namespace FENTEDOR
             return null != _cost && null != _cost.item && getItemCount(_cost.item) >= _cost.count;
         }
 
-        /// <summary>The bag items of a kind that act on the counter _subId (the stand-in bag keeps no item effects: every item of the kind).</summary>
+        /// <summary>The bag items of the kind that make up for the item _subId of that kind: those whose use row (bag_item_use) gives it.</summary>
         public static System.Collections.Generic.List<BagItem> getDefectCommonItem(EItemType _itemType, long _subId)
         {
-            return NPPlayer.instance.bagComp.getItemList(_itemType);
+            return NPPlayer.instance.bagComp.getItemList(_itemType).FindAll(_i => GRefdataCoreMgr.instance.bagItemUseCore.getRef(_i.itemId, true)?.option_item_list?.Exists(_o => null != _o.item && _o.item.itemType == _itemType && _o.item.itemId == _subId) ?? false);
         }
 
         /// <summary>An item's quality, from the client's item row (0 without one).</summary>
