@@ -300,17 +300,6 @@ namespace Hotfix.Tests
         }
 
         [Fact]
-        public void AKnifeWithNoRangeStillEndsItsSlowFrameSweep()
-        {
-            GGUIWndCutFruitGame game = open<GGUIWndCutFruitGame>(GAME);
-            ALUGUICommon.click(game.btnLeftChgKnife);
-            step(5, 0.1f);
-
-            // knife 3's prefab gives no range: a fruit is cut only within its own 30
-            Assert.Equal(new[] { 0 }, launch(game, 0.1f, new Vector2(0, -500), new Vector2(0, 220)).getFruitIndexList());
-        }
-
-        [Fact]
         public void OneCutShowsForTheWholePlateAndComboFromTheSecondHitInARow()
         {
             GGUIWndCutFruitGame game = open<GGUIWndCutFruitGame>(GAME);

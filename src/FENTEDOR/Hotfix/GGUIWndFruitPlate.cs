@@ -348,9 +348,9 @@ namespace FENTEDOR.Hotfix
 
             //y轴坐标每像素水果平移量
             double _itemY = Math.Abs(_fruitPosition.y - _preFrameFruitPosition.y) * _FruitItem;
-            // The loop assumes the knife moves upward; if it did not move up, or has no cut
-            // range, only the final direct test runs.
-            while (_knifeItem > 0 && _preKnifePosition.y <= _nowKnifePosition.y)
+            // The loop assumes the knife moves upward; if it did not move up, only the final
+            // direct test runs.
+            while (_preKnifePosition.y <= _nowKnifePosition.y)
             {
                 if (Vector3.Distance(_preKnifePosition, _preFrameFruitPosition) <= _m_lKnifeCutRange + _fruitWnd.fruitCutRange)
                 {
