@@ -6,9 +6,11 @@ namespace FENTEDOR
 {
     public class EvenTrackingListener
     {
+        public static EvenTrackingListener instance { get { return WCGSingleton<EvenTrackingListener>.instance; } }
+
         public readonly List<string> reports = new List<string>();
 
-        public void sendStepReport(StepData _step, string _desc, bool _immediately)
+        public void sendStepReport(StepData _step, string _desc, bool _immediately = false)
         {
             reports.Add(_step.stepId + " " + _desc);
         }

@@ -21,7 +21,7 @@ namespace FENTEDOR
 
         public NPGGUICustomWndQueueNode(string _assetPath, string _objName, EALUIWndLayer layer = EALUIWndLayer.NORMAL, object param = null,
             long _sceneId = 0, Action closeCallBack = null, bool needShowCloudBridge = true, bool isQuit = false, bool needWait = false,
-            bool needCloudBridgeUntilGetData = false)
+            bool needCloudBridgeUntilGetData = false, long dtClosedTime = 0)
         {
             assetPath = _assetPath;
             objName = _objName;

@@ -330,7 +330,7 @@ namespace FENTEDOR
     {
         public static GSpriteIndex getItemIcon(this CommonCostItem _cost) { return null == _cost ? null : NPGCommon.getItemIcon(_cost.item); }
         public static string getItemName(this CommonCostItem _cost) { return null == _cost ? "" : NPGCommon.getItemName(_cost.item); }
-        public static long getQuality(CommonCostItem _cost) { return null == _cost || null == _cost.item ? 0 : NPGCommon.getItemQuality(_cost.item.itemType, _cost.item.itemId); }
+        public static long getQuality(this CommonCostItem _cost) { return null == _cost || null == _cost.item ? 0 : NPGCommon.getItemQuality(_cost.item.itemType, _cost.item.itemId); }
     }
 
     /// <summary>Stands in for the client's queue node of a hotfix window over the main scene: enters custom scene _sceneId first.</summary>

@@ -119,7 +119,7 @@ namespace FENTEDOR.Hotfix
             List<CrystalPuzzleItemPoolRefObj> sortPoolList = new List<CrystalPuzzleItemPoolRefObj>();
             sortPoolList.AddRange(HotfixRefdataCoreMgr.instance.crystalPuzzleItemPoolCore.refList);
             // Sorts by quality in descending order, so the best items come first.
-            sortPoolList.Sort((_a, _b) => { return CommonCostItemExternsion.getQuality(_b.item).CompareTo(CommonCostItemExternsion.getQuality(_a.item)); });
+            sortPoolList.Sort((_a, _b) => { return _b.item.getQuality().CompareTo(_a.item.getQuality()); });
             // Each chance is weight / totalWeight; for example, weights 1, 3 and 6 give 0.1, 0.3
             // and 0.6.
             var totalWeight = 0;

@@ -26,13 +26,13 @@ namespace FENTEDOR.Hotfix
 		{
 			// Sends a step report on every show. It is paired with the close report in
 			// _onHideWndMG.
-			WCGSingleton<EvenTrackingListener>.instance.sendStepReport(HotFixEvenConst.INTIMACY_BUY, "妙语连珠活动购买宝珠窗口", true);
+			EvenTrackingListener.instance.sendStepReport(HotFixEvenConst.INTIMACY_BUY, "妙语连珠活动购买宝珠窗口", true);
 		}
 		
 
 		protected override void _onHideWndMG()
 		{
-			WCGSingleton<EvenTrackingListener>.instance.sendStepReport(HotFixEvenConst.INTIMACY_BUY_CLOSE, "妙语连珠活动购买宝珠窗口退出", true);
+			EvenTrackingListener.instance.sendStepReport(HotFixEvenConst.INTIMACY_BUY_CLOSE, "妙语连珠活动购买宝珠窗口退出", true);
         }
 
 		protected override void _onReset()

@@ -575,7 +575,7 @@ namespace FENTEDOR.Hotfix
         /// </summary>
         private void _onClickMasterDetail(GameObject _go)
         {
-            var _uiNode = new NPGGUICustomWndQueueNode("gui/act/intimacy.unity3d", "win_activity_title_details",layer:EALUIWndLayer.ELDialog4);
+            var _uiNode = new NPGGUICustomWndQueueNode("gui/act/intimacy.unity3d", "win_activity_title_details",layer:EALUIWndLayer.ELDialog4,dtClosedTime:0);
             NPGUIQueueMgr.instance.AddNode(_uiNode);
         }
 

@@ -43,7 +43,7 @@ namespace FENTEDOR.Hotfix
 
         protected override void _onShowWnd(Object _customParam)
         {
-            WCGSingleton<EvenTrackingListener>.instance.sendStepReport(HotFixEvenConst.MOUNTAIN_GAME, "圣山活动游戏窗口退出", true);
+            WCGSingleton<EvenTrackingListener>.instance.sendStepReport(HotFixEvenConst.MOUNTAIN_GAME, "圣山活动游戏窗口退出");
             
             // The show parameter may carry the tab to open, as getShowParam returns it; any other
             // value opens the manual tab.
@@ -61,7 +61,7 @@ namespace FENTEDOR.Hotfix
 
         protected override void _onHideWndMG()
         {
-            WCGSingleton<EvenTrackingListener>.instance.sendStepReport(HotFixEvenConst.MOUNTAIN_GAME_CLOSE, "圣山活动主游戏窗口退出", true);
+            WCGSingleton<EvenTrackingListener>.instance.sendStepReport(HotFixEvenConst.MOUNTAIN_GAME_CLOSE, "圣山活动主游戏窗口退出");
             
             if (_m_wSelectTabWnd != null)
             {
