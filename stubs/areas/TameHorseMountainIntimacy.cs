@@ -38,12 +38,13 @@ namespace UnityEngine
     }
 }
 
-/// <summary>Stands in for the client's Vector3 helpers (AL.Grail): the point on the ground plane, a copy with another y.</summary>
-public static class Vector3PlaneExtensions
+namespace AL.Grail
 {
-    public static Vector2 ToXZPlane(this Vector3 _vec) { return new Vector2(_vec.x, _vec.z); }
-
-    public static Vector3 SetY(this Vector3 _vec, float _y) { return new Vector3(_vec.x, _y, _vec.z); }
+    /// <summary>Stands in for the client's Vector3 helper (AL.Grail): the point on the ground plane.</summary>
+    public static class Vector3PlaneExtensions
+    {
+        public static Vector2 ToXZPlane(this Vector3 _vec) { return new Vector2(_vec.x, _vec.z); }
+    }
 }
 
 /// <summary>Stands in for the client's list helper TryGet: the item at the index, or the default when out of range.</summary>
@@ -55,69 +56,78 @@ public static class ListTryGetExtension
     }
 }
 
-/// <summary>Stands in for the client's geometry line (AL.ASlot.Line): a segment on a plane.</summary>
-public class Line
+namespace AL.ASlot
 {
-    public Vector2 start;
-    public Vector2 end;
-
-    public Line(Vector2 _start, Vector2 _end)
+    /// <summary>Stands in for the client's Vector3 helper that the lasso imports with AL.ASlot: a copy with another y.</summary>
+    public static class Vector3SetYExtensions
     {
-        start = _start;
-        end = _end;
+        public static Vector3 SetY(this Vector3 _vec, float _y) { return new Vector3(_vec.x, _y, _vec.z); }
     }
-}
 
-/// <summary>Stands in for the client's result of a segment intersection (AL.ASlot.Intersection).</summary>
-public enum Intersection
-{
-    none,
-    tangent,
-    intersecting,
-}
-
-/// <summary>Stands in for the client's geometry helper (AL.ASlot.GeometryHelper): where two segments cross.</summary>
-public static class GeometryHelper
-{
-    /// <summary>
-    /// intersecting with the crossing point when the two segments cross; tangent when they lie on
-    /// one line and overlap (the point is then the first shared end); none otherwise.
-    /// </summary>
-    public static Intersection IntersectionOf(Line _line1, Line _line2, ref Vector2 _hitPoint)
+    /// <summary>Stands in for the client's geometry line (AL.ASlot.Line): a segment on a plane.</summary>
+    public class Line
     {
-        Vector2 p = _line1.start;
-        Vector2 r = _line1.end - _line1.start;
-        Vector2 q = _line2.start;
-        Vector2 s = _line2.end - _line2.start;
-        float denom = _cross(r, s);
-        float qpCrossR = _cross(q - p, r);
-        const float eps = 1e-6f;
-        if (Math.Abs(denom) < eps)
+        public Vector2 start;
+        public Vector2 end;
+
+        public Line(Vector2 _start, Vector2 _end)
         {
-            if (Math.Abs(qpCrossR) >= eps)
-                return Intersection.none;
-            // On one line: overlapping when the projections overlap.
-            float rr = Vector2.Dot(r, r);
-            if (rr < eps)
-                return Intersection.none;
-            float t0 = Vector2.Dot(q - p, r) / rr;
-            float t1 = t0 + Vector2.Dot(s, r) / rr;
-            float tMin = Math.Min(t0, t1);
-            float tMax = Math.Max(t0, t1);
-            if (tMax < 0 || tMin > 1)
-                return Intersection.none;
-            _hitPoint = p + r * Math.Max(0f, tMin);
-            return Intersection.tangent;
+            start = _start;
+            end = _end;
         }
-        float t = _cross(q - p, s) / denom;
-        float u = qpCrossR / denom;
-        if (t < 0 || t > 1 || u < 0 || u > 1)
-            return Intersection.none;
-        _hitPoint = p + r * t;
-        return Intersection.intersecting;
     }
 
-    private static float _cross(Vector2 _a, Vector2 _b) { return _a.x * _b.y - _a.y * _b.x; }
+    /// <summary>Stands in for the client's result of a segment intersection (AL.ASlot.Intersection).</summary>
+    public enum Intersection
+    {
+        none,
+        tangent,
+        intersecting,
+    }
+
+    /// <summary>Stands in for the client's geometry helper (AL.ASlot.GeometryHelper): where two segments cross.</summary>
+    public static class GeometryHelper
+    {
+        /// <summary>
+        /// intersecting with the crossing point when the two segments cross; tangent when they lie on
+        /// one line and overlap (the point is then the first shared end); none otherwise.
+        /// </summary>
+        public static Intersection IntersectionOf(Line _line1, Line _line2, ref Vector2 _hitPoint)
+        {
+            Vector2 p = _line1.start;
+            Vector2 r = _line1.end - _line1.start;
+            Vector2 q = _line2.start;
+            Vector2 s = _line2.end - _line2.start;
+            float denom = _cross(r, s);
+            float qpCrossR = _cross(q - p, r);
+            const float eps = 1e-6f;
+            if (Math.Abs(denom) < eps)
+            {
+                if (Math.Abs(qpCrossR) >= eps)
+                    return Intersection.none;
+                // On one line: overlapping when the projections overlap.
+                float rr = Vector2.Dot(r, r);
+                if (rr < eps)
+                    return Intersection.none;
+                float t0 = Vector2.Dot(q - p, r) / rr;
+                float t1 = t0 + Vector2.Dot(s, r) / rr;
+                float tMin = Math.Min(t0, t1);
+                float tMax = Math.Max(t0, t1);
+                if (tMax < 0 || tMin > 1)
+                    return Intersection.none;
+                _hitPoint = p + r * Math.Max(0f, tMin);
+                return Intersection.tangent;
+            }
+            float t = _cross(q - p, s) / denom;
+            float u = qpCrossR / denom;
+            if (t < 0 || t > 1 || u < 0 || u > 1)
+                return Intersection.none;
+            _hitPoint = p + r * t;
+            return Intersection.intersecting;
+        }
+
+        private static float _cross(Vector2 _a, Vector2 _b) { return _a.x * _b.y - _a.y * _b.x; }
+    }
 }
 
 /// <summary>Stands in for the client's category log (AdvDebug): the parts joined, as a warning.</summary>

@@ -2,6 +2,7 @@ namespace FENTEDOR.Hotfix
 {
     using ALPackage;
     using UnityEngine;
+    using CustomUI;
 
     /// <summary>
     /// 任务节点池

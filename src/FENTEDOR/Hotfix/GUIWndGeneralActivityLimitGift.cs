@@ -2,6 +2,7 @@ namespace FENTEDOR.Hotfix
 {
     using System.Collections.Generic;
     using ALPackage;
+    using CustomUI;
     using UnityEngine;
 
     /// <summary>

@@ -1,6 +1,7 @@
 namespace FENTEDOR.Hotfix
 {
     using ALPackage;
+    using CustomUI;
     using UnityEngine;
 
     /// <summary>

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+using AL.Grail;
+using AL.ASlot;
 
 #region Framework Core Version 3
 

@@ -2,6 +2,7 @@ using System;
 
 using UnityEngine;
 
+using AL.ASlot;
 
 #region Framework Core Version 3
 

@@ -2,6 +2,8 @@ using System;
 
 using UnityEngine;
 
+using AL.Grail;
+using AL.ASlot;
 
 namespace FENTEDOR.Hotfix
 {
