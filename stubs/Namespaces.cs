@@ -14,6 +14,7 @@ namespace FENTEDOR.Task { public static class TaskInfo { } }
 namespace FENTEDOR.GameTable { public static class GameTableInfo { } }
 namespace DG.Tweening.Core { public static class DOTweenCoreInfo { } }
 namespace DG.Tweening.Plugins.Options { public static class DOTweenOptionsInfo { } }
+namespace UnityEngine.Events { public static class EventsInfo { } }
 namespace UnityEngine.iOS { public static class IOSInfo { } }
 namespace UnityEngine.Profiling { public static class ProfilingInfo { } }
 namespace UnityEngine.Serialization { public static class SerializationInfo { } }

@@ -13,7 +13,6 @@ namespace DG.Tweening
     public enum PathType { Linear, CatmullRom }
     public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D, Full = Full3D }
     public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
-    public enum LoopType { Restart, Yoyo, Incremental }
 
     public delegate void TweenCallback();
     public delegate T DOGetter<T>();

@@ -13,8 +13,6 @@ namespace AccountSetting
         {
             _m_dicTags.TryGetValue(_saveKey, out _timeTag);
         }
-
-        public void setTimeTagBySaveKey(string _saveKey, long _timeTag) { _m_dicTags[_saveKey] = _timeTag; }
     }
 }
 

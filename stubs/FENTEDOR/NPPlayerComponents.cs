@@ -114,9 +114,6 @@ namespace FENTEDOR
         public void setNotForceRedTipRead(long _groupId, ETeamRedTipType _type) { _m_setUnread.Remove(Tuple.Create(_groupId, _type)); }
 
         public void setAllRedRead(long _groupId) { _m_setUnread.RemoveWhere(_t => _t.Item1 == _groupId); }
-
-        /// <summary>Host side: a red tip to show.</summary>
-        public void addRed(long _groupId, ETeamRedTipType _type) { _m_setUnread.Add(Tuple.Create(_groupId, _type)); }
     }
 
     public class PlayerTeamComponent

@@ -174,9 +174,7 @@ namespace UnityEngine
         }
 
         public void SetAsLastSibling() { _moveSibling(int.MaxValue); }
-        public void SetAsFirstSibling() { _moveSibling(0); }
         public void SetSiblingIndex(int _index) { _moveSibling(_index); }
-        public int GetSiblingIndex() { return null == _m_parent ? 0 : _m_parent._m_children.IndexOf(this); }
 
         private void _moveSibling(int _index)
         {

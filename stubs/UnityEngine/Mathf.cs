@@ -24,7 +24,6 @@ namespace UnityEngine
         public static float Clamp01(float _v) { return Clamp(_v, 0, 1); }
         public static float Lerp(float _a, float _b, float _t) { return _a + (_b - _a) * Clamp01(_t); }
         public static int FloorToInt(float _f) { return (int)Math.Floor(_f); }
-        public static int CeilToInt(float _f) { return (int)Math.Ceiling(_f); }
         public static int RoundToInt(float _f) { return (int)Math.Round(_f, MidpointRounding.ToEven); }
         public static float Repeat(float _t, float _length) { return Clamp(_t - (float)Math.Floor(_t / _length) * _length, 0, _length); }
         public static float PingPong(float _t, float _length) { _t = Repeat(_t, _length * 2); return _length - Abs(_t - _length); }

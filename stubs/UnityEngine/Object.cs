@@ -35,10 +35,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DestroyImmediate(Object _obj) { Destroy(_obj); }
-
-        public static void DontDestroyOnLoad(Object _obj) { }
-
         public override string ToString() { return name; }
     }
 }

@@ -1,7 +1,6 @@
-// Stand-ins for the engine's UI (UnityEngine.UI, UnityEngine.Events, Sprite): the values that a
-// window sets (texts, colours, fills, slider values, interactable flags) are kept; nothing is
-// drawn. A button's clicks are the client's (see ALUGUICommon).
-using System.Collections.Generic;
+// Stand-ins for the engine's UI (UnityEngine.UI, Sprite): the values that a window sets (texts,
+// colours, slider values, interactable flags) are kept; nothing is drawn. A button's clicks are
+// the client's (see ALUGUICommon).
 
 namespace UnityEngine
 {
@@ -22,28 +21,12 @@ namespace UnityEngine
     }
 }
 
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-
-    public class UnityEvent
-    {
-        private readonly List<UnityAction> _m_listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction _call) { _m_listeners.Add(_call); }
-        public void RemoveListener(UnityAction _call) { _m_listeners.Remove(_call); }
-        public void RemoveAllListeners() { _m_listeners.Clear(); }
-        public void Invoke() { foreach (UnityAction call in _m_listeners.ToArray()) call(); }
-    }
-}
-
 namespace UnityEngine.UI
 {
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
         public Material material;
-        public bool raycastTarget = true;
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
@@ -55,7 +38,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
     }
 
     public class RawImage : MaskableGraphic
@@ -66,7 +48,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize;
     }
 
     public class Selectable : MonoBehaviour
@@ -76,11 +57,6 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : Events.UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
     /// <summary>As the engine's: the value is clamped to [minValue, maxValue] (and rounded when wholeNumbers is set), again whenever these change.</summary>
@@ -107,9 +83,7 @@ namespace UnityEngine.UI
         public float verticalNormalizedPosition;
         public float horizontalNormalizedPosition;
 
-        public virtual void OnBeginDrag(EventSystems.PointerEventData _data) { }
         public virtual void OnDrag(EventSystems.PointerEventData _data) { }
-        public virtual void OnEndDrag(EventSystems.PointerEventData _data) { }
     }
 
     public class LayoutGroup : MonoBehaviour
@@ -125,7 +99,6 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public Vector2 cellSize;
         public Vector2 spacing;
     }
 }

@@ -268,7 +268,6 @@ namespace FENTEDOR
         protected EChatChannelType _m_eMsgChannel;
 
         public ChatMsgPlayerInfo playerInfo { get { return _m_iPlayerInfo; } }
-        public EChatChannelType msgChannel { get { return _m_eMsgChannel; } }
 
         public abstract string getMiniViewContent();
     }

@@ -25,16 +25,12 @@ namespace UnityEngine
     {
         private readonly List<Vector3> _m_lPositions = new List<Vector3>();
 
-        public int positionCount { get { return _m_lPositions.Count; } }
-
         public void SetPosition(int _index, Vector3 _position)
         {
             while (_m_lPositions.Count <= _index)
                 _m_lPositions.Add(Vector3.zero);
             _m_lPositions[_index] = _position;
         }
-
-        public Vector3 GetPosition(int _index) { return _m_lPositions[_index]; }
     }
 }
 
