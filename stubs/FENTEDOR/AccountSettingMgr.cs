@@ -1,17 +1,14 @@
 // Stand-in for the client's per-account settings (FENTEDOR.AccountSettingMgr, the AccountSetting
-// and ALProto namespaces): kept in memory for the session.
-using System.Collections.Generic;
+// and ALProto namespaces): the badge time tags, which the hotfix only reads.
 
 namespace AccountSetting
 {
     public class RedTipTimeTagSaver
     {
-        private readonly Dictionary<string, long> _m_dicTags = new Dictionary<string, long>();
-
-        /// <summary>A key with no saved entry gives 0.</summary>
+        /// <summary>The hotfix only reads the tags, and none is saved here: each key gives 0.</summary>
         public void getTimeTagBySaveKey(string _saveKey, out long _timeTag)
         {
-            _m_dicTags.TryGetValue(_saveKey, out _timeTag);
+            _timeTag = 0;
         }
     }
 }
