@@ -342,6 +342,25 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void AKillsPerfectTipComesBeforeItsRemovalWhenBothFallDueInOneFrame()
+        {
+            setUp();
+            GTDAddSceneCustom scene = enterGame();
+            ArcheryGameUnitEnemy target = addTarget(5001);
+            scene.currentInputDealer.onPress(null, new TouchInfo { curPos = AT_TARGET });
+            steps(0.3f);
+            scene.currentInputDealer.onUnPress(null, new TouchInfo { curPos = AT_TARGET });
+            while (!target.isDeath)
+                ALMonoTaskMgr.instance.step(0.05f);
+
+            // The 0.5 s tip runs before the 1 s removal, though one 2 s frame makes both due.
+            List<object[]> tips = Host.listen(HotfixMsgType.ARCHERY_TARGET_HIT_PERFECT_TIP, () => ALMonoTaskMgr.instance.step(2f));
+
+            Assert.Single(tips);
+            Assert.Null(target.go);
+        }
+
+        [Fact]
         public void ATargetWhoseLifeRunsOutLeavesItsSlotAndTellsTheServer()
         {
             setUp();
@@ -437,6 +456,24 @@ namespace Hotfix.Tests
             Assert.IsType<GGUIWndArcheryBuy>(buy.wnd);
             Assert.Same(HotfixRefdataCoreMgr.instance.archeryOtherGeneralCore.arrow_common_item, buy.param);
             Assert.Equal(new[] { "209/7" }, orders(rank));
+        }
+
+        [Fact]
+        public void BuyArrowsListsOnlyWhatMakesUpArrowsAndUsesIt()
+        {
+            setUp();
+            CommonItem arrow = HotfixRefdataCoreMgr.instance.archeryOtherGeneralCore.arrow_common_item;
+            GRefdataCoreMgr.instance.bagItemUseCore.addRef(new BagItemUseRefObj { id = 8502, option_item_list = new List<CommonCostItem> { CommonCostItem.readFromStr(arrow + ":5") } });
+            NPPlayer.instance.bagComp.addItem(CommonEnum.EItemType.ITEM, 8501, 1);
+            NPPlayer.instance.bagComp.addItem(CommonEnum.EItemType.ITEM, 8502, 1);
+
+            GGUIWndArcheryBuy buy = (GGUIWndArcheryBuy)open("win_archery_buy", arrow);
+            List<GUIWndShopBagItem> rows = (List<GUIWndShopBagItem>)typeof(GGUIWndArcheryBuy).GetField("_m_wBagItemWndList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(buy);
+            ALUGUICommon.click(Assert.Single(rows).btnUse);
+
+            Assert.True(buy.bagTabShow.activeSelf);
+            Assert.Equal(Tuple.Create(8502L, 1L), NPPlayer.instance.bagComp.usedItems.Last());
+            NPGUIQueueMgr.instance.DoUIRollBackByEsc();
         }
 
         [Fact]

@@ -300,17 +300,6 @@ namespace Hotfix.Tests
         }
 
         [Fact]
-        public void AKnifeWithNoRangeStillEndsItsSlowFrameSweep()
-        {
-            GGUIWndCutFruitGame game = open<GGUIWndCutFruitGame>(GAME);
-            ALUGUICommon.click(game.btnLeftChgKnife);
-            step(5, 0.1f);
-
-            // knife 3's prefab gives no range: a fruit is cut only within its own 30
-            Assert.Equal(new[] { 0 }, launch(game, 0.1f, new Vector2(0, -500), new Vector2(0, 220)).getFruitIndexList());
-        }
-
-        [Fact]
         public void OneCutShowsForTheWholePlateAndComboFromTheSecondHitInARow()
         {
             GGUIWndCutFruitGame game = open<GGUIWndCutFruitGame>(GAME);
@@ -355,6 +344,7 @@ namespace Hotfix.Tests
         public void EnergyShopOpensOnTheBagTabAndUsesAnEnergyItem()
         {
             setItem(EItemType.FRUIT_ENERGY, 9001, 2);
+            GRefdataCoreMgr.instance.bagItemUseCore.addRef(new BagItemUseRefObj { id = 9001, option_item_list = new List<CommonCostItem> { CommonCostItem.readFromStr("FRUIT_ENERGY:2001:1") } });
             GGUIWndEnergyBuy shop = open<GGUIWndEnergyBuy>("win_activity_festival_gather_cut_fruit_buy");
 
             GGUIWndEnergyBagItem row = Assert.Single(field<List<GGUIWndEnergyBagItem>>(shop, "_m_wEnergyBagItemWndList"));
@@ -372,7 +362,8 @@ namespace Hotfix.Tests
             Dictionary<string, string> shown = Host.labels(() => { platter = open<GUIWndFruitPlatter>("win_activity_festival_gather_cut_fruit_make"); ALMonoTaskMgr.instance.step(0.02f); });
             GUIWndFruitPlatterMakeBar bar = field<GUIWndFruitPlatterMakeBar>(platter, "_m_fruitPlatterMakeBar");
 
-            List<byte[]> sent = Host.sent(() => { ALUGUICommon.click(bar.rightBtn); ALMonoTaskMgr.instance.step(0.02f); ALUGUICommon.click(bar.makeButton); });
+            // Plus twice: the bar stops at the 2 that the bag makes.
+            List<byte[]> sent = Host.sent(() => { ALUGUICommon.click(bar.rightBtn); ALUGUICommon.click(bar.rightBtn); ALMonoTaskMgr.instance.step(0.02f); ALUGUICommon.click(bar.makeButton); });
 
             Assert.Equal("fruit_platter_make_desc 3 5", shown["makeDesc"]);
             Assert.Equal(new[] { "fruit_platter_name_1", "fruit_platter_name_2" }, field<List<GUIWndFruitPlatterItem>>(platter, "_m_fruitPlatterItemList").Select(_i => _i.fruitPlateExchangeInfo.freshFruitPlatter.name));

@@ -1,7 +1,6 @@
-// Stand-ins for the engine's UI (UnityEngine.UI, UnityEngine.Events, Sprite): the values that a
-// window sets (texts, colours, fills, slider values, interactable flags) are kept; nothing is
-// drawn. A button's clicks are the client's (see ALUGUICommon).
-using System.Collections.Generic;
+// Stand-ins for the engine's UI (UnityEngine.UI, Sprite): the values that a window sets (texts,
+// colours, slider values, interactable flags) are kept; nothing is drawn. A button's clicks are
+// the client's (see ALUGUICommon).
 
 namespace UnityEngine
 {
@@ -22,39 +21,12 @@ namespace UnityEngine
     }
 }
 
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 _arg0);
-
-    public class UnityEvent
-    {
-        private readonly List<UnityAction> _m_listeners = new List<UnityAction>();
-
-        public void AddListener(UnityAction _call) { _m_listeners.Add(_call); }
-        public void RemoveListener(UnityAction _call) { _m_listeners.Remove(_call); }
-        public void RemoveAllListeners() { _m_listeners.Clear(); }
-        public void Invoke() { foreach (UnityAction call in _m_listeners.ToArray()) call(); }
-    }
-
-    public class UnityEvent<T0>
-    {
-        private readonly List<UnityAction<T0>> _m_listeners = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> _call) { _m_listeners.Add(_call); }
-        public void RemoveListener(UnityAction<T0> _call) { _m_listeners.Remove(_call); }
-        public void RemoveAllListeners() { _m_listeners.Clear(); }
-        public void Invoke(T0 _arg0) { foreach (UnityAction<T0> call in _m_listeners.ToArray()) call(_arg0); }
-    }
-}
-
 namespace UnityEngine.UI
 {
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
         public Material material;
-        public bool raycastTarget = true;
 
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
@@ -66,7 +38,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
     }
 
     public class RawImage : MaskableGraphic
@@ -77,7 +48,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize;
     }
 
     public class Selectable : MonoBehaviour
@@ -87,24 +57,24 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public class ButtonClickedEvent : Events.UnityEvent
-        {
-        }
-
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
+    /// <summary>As the engine's: the value is clamped to [minValue, maxValue] (and rounded when wholeNumbers is set), again whenever these change.</summary>
     public class Slider : Selectable
     {
-        public class SliderEvent : Events.UnityEvent<float>
-        {
-        }
+        private float _m_fMinValue;
+        private float _m_fMaxValue = 1;
+        private float _m_fValue;
+        private bool _m_bWholeNumbers;
 
-        public float minValue;
-        public float maxValue = 1;
-        public float value;
-        public bool wholeNumbers;
-        public SliderEvent onValueChanged = new SliderEvent();
+        public float minValue { get { return _m_fMinValue; } set { _m_fMinValue = value; this.value = _m_fValue; } }
+        public float maxValue { get { return _m_fMaxValue; } set { _m_fMaxValue = value; this.value = _m_fValue; } }
+        public bool wholeNumbers { get { return _m_bWholeNumbers; } set { _m_bWholeNumbers = value; this.value = _m_fValue; } }
+        public float value
+        {
+            get { return _m_fValue; }
+            set { float clamped = Mathf.Clamp(value, _m_fMinValue, _m_fMaxValue); _m_fValue = _m_bWholeNumbers ? Mathf.RoundToInt(clamped) : clamped; }
+        }
     }
 
     public class ScrollRect : MonoBehaviour
@@ -113,9 +83,7 @@ namespace UnityEngine.UI
         public float verticalNormalizedPosition;
         public float horizontalNormalizedPosition;
 
-        public virtual void OnBeginDrag(EventSystems.PointerEventData _data) { }
         public virtual void OnDrag(EventSystems.PointerEventData _data) { }
-        public virtual void OnEndDrag(EventSystems.PointerEventData _data) { }
     }
 
     public class LayoutGroup : MonoBehaviour
@@ -131,7 +99,6 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public Vector2 cellSize;
         public Vector2 spacing;
     }
 }
