@@ -66,9 +66,11 @@ namespace Example
             NPPlayer.instance.teamComponent.teamGroups[95001] = new TeamGroupInfo { teamGroupId = 95001, myTeamInfo = new TeamInfo { teamId = 1 } };
             NPPlayer.instance.lazyCdComp.setCount(6, 0, 8, 10);
             // Cut-fruit energy 5 of 10, and a few of the items the activities spend (with their rows in
-            // the client's item table): lassos, woods, totems, jewels and the two puzzle potions.
+            // the client's item table): lassos, woods, totems, jewels, the two puzzle potions and an
+            // arrow pack (its use row gives 5 arrows).
             NPPlayer.instance.lazyCdComp.setCount(2001, 0, 5, 10);
-            foreach (long itemId in new long[] { 4101, 4102, 2101, 2102, 2201, 2202, 3101, 3102, 3103, 6001, 7001 })
+            GRefdataCoreMgr.instance.bagItemUseCore.addRef(new BagItemUseRefObj { id = 8002, option_item_list = new System.Collections.Generic.List<CommonCostItem> { CommonCostItem.readFromStr("ITEM:8001:5") } });
+            foreach (long itemId in new long[] { 4101, 4102, 2101, 2102, 2201, 2202, 3101, 3102, 3103, 6001, 7001, 8002 })
             {
                 GRefdataCoreMgr.instance.bagItemCore.addRef(new BagItemRefObj { id = itemId, transName = "#item_" + itemId, spt_icon = new GSpriteIndex("item_" + itemId), tex_icon = new GTextureIndex("item_" + itemId, "") });
                 NPPlayer.instance.bagComp.addItem(CommonEnum.EItemType.ITEM, itemId, 10);

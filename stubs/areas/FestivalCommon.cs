@@ -357,7 +357,7 @@ namespace FENTEDOR
     public class GUIQueueAddNodeItemToolTip : NPGGUICustomWndQueueNode
     {
         public GUIQueueAddNodeItemToolTip(CommonEnum.EItemType _itemType, long _itemId, string _countTxt, RectTransform _target)
-            : base("gui/common.unity3d", "win_item_tooltip", ALPackage.EALUIWndLayer.NORMAL, null) { }
+            : base("client", "win_item_tooltip", ALPackage.EALUIWndLayer.NORMAL, null) { }
     }
 
     /// <summary>
@@ -367,7 +367,7 @@ namespace FENTEDOR
     public class GUIAddQueueWndMes_TwoBtnNode : NPGGUICustomWndQueueNode
     {
         public GUIAddQueueWndMes_TwoBtnNode(string _text, string _btn1Text, Action _onBtn1, string _btn2Text, Action _onBtn2)
-            : base("gui/common.unity3d", "win_mes_two_btn", ALPackage.EALUIWndLayer.NORMAL, null)
+            : base("client", "win_mes_two_btn", ALPackage.EALUIWndLayer.NORMAL, null)
         {
             MesMgr.instance.showTwoBtnMes(_text, _btn1Text, _onBtn1, _btn2Text, _onBtn2);
         }
