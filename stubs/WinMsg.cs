@@ -1,7 +1,9 @@
 // Stand-in for the client's window message system (global WinMsg, WinMsgType): listeners by the
 // client's message type. Spellings of one message share one value, so a message that the host
 // side sends reaches every listener of that meaning; where the hotfix names a message by its
-// number (the archery game window), the client's number is the value.
+// number (the archery game window), the client's number is the value. EALOGMessage, NPGMsgType
+// and CLIMsg are the client's names of ALMsgSys messages that hotfix windows listen for: each
+// has the number that the hotfix sends it under (src/HotfixMsgType.cs).
 using System.Collections.Generic;
 using ALPackage;
 
@@ -46,3 +48,9 @@ public static class WinMsg
     public static void UnregisterMsg(WinMsgType _type, BroadcastCallBack _listener) { ALMsgSys.unregister(_g_dicListeners, (int)_type, _listener); }
     public static void SendMsg(WinMsgType _type, params object[] _params) { ALMsgSys.send(_g_dicListeners, (int)_type, _params); }
 }
+
+public enum EALOGMessage { GCMakeBraceletResult = 1009, GCGetJewelListResult = 1010, GCMakeBraceletPressResult = 1011 }
+
+public enum NPGMsgType { E_GAME_TAME_HORSE_GAIN_RECORD_RSP = 3003, E_GAME_TAME_HORSE_SELECT_GAIN = 3006 }
+
+public enum CLIMsg { SLI_CATCH_HORSE_RESULT = 3004, SLI_BATCH_CATCH_HORSE_RESULT = 3005 }

@@ -70,9 +70,9 @@ namespace FENTEDOR.Hotfix
             // handlers registered below must cover its reply.
             _m_lCurSelectJewelId = ModelUtil.intimacyComponent.getDefaultSelectJewel();
             _setSelectJewelTab(_m_lCurSelectJewelId);
-            ALMsgSys.RegisterMsg(HotfixMsgType.Intimacy_Make_Bracelet_Result, _onMakeBraceletResult);
-            ALMsgSys.RegisterMsg(HotfixMsgType.Intimacy_Make_Bracelet_Result_Manual, _onMakeBraceletResultManual);
-            ALMsgSys.RegisterMsg(HotfixMsgType.Intimacy_Get_Jewel_Show_List, _onGetJewelShowList);
+            ALMsgSys.RegisterMsg((int)EALOGMessage.GCMakeBraceletResult, _onMakeBraceletResult);
+            ALMsgSys.RegisterMsg((int)EALOGMessage.GCMakeBraceletPressResult, _onMakeBraceletResultManual);
+            ALMsgSys.RegisterMsg((int)EALOGMessage.GCGetJewelListResult, _onGetJewelShowList);
             //更新一次数据
             var _makingBraceletInfo = ModelUtil.intimacyComponent.makingBraceletInfo;
             if (_makingBraceletInfo != null)
@@ -100,9 +100,9 @@ namespace FENTEDOR.Hotfix
             
             _discardUpdateTask();
             
-            ALMsgSys.UnregisterMsg(HotfixMsgType.Intimacy_Make_Bracelet_Result, _onMakeBraceletResult);
-            ALMsgSys.UnregisterMsg(HotfixMsgType.Intimacy_Make_Bracelet_Result_Manual, _onMakeBraceletResultManual);
-            ALMsgSys.UnregisterMsg(HotfixMsgType.Intimacy_Get_Jewel_Show_List, _onGetJewelShowList);
+            ALMsgSys.UnregisterMsg((int)EALOGMessage.GCMakeBraceletResult, _onMakeBraceletResult);
+            ALMsgSys.UnregisterMsg((int)EALOGMessage.GCMakeBraceletPressResult, _onMakeBraceletResultManual);
+            ALMsgSys.UnregisterMsg((int)EALOGMessage.GCGetJewelListResult, _onGetJewelShowList);
             
             //下次重新show回来的时候会执行_reStart，故手动执行_reStart的时候执行推回所有珠子
             if(_m_data != null && _m_data.JewelMoveInfoList != null && _m_data.JewelMoveInfoList.Count > 0)

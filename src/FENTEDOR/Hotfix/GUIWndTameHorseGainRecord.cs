@@ -77,7 +77,7 @@ namespace FENTEDOR.Hotfix
         {
             // The select message is registered on show and removed on hide, so bar clicks reach
             // this window only while it is visible.
-            ALMsgSys.RegisterMsg(HotfixMsgType.TameHorse_Record_Data_Bar_Click, new MsgRecAction(_onBarSelectBtnClick));
+            ALMsgSys.RegisterMsg((int)NPGMsgType.E_GAME_TAME_HORSE_SELECT_GAIN, new MsgRecAction(_onBarSelectBtnClick));
 
             _refreshWnd();
         }
@@ -86,8 +86,8 @@ namespace FENTEDOR.Hotfix
         {
             // The record reply is also removed here, because hiding before the reply arrives would
             // otherwise leave it registered.
-            ALMsgSys.UnregisterMsg(HotfixMsgID.C_TameHorse_Gain_Record_Update, new MsgRecAction(_onGetGainRecordMsgTrigger));
-            ALMsgSys.UnregisterMsg(HotfixMsgType.TameHorse_Record_Data_Bar_Click, new MsgRecAction(_onBarSelectBtnClick));
+            ALMsgSys.UnregisterMsg((int)NPGMsgType.E_GAME_TAME_HORSE_GAIN_RECORD_RSP, new MsgRecAction(_onGetGainRecordMsgTrigger));
+            ALMsgSys.UnregisterMsg((int)NPGMsgType.E_GAME_TAME_HORSE_SELECT_GAIN, new MsgRecAction(_onBarSelectBtnClick));
 
             _m_wCurSelect = null;
         }
@@ -161,7 +161,7 @@ namespace FENTEDOR.Hotfix
         {
             _setWndState(WndState.LOADING);
 
-            ALMsgSys.RegisterMsg(HotfixMsgID.C_TameHorse_Gain_Record_Update, new MsgRecAction(_onGetGainRecordMsgTrigger));
+            ALMsgSys.RegisterMsg((int)NPGMsgType.E_GAME_TAME_HORSE_GAIN_RECORD_RSP, new MsgRecAction(_onGetGainRecordMsgTrigger));
 
             _m_compTameHorse.reqGainRecordList();
         }
@@ -200,7 +200,7 @@ namespace FENTEDOR.Hotfix
         /// </summary>
         private void _refreshGainList(List<GainItemInDayInfo> _infoList)
         {
-            ALMsgSys.UnregisterMsg(HotfixMsgID.C_TameHorse_Gain_Record_Update, new MsgRecAction(_onGetGainRecordMsgTrigger));
+            ALMsgSys.UnregisterMsg((int)NPGMsgType.E_GAME_TAME_HORSE_GAIN_RECORD_RSP, new MsgRecAction(_onGetGainRecordMsgTrigger));
 
             _m_listData = _infoList;
 

@@ -732,14 +732,14 @@ namespace FENTEDOR.Hotfix
                     _m_bIsAllComplete = false;
                     // The handler is registered before the request is sent, so a fast reply is not
                     // missed. Exit unregisters it.
-                    ALMsgSys.RegisterMsg(HotfixMsgID.C_TameHorse_Batch_To_Show, _onGetHorseResult);
+                    ALMsgSys.RegisterMsg((int)CLIMsg.SLI_BATCH_CATCH_HORSE_RESULT, _onGetHorseResult);
                     _m_mgrMain._m_compData.reqBatchCatchHorse(this._m_lLassoId);
                 }
 
                 public void Exit()
                 {
                     _m_mgrMain._m_bIsBusy = false;
-                    ALMsgSys.UnregisterMsg(HotfixMsgID.C_TameHorse_Batch_To_Show, _onGetHorseResult);
+                    ALMsgSys.UnregisterMsg((int)CLIMsg.SLI_BATCH_CATCH_HORSE_RESULT, _onGetHorseResult);
 
                     // Bumping this serialize cancels throws and lasso loads still in flight. Loads
                     // that finish late discard their own lasso.
@@ -1573,7 +1573,7 @@ namespace FENTEDOR.Hotfix
                     _m_uHitHorse = (TameHorseGameHorseUnit)_params[1];
                     // Registered before the request goes out, and unregistered on Exit, so replies
                     // arriving after the state has ended are ignored.
-                    ALMsgSys.RegisterMsg(HotfixMsgID.C_TameHorse_Catch_To_Show, _onCatchHorseResult);
+                    ALMsgSys.RegisterMsg((int)CLIMsg.SLI_CATCH_HORSE_RESULT, _onCatchHorseResult);
                     _m_bIsNetChecked = false;
                     long serialize = ++_m_lStateSerialize;
                     var lassoUnit = new TameHorseGameLassoUnit(_m_mgrMain._m_mgrRoot._m_cacheUnits);
@@ -1622,7 +1622,7 @@ namespace FENTEDOR.Hotfix
                 public void Exit()
                 {
                     _m_lStateSerialize++;
-                    ALMsgSys.UnregisterMsg(HotfixMsgID.C_TameHorse_Catch_To_Show, _onCatchHorseResult);
+                    ALMsgSys.UnregisterMsg((int)CLIMsg.SLI_CATCH_HORSE_RESULT, _onCatchHorseResult);
                     _m_mgrMain._m_bIsBusy = false;
                     if (_m_uLasso != null)
                     {
