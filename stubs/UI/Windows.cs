@@ -1,4 +1,4 @@
-// Stand-ins for the client's window framework (NPGGUIWndCustom, NPGGUISubWndCustom,
+// Stand-ins for the client's window framework (NPGGUIWndCustom, NPGGUISubWndCustom and its base,
 // NPGGUIPrefabSubWndCustom, _ATGGUIWndTabItem<T>, ICustomWndFactory, NPGGUICustomWndMgr): a
 // registered window is built by its factory, gets a blank skin (see GUIMonoSkin), is told its
 // init is done, and is shown with the param of the queue node that opened it.
@@ -8,6 +8,15 @@ using System.Reflection;
 using ALPackage;
 using FENTEDOR.CustomUI;
 using UnityEngine;
+
+namespace ALPackage
+{
+    /// <summary>The client's base of a sub-window on a skin of type T (NPGGUISubWndCustom's base).</summary>
+    public abstract class _ATALBasicUISubWnd<T>
+    {
+        public abstract GameObject getGameObj();
+    }
+}
 
 public interface ICustomWndFactory
 {
@@ -81,7 +90,7 @@ public abstract class NPGGUIWndCustom
 }
 
 /// <summary>A window inside another, on a skin that the outer window handed over.</summary>
-public abstract class NPGGUISubWndCustom
+public abstract class NPGGUISubWndCustom : _ATALBasicUISubWnd<GUIMonoSkin>
 {
     public GUIMonoSkin wnd { get; private set; }
     public bool isShow { get; private set; }
@@ -90,7 +99,7 @@ public abstract class NPGGUISubWndCustom
     public Transform transform { get { return wnd.transform; } }
     public RectTransform rectTransform { get { return wnd.transform as RectTransform; } }
     public GameObject go { get { return wnd?.gameObject; } }
-    public GameObject getGameObj() { return wnd?.gameObject; }
+    public override GameObject getGameObj() { return wnd?.gameObject; }
 
     protected NPGGUISubWndCustom(GUIMonoSkin _wnd)
     {

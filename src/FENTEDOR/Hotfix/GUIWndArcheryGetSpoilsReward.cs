@@ -78,7 +78,7 @@ namespace FENTEDOR.Hotfix
         {
             base._onWndInitDoneMG();
             monoRewardContainer = wnd.GetSingleProperty("monoRewardContainer") as GUIMonoSkin;
-            goNoItemShow = wnd.GetSingleProperty("goNoItemShow") as UnityEngine.Object;
+            goNoItemShow = wnd.GetSingleProperty("goNoItemShow");
             // If the skin lacks this property the window still opens but never lists rewards.
             if (monoRewardContainer != null)
             {

@@ -138,7 +138,7 @@ namespace FENTEDOR.Hotfix
                 item.rectTransform.SetParent(this.itemParent);
                 item.rectTransform.localPosition = Vector3.zero;
                 item.rectTransform.localScale = Vector3.one;
-                GameObject _goItem = item.getGameObj();
+                GameObject _goItem = ((ALPackage._ATALBasicUISubWnd<CustomUI.GUIMonoSkin>)item).getGameObj();
                 if (null != _goItem && null != _goItem.transform)
                 {
                     // Moves the row to the end so rows appear in the order they were popped.
@@ -175,7 +175,7 @@ namespace FENTEDOR.Hotfix
                 item.rectTransform.SetParent(this.itemMapDoneParent);
                 item.rectTransform.localPosition = Vector3.zero;
                 item.rectTransform.localScale = Vector3.one;
-                GameObject _goItem = item.getGameObj();
+                GameObject _goItem = ((ALPackage._ATALBasicUISubWnd<CustomUI.GUIMonoSkin>)item).getGameObj();
                 if (null != _goItem && null != _goItem.transform)
                 {
                     _goItem.transform.SetAsLastSibling();
