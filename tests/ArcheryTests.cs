@@ -587,6 +587,7 @@ namespace Hotfix.Tests
             Assert.IsType<GUIWndArcheryGame>(game.wnd);
             Assert.Equal((9501L, (object)101L), (game.sceneId, game.param));
             Assert.Equal(new[] { "209/7", "209/8" }, orders(sent));
+            Assert.Equal("209/8", MGGame.instance.reconnecting);
         }
 
         /// <summary>An effect's entry, called by class name as the client does.</summary>

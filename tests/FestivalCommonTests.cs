@@ -497,6 +497,20 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void CrossDayPushReplacesGiftSlotsAndTellsGiftWindowToReset()
+        {
+            login();
+            OnTimeGift_AllInfo info = new OnTimeGift_AllInfo(new List<OnTimeGift_Section> { slot(1, 0, 60000, true), slot(2, 0, 60000) }, 86400000L, new List<OnTimeGift_Section> { slot(3, 86400000, 90000000) });
+
+            List<object[]> got = Host.listen((int)EMsgOnTimeGift.Global_cross_day, () => Host.receive(new GS2GC_208_050_OnCrossDay(info)));
+
+            ActivityGeneralOnTimeGiftComponent gift = ModelUtil.generalOnTimeGiftComponent;
+            Assert.Equal((2, 2, 3), (gift.getCurInfo().id, gift.getLastInfo().id, gift.getNextDayFirstInfo().id));
+            GS2GC_208_050_OnCrossDay msg = Assert.IsType<GS2GC_208_050_OnCrossDay>(Assert.Single(Assert.Single(got)));
+            Assert.Equal(new[] { 1, 2 }, msg.getAllInfo().getSectionList().Select(_s => _s.getId()));
+        }
+
+        [Fact]
         public void ASlotIsClaimableFromItsStartToItsEndAndAfterTheLastComesTomorrowOrTheEnd()
         {
             login();

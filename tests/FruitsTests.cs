@@ -226,6 +226,7 @@ namespace Hotfix.Tests
 
             Assert.Equal(1, hit.getKnifeType());
             Assert.Equal(new[] { 1 }, hit.getFruitIndexList());
+            Assert.Equal("207/2", MGGame.instance.reconnecting);
             Assert.False(game.btnKnifeLaunch.activeSelf);
             Host.receive(new GS2GC_207_002_RetHitFruit(0, 1, 1, 15, 0));
             Assert.True(game.btnKnifeLaunch.activeSelf);

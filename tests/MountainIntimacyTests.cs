@@ -391,8 +391,11 @@ namespace Hotfix.Tests
                 Assert.Equal("3/1", _wnd.texNecklaceCount.text);
                 Assert.Equal("icon_3202", _wnd.imgNecklaceIcon.sprite.name);
 
+                int ranksBefore = NPPlayer.instance.commonRankComp.requestedRankIds.Count;
                 Host.receive(new GS2GC_201_060_OnUpdateRomantic(260));
                 Assert.Equal("10/50", _wnd.texLoveProgress.text);
+                Assert.Equal("#1_add_romantic_value 30", GUIAddSceneGainTips.shown.Last());
+                Assert.Equal(new long[] { 303 }, NPPlayer.instance.commonRankComp.requestedRankIds.Skip(ranksBefore));
                 Host.receive(new GS2GC_201_053_OnAddBracelete(new Intimacy_BraceletInfo(79, 3000, 2)));
                 Host.receive(new GS2GC_201_054_OnRemoveBracelete(78));
                 Assert.Equal("2/1", _wnd.texBraceletCount.text);
