@@ -20,17 +20,6 @@ namespace Hotfix.Tests
         }
 
         [Fact]
-        public void AnEffectOpensItsWindow()
-        {
-            Host.initHotfix();
-
-            call("HotfixPlayerEffect_PUZZLE_HELP", "dealEffect", "");
-
-            Assert.IsType<GUIWndPuzzleHelpFriendRequest>(NPGUIQueueMgr.instance.nodes.Last().wnd);
-            NPGUIQueueMgr.instance.DoUIRollBackByEsc();
-        }
-
-        [Fact]
         public void AConditionOfAKnownTypeHoldsAndAnUnknownOneIsLoggedAndFails()
         {
             Assert.Equal(true, call("HotfixPlayerCondition", "isEnable", null, "C_HOTFIX_CON_EXA", ""));

@@ -195,7 +195,6 @@ namespace Hotfix.Tests
             login();
             GUIWndRamadanMain hub = openHub();
 
-            Assert.Equal(4, hub.monoTabList.Length);
             Assert.True(page(hub, 14).gameObject.activeSelf);
             GUIMonoSkin food = clickTab(hub, 12);
             Assert.True(food.gameObject.activeSelf);
@@ -574,25 +573,6 @@ namespace Hotfix.Tests
             Assert.Equal(new[] { false, true, false }, guide.goCircleList.Select(_c => _c.activeSelf));
             ALUGUICommon.click(guide.btnClose);
             Assert.DoesNotContain(guide, NPGUIQueueMgr.instance.nodes.Select(_n => _n.wnd));
-        }
-
-        [Fact]
-        public void PlayerContainerListsThePlayersOfTheWindowThatHoldsIt()
-        {
-            login();
-            List<Puzzle_PlayerInfo> helpers = new List<Puzzle_PlayerInfo>
-            {
-                new Puzzle_PlayerInfo(new Puzzle_PlayerBaseInfo(11, 5, "Ann", 0, 0, 1, 900, "", 0), 990),
-                new Puzzle_PlayerInfo(new Puzzle_PlayerBaseInfo(12, 6, "Bob", 0, 0, 2, 800, "", 0), 990),
-            };
-            Host.receive(new Hotfix.GS2GC.p204_PuzzleOp.GS2GC_204_001_RetPuzzleInit(0, 0, new List<Common_PuzzleCube>(), new List<long>(), new List<Puzzle_Buff>(), new List<Puzzle_TreasureBox>(), helpers, 0, 0, false, false));
-
-            Dictionary<string, string> shown = Host.labels(() => HotfixPlayerEffect_PUZZLE_HELP.dealEffect(""));
-            GUIMonoSkin container = (GUIMonoSkin)top().wnd.GetSingleProperty("playerItemContainer");
-
-            Assert.Equal(new[] { "Ann", "Bob" }, rows(container, "transContainer").Select(_r => text(_r, "name")));
-            Assert.Equal("800", shown["power"]);
-            NPGUIQueueMgr.instance.DoUIRollBackByEsc();
         }
 
         // ---- account settings

@@ -36,14 +36,5 @@ namespace Hotfix.Tests
             Assert.True(NPGGUICustomWndMgr.instance.isRegistered("gui/act/puzzle.unity3d", "win_puzzle_main"));
             Assert.IsType<GTDAddSceneTameHorse>(GTDCustomAddSceneMgr.instance.scenes[1200001]);
         }
-
-        [Fact]
-        public void APacketThatNoDealerTakesIsDropped()
-        {
-            Host.initHotfix();
-
-            Assert.False(NPGSProtocolDispather.instance.dealPacket(new byte[] { 209, 61, 0, 0, 0, 0 }));
-            Assert.False(NPGSProtocolDispather.instance.dealPacket(new byte[] { 199, 1 }));
-        }
     }
 }

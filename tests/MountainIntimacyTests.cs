@@ -570,6 +570,7 @@ namespace Hotfix.Tests
         {
             initIntimacy();
             GRefdataCoreMgr.instance.general.common_batch_buy_limit = 2;
+            HotfixAccountSettingMgr.instance.hotfixAccountSetting.setIntimacyActivitySelectConsortId(501);
             setItem(3101, 3);
             open<GUIWndIntimacyMake>(INTIMACY, "win_intimacy_game", EJewelMakeTabType.NECKLACE, _wnd =>
             {
@@ -580,8 +581,9 @@ namespace Hotfix.Tests
 
                 Host.receive(new GS2GC_201_002_RetMakeNecklace(0, Host.item(1, 3202, 2)));
                 GUIWndCommonAward award = Assert.IsType<GUIWndCommonAward>(NPGUIQueueMgr.instance.nodes.Last().wnd);
-                Assert.Equal("#1_score 40", award.texScore.text);
+                Assert.Equal(("#1_score 40", "#item_ITEM_3202", "#1_intimacy_activity_get_necklace_remind c501"), (award.texScore.text, award.texName.text, award.texRemind.text));
             });
+            HotfixAccountSettingMgr.instance.hotfixAccountSetting.setIntimacyActivitySelectConsortId(0);
         }
 
         [Fact]

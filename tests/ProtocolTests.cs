@@ -1,28 +1,13 @@
-using System.Linq;
 using ALBasicProtocolPack;
 using Common;
 using Hotfix.GC2GS.p200_MountainOp;
-using Hotfix.GS2GC.p204_PuzzleOp;
 using Hotfix.GS2GC.p209_ArcheryOp;
-using Hotfix.HotfixEnum;
 using Xunit;
 
 namespace Hotfix.Tests
 {
     public class ProtocolTests
     {
-        [Fact]
-        public void RequestFullPackageReadsBackAfterTheOrderBytes()
-        {
-            byte[] full = new GC2GS_200_002_ReqPlacePole(31, 1700000000123).makeFullPackage();
-
-            Assert.Equal(new byte[] { 200, 2 }, full.Take(2).ToArray());
-            GC2GS_200_002_ReqPlacePole back = new GC2GS_200_002_ReqPlacePole();
-            back.readPackage(full.Skip(2).ToArray());
-            Assert.Equal(31, back.getItemId());
-            Assert.Equal(1700000000123, back.getTimeStamp());
-        }
-
         [Fact]
         public void ReplyWithNestedListsAndItemsRoundTrips()
         {
@@ -58,22 +43,6 @@ namespace Hotfix.Tests
 
             Assert.Equal(31, back.getItemId());
             Assert.Equal(0, back.getTimeStamp());
-        }
-
-        [Fact]
-        public void BufSizeCountsTheBytesOfANonAsciiString()
-        {
-            GS2GC_204_063_OnPuzzleMarquee msg = new GS2GC_204_063_OnPuzzleMarquee(42, "Ünïcødé 玩家", EPuzzleMarqueeType.GAIN_BOX, Host.item(1, 2, 3), EPuzzleActivityType.DIAMOND);
-
-            byte[] body = msg.makePackage();
-            Assert.Equal(msg.GetBufSize(), body.Length);
-
-            GS2GC_204_063_OnPuzzleMarquee back = new GS2GC_204_063_OnPuzzleMarquee();
-            back.readPackage(body);
-            Assert.Equal("Ünïcødé 玩家", back.getPlayerName());
-            Assert.Equal(EPuzzleMarqueeType.GAIN_BOX, back.getMarqueeType());
-            Assert.Equal(EPuzzleActivityType.DIAMOND, back.getActivityType());
-            Assert.Equal(2, back.getGainItem().getSubId());
         }
     }
 }

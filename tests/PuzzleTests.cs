@@ -236,9 +236,11 @@ namespace Hotfix.Tests
         public void HelpEffectOpensTheHelpersAndHelpingAllSendsTheRequestAndCloses()
         {
             start();
-            List<string> names = texts("name", () => HotfixPlayerEffect_PUZZLE_HELP.dealEffect(""));
+            List<string> names = null;
+            Dictionary<string, string> shown = Host.labels(() => names = texts("name", () => HotfixPlayerEffect_PUZZLE_HELP.dealEffect("")));
             GUIWndPuzzleHelpFriendRequest help = Assert.IsType<GUIWndPuzzleHelpFriendRequest>(top);
             Assert.Equal(new[] { "Lina" }, names);
+            Assert.Equal("1000", shown["power"]);
             names = texts("name", () => Host.receive(new GS2GC_204_065_OnHelpSeekerAdd(new Puzzle_PlayerInfo(player(502, "Bo"), 990))));
             Assert.Equal(new[] { "Lina", "Bo" }, names.Distinct());
 

@@ -86,26 +86,6 @@ namespace Hotfix.Tests
         // ---- jobs
 
         [Fact]
-        public void RepliesReachTheComponent()
-        {
-            init();
-            List<object[]> records = Host.listen(HotfixMsgID.C_TameHorse_Gain_Record_Update, () =>
-                Host.receive(new GS2GC_202_001_RetGainItemList(0, new List<TameHorse_GainItemInfo> { new TameHorse_GainItemInfo(86400000L * 20000, Host.item(1, 7001, 2)) })));
-            List<object[]> batches = Host.listen(HotfixMsgID.C_TameHorse_Batch_To_Show, () =>
-                Host.receive(new GS2GC_202_003_RetBatchCatchHorse(0, new List<TameHorse_HorseCount> { new TameHorse_HorseCount(2, 3) }, new List<Common.Common_ItemInfo> { Host.item(1, 7001, 4) })));
-            Host.receive(new GS2GC_202_005_RetActivityRankScore(0, 3400, 12));
-
-            GainItemInDayInfo day = Assert.IsType<List<GainItemInDayInfo>>(Assert.Single(records)[0]).Single();
-            Assert.Equal((2024, 10, 4), (day.year, day.month, day.day));
-            Assert.Equal(2, day.gainItemList.Single().count);
-            object[] batch = Assert.Single(batches);
-            Assert.Equal(4, ((List<CommonItemData>)batch[0]).Single().count);
-            TameHorseHorseBatchInfo horses = ((List<TameHorseHorseBatchInfo>)batch[1]).Single();
-            Assert.Equal((2L, 3L, "tame_horse_name_2"), (horses.refId, horses.count, horses.baseRef.name));
-            Assert.Equal((12, 3400L), (ModelUtil.tameHorseComponent.rank, ModelUtil.tameHorseComponent.score));
-        }
-
-        [Fact]
         public void HorseListIsAskedAtInitAndWhenTheActivityStarts()
         {
             NPPlayer.instance.commonActivityComponent.setActivityStatus(1030, EActivityStatus.END);
@@ -259,7 +239,8 @@ namespace Hotfix.Tests
             Assert.Equal(new[] { "202/3" }, sentNames(() => ALUGUICommon.click(game.btnShoot)));
             Host.receive(new GS2GC_202_003_RetBatchCatchHorse(0, new List<TameHorse_HorseCount> { new TameHorse_HorseCount(1, 1) }, new List<Common.Common_ItemInfo>()));
 
-            Assert.True(runUntil(() => NPGUIQueueMgr.instance.nodes.Last().wnd is GUIWndTameHorseBatchHorseGet));
+            List<string> shown = texts(() => Assert.True(runUntil(() => NPGUIQueueMgr.instance.nodes.Last().wnd is GUIWndTameHorseBatchHorseGet)));
+            Assert.Equal(new[] { "txtHorseName tame_horse_name_1", "txtGainCount 1" }, shown);
             // With no rewards the back still passes through the reward node, whose close brings the next round.
             top<GUIWndTameHorseBatchHorseGet>().onClickBackBtn();
             Assert.True(runUntil(() => TameHorseGameMgr.instance.inputController.isEnable));
