@@ -135,28 +135,10 @@ namespace Hotfix.Tests
                 ALMonoTaskMgr.instance.step(0.05f);
         }
 
-        private static T decode<T>(byte[] _packet) where T : _IALProtocolStructure, new()
-        {
-            T msg = new T();
-            msg.readPackage(_packet.Skip(2).ToArray());
-            return msg;
-        }
-
-        /// <summary>Every text set on a label while _action runs, in order ("label: text").</summary>
-        private static List<string> texts(Action _action)
-        {
-            List<string> got = new List<string>();
-            Action<UnityEngine.UI.Text, string> listener = (_label, _text) => got.Add(_label.name + ": " + _text);
-            ALUGUICommon.onLabelTxt += listener;
-            try { _action(); }
-            finally { ALUGUICommon.onLabelTxt -= listener; }
-            return got;
-        }
-
         /// <summary>The archery requests among those sent.</summary>
         private static List<string> orders(List<byte[]> _sent)
         {
-            return _sent.Where(_p => _p[0] == 209).Select(_p => "209/" + _p[1]).ToList();
+            return Host.orders(_sent).Where(_o => _o.StartsWith("209/")).ToList();
         }
 
         // ---- server messages and requests
@@ -195,7 +177,7 @@ namespace Hotfix.Tests
             });
 
             Assert.Equal(new[] { "209/7", "209/8" }, orders(sent));
-            Assert.Equal(101, decode<GC2GS_209_008_ReqStartChapter>(sent.Last()).getChapterId());
+            Assert.Equal(101, Host.decode<GC2GS_209_008_ReqStartChapter>(sent.Last()).getChapterId());
             Assert.IsType<GUIWndArcheryGame>(top);
             Assert.Equal("archery_stage_name_1", shown["txtStageName"]);
             Assert.Equal("30/300", shown["txtStageProgress"]);
@@ -216,7 +198,7 @@ namespace Hotfix.Tests
             addTarget(5001);
             long hp = 0;
 
-            List<string> shown = texts(() =>
+            List<string> shown = Host.texts(() =>
             {
                 // The tips take turns: the first shows at once (the next waits for its animation).
                 Host.receive(new GS2GC_209_058_OnGainRewardItem(new List<Common.Common_ItemInfo> { Host.item(1, 8301, 2) }));
@@ -247,7 +229,7 @@ namespace Hotfix.Tests
             NPGGUIWndCustom boxWindow = top;
             NPGUIQueueMgr.instance.DoUIRollBackByEsc();
             HotfixAccountSettingMgr.instance.hotfixAccountSetting.setLastOpenArcheryStoreBoxTime(true);
-            List<string> tips = texts(() =>
+            List<string> tips = Host.texts(() =>
             {
                 Host.receive(new GS2GC_209_004_RetArcheryTarget(0, 5002, 1, 30, 0, 0, 1, 1, 110, 140, 170, 180, box));
                 steps(1f);
@@ -328,12 +310,12 @@ namespace Hotfix.Tests
             // 3 a second for the 7.3 s since: the stage, and the camera with it (a frame behind at most).
             Assert.Equal(21.9, stage.localPosition.z - start, 0.01);
             Assert.Equal(stage.position.z, WCGCameraController.instance.controlCamera.transform.position.z, 0.2);
-            Assert.Equal(101, decode<GC2GS_209_002_ReqCreateTarget>(Assert.Single(asked)).getChapterId());
+            Assert.Equal(101, Host.decode<GC2GS_209_002_ReqCreateTarget>(Assert.Single(asked)).getChapterId());
             Assert.Equal("pos_1", slot.name);
             // Aiming shows where to let go to cancel; the arrow flies and hits.
             Assert.True(cancelAreaShown);
             Assert.Equal(true, Assert.Single(flown)[0]);
-            GC2GS_209_004_ReqArcheryTarget hit = decode<GC2GS_209_004_ReqArcheryTarget>(Assert.Single(sent));
+            GC2GS_209_004_ReqArcheryTarget hit = Host.decode<GC2GS_209_004_ReqArcheryTarget>(Assert.Single(sent));
             Assert.Equal((101L, 5001L, 1L, 0L), (hit.getChapterId(), hit.getTargetId(), hit.getPositionId(), hit.getUseSkillId()));
             // The hit killed it: after its death time the target is gone and its slot free.
             Assert.True(target.isDeath);
@@ -371,7 +353,7 @@ namespace Hotfix.Tests
             List<byte[]> after = Host.sent(() => steps(0.2f));
 
             Assert.DoesNotContain("209/3", orders(before));
-            GC2GS_209_003_ReqDestroyTarget destroy = decode<GC2GS_209_003_ReqDestroyTarget>(after.Single(_p => _p[1] == 3));
+            GC2GS_209_003_ReqDestroyTarget destroy = Host.decode<GC2GS_209_003_ReqDestroyTarget>(after.Single(_p => _p[1] == 3));
             Assert.Equal((101L, 5001L), (destroy.getChapterId(), destroy.getTargetId()));
             Assert.Null(ArcheryGameMgr.instance.getEnemyUnitByDbId(5001));
             Assert.Null(target.go);
@@ -425,7 +407,7 @@ namespace Hotfix.Tests
             Assert.Equal((int)_EGameState.SkillTakeAim, aimState);
             Assert.Equal(2, locked);
             Assert.Equal(new[] { "209/5", "209/4", "209/4" }, orders(sent));
-            List<GC2GS_209_004_ReqArcheryTarget> hits = sent.Where(_p => _p[1] == 4).Select(decode<GC2GS_209_004_ReqArcheryTarget>).ToList();
+            List<GC2GS_209_004_ReqArcheryTarget> hits = sent.Where(_p => _p[1] == 4).Select(Host.decode<GC2GS_209_004_ReqArcheryTarget>).ToList();
             Assert.Equal(new long[] { 5001, 5002 }, hits.Select(_h => _h.getTargetId()).OrderBy(_id => _id));
             Assert.All(hits, _h => Assert.Equal((1L, 1L), (_h.getPositionId(), _h.getUseSkillId())));
         }
@@ -498,11 +480,11 @@ namespace Hotfix.Tests
             List<byte[]> back = Host.sent(() => MesMgr.instance.click(0));
 
             Assert.Equal(new[] { "209/7", "209/8" }, orders(enter));
-            Assert.Equal(201, decode<GC2GS_209_008_ReqStartChapter>(enter.Last()).getChapterId());
+            Assert.Equal(201, Host.decode<GC2GS_209_008_ReqStartChapter>(enter.Last()).getChapterId());
             Assert.Equal((9502L, (object)201L), (rewardNode.sceneId, rewardNode.param));
             Assert.Equal("3/10", shown["txtArrowCount"]);
             Assert.Equal("#1_archery_rewardStage_done_tip", done);
-            Assert.Equal(101, decode<GC2GS_209_008_ReqStartChapter>(back.Last()).getChapterId());
+            Assert.Equal(101, Host.decode<GC2GS_209_008_ReqStartChapter>(back.Last()).getChapterId());
             Assert.IsType<GUIWndArcheryMain>(NPGUIQueueMgr.instance.nodes[NPGUIQueueMgr.instance.nodes.Count - 2].wnd);
         }
 
@@ -604,7 +586,7 @@ namespace Hotfix.Tests
             setUp();
             enterGame();
 
-            List<string> shown = texts(() =>
+            List<string> shown = Host.texts(() =>
             {
                 Host.receive(new GS2GC_209_053_OnArcheryStepChg(2, 350, 9502));
                 steps(3f);
@@ -622,7 +604,7 @@ namespace Hotfix.Tests
             Assert.Equal(new List<object> { 1L, 2L }, stageUp.param);
             Assert.IsType<GUIWndArcheryTeamBoxOpen>(box);
             Assert.Equal(0, ModelUtil.archeryComponent.boxId);
-            Assert.Equal(102, decode<GC2GS_209_008_ReqStartChapter>(sent.Last()).getChapterId());
+            Assert.Equal(102, Host.decode<GC2GS_209_008_ReqStartChapter>(sent.Last()).getChapterId());
             Assert.DoesNotContain(NPGUIQueueMgr.instance.nodes, _n => _n.wnd is GUIWndArcheryStageUp);
         }
 

@@ -31,19 +31,6 @@ namespace Hotfix.Tests
         private static readonly long[] _g_tabIds = { 12, 13, 14, 16 };
         private static readonly string[] _g_pageNames = { "win_activity_festival_food", "win_activity_festival_task", "win_activity_festival_fruits", "win_activity_festival_gift" };
 
-        private static List<string> orders(List<byte[]> _sent)
-        {
-            return _sent.Select(_p => _p[0] + "/" + _p[1]).ToList();
-        }
-
-        /// <summary>The single request sent, read back from the bytes after its two orders.</summary>
-        private static T single<T>(List<byte[]> _sent) where T : ALBasicProtocolPack._IALProtocolStructure, new()
-        {
-            T msg = new T();
-            msg.readPackage(Assert.Single(_sent).Skip(2).ToArray());
-            return msg;
-        }
-
         /// <summary>A new login with the four festival activities running.</summary>
         private static void login()
         {
@@ -139,8 +126,8 @@ namespace Hotfix.Tests
         [Fact]
         public void InitsAskAgainOnActivityStartAndRepliesAndPushesReachTheComponents()
         {
-            List<string> atLogin = orders(Host.sent(Host.initComponents));
-            List<string> atStart = orders(Host.sent(() =>
+            List<string> atLogin = Host.orders(Host.sent(Host.initComponents));
+            List<string> atStart = Host.orders(Host.sent(() =>
             {
                 foreach (long id in new long[] { 12, 13, 16 })
                     WinMsg.SendMsg(WinMsgType.ACTIVITY_START, id);
@@ -235,7 +222,7 @@ namespace Hotfix.Tests
             GUIWndRamadanMain hub = openHub();
             GUIMonoSkin food = null;
 
-            List<string> onShow = orders(Host.sent(() => food = clickTab(hub, 12)));
+            List<string> onShow = Host.orders(Host.sent(() => food = clickTab(hub, 12)));
             ALMonoTaskMgr.instance.step(1);
             string before = text(food, "txtTime");
             List<byte[]> tooEarly = Host.sent(() => ALUGUICommon.click(go(food, "btnExchangeReward")));
@@ -251,7 +238,7 @@ namespace Hotfix.Tests
             Assert.StartsWith("#1_activity_eat_food_time_distance ", before);
             Assert.StartsWith("#1_activity_eat_food_time_ing ", text(food, "txtTime"));
             Assert.Empty(tooEarly);
-            Assert.Equal(new[] { "205/4" }, orders(inTime));
+            Assert.Equal(new[] { "205/4" }, Host.orders(inTime));
             Assert.True(((GameObject[])food.GetMultipleProperty("canRewardShowGo", typeof(GameObject)))[0].activeSelf);
             Assert.StartsWith("#1_activity_ticket_get_tip", MesMgr.instance.shown.Last().text);
             hub.onClickBackBtn();
@@ -320,9 +307,9 @@ namespace Hotfix.Tests
             Assert.Empty(cancelled);
             Assert.IsType<GUIWndGeneralActivityFoodChooseTip>(tip);
             Assert.Equal("#1_eat_food_cost_item_tip #item_ITEM_200 #item_ITEM_5202", cost);
-            Assert.Equal(2, single<GC2GS_205_002_ReqChooseFood>(viaTip).getFoodId());
+            Assert.Equal(2, Host.decode<GC2GS_205_002_ReqChooseFood>(Assert.Single(viaTip)).getFoodId());
             Assert.True(HotfixAccountSettingMgr.instance.hotfixAccountSetting.IgnoreChooseFoodTip);
-            Assert.Equal(3, single<GC2GS_205_002_ReqChooseFood>(direct).getFoodId());
+            Assert.Equal(3, Host.decode<GC2GS_205_002_ReqChooseFood>(Assert.Single(direct)).getFoodId());
             Assert.Same(hub, afterDirect);
             Assert.Empty(noTicket);
             Assert.StartsWith("#1_activity_ticket_get_tip", MesMgr.instance.shown.Last().text);
@@ -367,7 +354,7 @@ namespace Hotfix.Tests
             });
 
             Assert.Matches("^#1_activity_eat_food_time_ing (39|40)s$", text(food, "txtTime"));
-            Assert.Equal(new[] { 1, 2, 3 }, sent.Select(_p => { GC2GS_205_002_ReqChooseFood req = new GC2GS_205_002_ReqChooseFood(); req.readPackage(_p.Skip(2).ToArray()); return req.getFoodId(); }));
+            Assert.Equal(new[] { 1, 2, 3 }, sent.Select(_p => Host.decode<GC2GS_205_002_ReqChooseFood>(_p).getFoodId()));
             HotfixAccountSettingMgr.instance.hotfixAccountSetting.setIgnoreChooseFoodTip(false);
             hub.onClickBackBtn();
         }
@@ -397,8 +384,8 @@ namespace Hotfix.Tests
             Assert.Equal("35", text(task, "txtFinalScore"));
             Assert.Equal(new[] { "15", "25", "35" }, steps.Select(_s => text(_s, "txtScore")));
             Assert.Equal("7 / 5", text(taskTwo, "txtCurCount"));
-            Assert.Equal(2, single<GC2GS_206_002_ReqTakeOneTask>(takeTask).getTaskId());
-            Assert.Equal(2, single<GC2GS_206_003_ReqTakeOneStep>(takeSteps).getStep());
+            Assert.Equal(2, Host.decode<GC2GS_206_002_ReqTakeOneTask>(Assert.Single(takeTask)).getTaskId());
+            Assert.Equal(2, Host.decode<GC2GS_206_003_ReqTakeOneStep>(Assert.Single(takeSteps)).getStep());
             Assert.Equal(new[] { "#1_vip_gift_already_receive", "#1_arena_score_not_enough", "#1_activity_go_class_condition" }, GUIAddSceneCenterTip.shown.TakeLast(3));
             hub.onClickBackBtn();
         }
@@ -456,7 +443,7 @@ namespace Hotfix.Tests
             Assert.Empty(claimed);
             Assert.Equal("5/10", progress);
             Assert.Equal("10/10", text(task, "stage2_curScore") + "/" + text(task, "stage2_targetScore"));
-            Assert.Equal(4, single<GC2GS_206_003_ReqTakeOneStep>(earned).getStep());
+            Assert.Equal(4, Host.decode<GC2GS_206_003_ReqTakeOneStep>(Assert.Single(earned)).getStep());
             hub.onClickBackBtn();
         }
 
@@ -477,7 +464,7 @@ namespace Hotfix.Tests
             List<object[]> store = Host.listen(100001, () => ALUGUICommon.click(go(gift, "btnReceive")));
 
             Assert.StartsWith("#1_activity_receive_time_tip #1_time_duration{0}-{1}(UTC{2}) ", shown["txtShowTime"]);
-            Assert.Equal(2, single<GC2GS_208_002_ReqTakeReward>(claim).getId());
+            Assert.Equal(2, Host.decode<GC2GS_208_002_ReqTakeReward>(Assert.Single(claim)).getId());
             Assert.StartsWith("#1_activity_eat_food_tomorrow ", text(gift, "txtShowTime"));
             Assert.Single(rows(gift, "parentItem"));
             Assert.Equal(new object[] { 2000 }, Assert.Single(store));

@@ -65,15 +65,6 @@ namespace Hotfix.Tests
             return (T)_obj.GetType().GetField(_name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_obj);
         }
 
-        /// <summary>The last request of that sub order among _sent, decoded.</summary>
-        private static T req<T>(List<byte[]> _sent, byte _sub) where T : _IALProtocolStructure, new()
-        {
-            byte[] bytes = _sent.Last(_p => _p[0] == 207 && _p[1] == _sub);
-            T msg = new T();
-            msg.readPackage(bytes.Skip(2).ToArray());
-            return msg;
-        }
-
         /// <summary>A player as the server writes one.</summary>
         private static Common.Common_PlayerBaseInfo friend(string _name)
         {
@@ -129,7 +120,7 @@ namespace Hotfix.Tests
                     fly(knife(_game), point.x, point.y);
                 ALMonoTaskMgr.instance.step(0.02f);
             });
-            return req<GC2GS_207_002_ReqHitFruit>(sent, 2);
+            return Host.requests<GC2GS_207_002_ReqHitFruit>(sent).Last();
         }
 
         // ---- the component ----
@@ -368,7 +359,7 @@ namespace Hotfix.Tests
 
             Assert.Equal("fruit_platter_make_desc 3 5", shown["makeDesc"]);
             Assert.Equal(new[] { "fruit_platter_name_1", "fruit_platter_name_2" }, field<List<GUIWndFruitPlatterItem>>(platter, "_m_fruitPlatterItemList").Select(_i => _i.fruitPlateExchangeInfo.freshFruitPlatter.name));
-            GC2GS_207_003_ReqExchangePlate make = req<GC2GS_207_003_ReqExchangePlate>(sent, 3);
+            GC2GS_207_003_ReqExchangePlate make = Host.requests<GC2GS_207_003_ReqExchangePlate>(sent).Last();
             Assert.Equal(1, make.getPlateId());
             Assert.Equal(2, make.getNum());
         }
@@ -388,7 +379,7 @@ namespace Hotfix.Tests
             Assert.Equal("1", sell.txtSellMoney.text);
             List<byte[]> sent = Host.sent(() => ALUGUICommon.click(sell.btnSell));
 
-            GC2GS_207_006_ReqSellFruit req207 = req<GC2GS_207_006_ReqSellFruit>(sent, 6);
+            GC2GS_207_006_ReqSellFruit req207 = Host.requests<GC2GS_207_006_ReqSellFruit>(sent).Last();
             Assert.Equal(new[] { "2:1" }, req207.getFruits().Select(_f => _f.getFruitId() + ":" + _f.getNum()));
         }
 
@@ -397,17 +388,17 @@ namespace Hotfix.Tests
         {
             GUIWndFruitBusiness business = null;
             List<byte[]> sent = Host.sent(() => business = open<GUIWndFruitBusiness>("win_activity_festival_gather_cut_fruit_business"));
-            GC2GS_207_004_ReqShopItemList first = req<GC2GS_207_004_ReqShopItemList>(sent, 4);
+            GC2GS_207_004_ReqShopItemList first = Host.requests<GC2GS_207_004_ReqShopItemList>(sent).Last();
             Assert.Equal(new long[] { 0, 0, 50 }, new long[] { first.getFruidId(), first.getLastKey(), first.getCount() });
             Host.receive(new GS2GC_207_004_RetShopItemList(new List<Fruit_shopItem> { new Fruit_shopItem(501, 1, 4, 88, "Ann"), new Fruit_shopItem(502, 2, 6, 89, "Bo") }));
 
             List<byte[]> filtered = Host.sent(() => ALUGUICommon.click(business.monoFilterTabList[2].gameObject));
-            Assert.Equal(2, req<GC2GS_207_004_ReqShopItemList>(filtered, 4).getFruidId());
+            Assert.Equal(2, Host.requests<GC2GS_207_004_ReqShopItemList>(filtered).Last().getFruidId());
             Host.receive(new GS2GC_207_004_RetShopItemList(new List<Fruit_shopItem> { new Fruit_shopItem(502, 2, 6, 89, "Bo") }));
             ALUGUICommon.click(field<List<GUIWndFruitBusinessItem>>(business, "_m_lItemGroupList")[0].btnFruit);
             GUIWndFruitBuy buy = (GUIWndFruitBuy)NPGUIQueueMgr.instance.nodes.Last().wnd;
             List<byte[]> bought = Host.sent(() => ALUGUICommon.click(buy.btnBuy));
-            GC2GS_207_005_ReqBuyFruit buyReq = req<GC2GS_207_005_ReqBuyFruit>(bought, 5);
+            GC2GS_207_005_ReqBuyFruit buyReq = Host.requests<GC2GS_207_005_ReqBuyFruit>(bought).Last();
 
             Assert.Equal(502, buyReq.getShopItemId());
             Assert.Equal(1, buyReq.getBuyCount());
@@ -427,7 +418,7 @@ namespace Hotfix.Tests
                 business.scrollRect.verticalNormalizedPosition = -0.1f; ALMonoTaskMgr.instance.step(0.02f);
                 business.scrollRect.verticalNormalizedPosition = -0.2f; ALMonoTaskMgr.instance.step(0.02f);
             });
-            GC2GS_207_004_ReqShopItemList next = req<GC2GS_207_004_ReqShopItemList>(sent, 4);
+            GC2GS_207_004_ReqShopItemList next = Host.requests<GC2GS_207_004_ReqShopItemList>(sent).Last();
             Host.receive(new GS2GC_207_004_RetShopItemList(page.Skip(40).ToList()));
 
             Assert.Single(sent, _p => _p[0] == 207 && _p[1] == 4);

@@ -43,11 +43,11 @@ namespace Hotfix.Tests
             return info;
         }
 
-        /// <summary>The errors logged while _action runs.</summary>
-        public static List<string> errors(Action _action)
+        /// <summary>The errors (or the messages of _logType) logged while _action runs.</summary>
+        public static List<string> errors(Action _action, UnityEngine.LogType _logType = UnityEngine.LogType.Error)
         {
             List<string> got = new List<string>();
-            UnityEngine.Application.LogCallback listener = (_msg, _stack, _type) => { if (_type == UnityEngine.LogType.Error) got.Add(_msg); };
+            UnityEngine.Application.LogCallback listener = (_msg, _stack, _type) => { if (_type == _logType) got.Add(_msg); };
             UnityEngine.Application.logMessageReceived += listener;
             try { _action(); }
             finally { UnityEngine.Application.logMessageReceived -= listener; }
@@ -59,6 +59,23 @@ namespace Hotfix.Tests
         {
             Dictionary<string, string> got = new Dictionary<string, string>();
             Action<UnityEngine.UI.Text, string> listener = (_label, _text) => got[_label.name] = _text;
+            ALUGUICommon.onLabelTxt += listener;
+            try { _action(); }
+            finally { ALUGUICommon.onLabelTxt -= listener; }
+            return got;
+        }
+
+        /// <summary>The texts set on labels while _action runs, in order, as "label: text"; with _label, that label's texts alone.</summary>
+        public static List<string> texts(Action _action, string _label = null)
+        {
+            List<string> got = new List<string>();
+            Action<UnityEngine.UI.Text, string> listener = (_l, _t) =>
+            {
+                if (null == _label)
+                    got.Add(_l.name + ": " + _t);
+                else if (_l.name == _label)
+                    got.Add(_t);
+            };
             ALUGUICommon.onLabelTxt += listener;
             try { _action(); }
             finally { ALUGUICommon.onLabelTxt -= listener; }
@@ -100,6 +117,27 @@ namespace Hotfix.Tests
             int before = NPGSClientListener.sentPackets.Count;
             _action();
             return NPGSClientListener.sentPackets.Skip(before).Select(_p => _p.Item2).ToList();
+        }
+
+        /// <summary>The orders of each request, as "main/sub".</summary>
+        public static List<string> orders(List<byte[]> _sent)
+        {
+            return _sent.Select(_p => _p[0] + "/" + _p[1]).ToList();
+        }
+
+        /// <summary>A request read back from the bytes after its two order bytes.</summary>
+        public static T decode<T>(byte[] _packet) where T : _IALProtocolStructure, new()
+        {
+            T msg = new T();
+            msg.readPackage(_packet.Skip(2).ToArray());
+            return msg;
+        }
+
+        /// <summary>The requests of T's orders among _sent, read back.</summary>
+        public static List<T> requests<T>(List<byte[]> _sent) where T : _IALProtocolStructure, new()
+        {
+            T probe = new T();
+            return _sent.Where(_p => _p[0] == probe.getMainOrder() && _p[1] == probe.getSubOrder()).Select(decode<T>).ToList();
         }
     }
 }

@@ -43,18 +43,7 @@ namespace Hotfix.Tests
         /// <summary>The requests of one main and sub order sent while _action runs, read back.</summary>
         private static List<T> sent<T>(Action _action) where T : ALBasicProtocolPack._IALProtocolStructure, new()
         {
-            T probe = new T();
-            return Host.sent(_action).Where(_b => _b[0] == probe.getMainOrder() && _b[1] == probe.getSubOrder())
-                .Select(_b => { T req = new T(); req.readPackage(_b.Skip(2).ToArray()); return req; }).ToList();
-        }
-
-        /// <summary>The last request of its orders that the hotfix sent, read back.</summary>
-        private static T last<T>() where T : ALBasicProtocolPack._IALProtocolStructure, new()
-        {
-            T req = new T();
-            byte[] full = NPGSClientListener.sentPackets.Last(_p => _p.Item1 is T).Item2;
-            req.readPackage(full.Skip(2).ToArray());
-            return req;
+            return Host.requests<T>(Host.sent(_action));
         }
 
         private static void step(int _frames = 1)
@@ -166,7 +155,7 @@ namespace Hotfix.Tests
         /// <summary>The stacking page of the open game window, its round started on the server at 5000000 ms.</summary>
         private static Transform stackingPage(GUIWndMountainGame _wnd)
         {
-            Host.receive(new GS2GC_200_007_RetRoundStart(0, last<GC2GS_200_007_ReqRoundStart>().getStartTimeMs(), 5000000));
+            Host.receive(new GS2GC_200_007_RetRoundStart(0, Host.decode<GC2GS_200_007_ReqRoundStart>(NPGSClientListener.sentPackets.Last(_p => _p.Item1 is GC2GS_200_007_ReqRoundStart).Item2).getStartTimeMs(), 5000000));
             return _wnd.transParent.Find("win_mountain_hand");
         }
 
@@ -506,7 +495,7 @@ namespace Hotfix.Tests
             setItem(3102, 5);
             open<GUIWndIntimacyMake>(INTIMACY, "win_intimacy_game", null, _wnd =>
             {
-                GC2GS_201_011_ReqJewelList list = last<GC2GS_201_011_ReqJewelList>();
+                GC2GS_201_011_ReqJewelList list = Host.decode<GC2GS_201_011_ReqJewelList>(NPGSClientListener.sentPackets.Last(_p => _p.Item1 is GC2GS_201_011_ReqJewelList).Item2);
                 Assert.Equal((3101, true), (list.getJewelId(), list.getFirstShow()));
                 Transform page = beadPage(_wnd);
                 Assert.Equal(new List<int> { 2, 3, 4 }, slots(page));

@@ -34,7 +34,7 @@ namespace Hotfix.Tests
         {
             start();
             GUIWndPuzzleMain main = null;
-            List<string> sent = orders(() => main = (GUIWndPuzzleMain)open("win_puzzle_main"));
+            List<string> sent = Host.orders(Host.sent(() => main = (GUIWndPuzzleMain)open("win_puzzle_main")));
             Assert.Equal(new[] { "204/110", "204/11" }, sent);
             Assert.True(go(main.wnd, "goTabShow").activeSelf);
             Assert.True(go(main.wnd, "noReportShow").activeSelf);
@@ -42,7 +42,7 @@ namespace Hotfix.Tests
             Assert.False(go(main.wnd, "noReportShow").activeSelf);
 
             Dictionary<string, string> shown = null;
-            sent = orders(() => shown = Host.labels(() => ALUGUICommon.click(main.monoTabList[(int)EPuzzleTabType.vip].gameObject)));
+            sent = Host.orders(Host.sent(() => shown = Host.labels(() => ALUGUICommon.click(main.monoTabList[(int)EPuzzleTabType.vip].gameObject))));
 
             Assert.Equal(new[] { "204/10" }, sent);
             Assert.Equal("250/100", shown["txtVipExpCount"]);
@@ -84,9 +84,9 @@ namespace Hotfix.Tests
                 ALUGUICommon.click(go(line, "btnClick"));
             });
 
-            Assert.Equal(new[] { "204/7", "204/9", "204/2", "204/5" }, sent.Select(_b => _b[0] + "/" + _b[1]));
-            Assert.Equal(7001L, req<GC2GS_204_007_ReqTakeTreasureBox>(sent[0]).getInstanceId());
-            Assert.Equal(11L, req<GC2GS_204_005_ReqTakeLineBox>(sent[3]).getLineId());
+            Assert.Equal(new[] { "204/7", "204/9", "204/2", "204/5" }, Host.orders(sent));
+            Assert.Equal(7001L, Host.decode<GC2GS_204_007_ReqTakeTreasureBox>(sent[0]).getInstanceId());
+            Assert.Equal(11L, Host.decode<GC2GS_204_005_ReqTakeLineBox>(sent[3]).getLineId());
             closeAll();
         }
 
@@ -117,17 +117,17 @@ namespace Hotfix.Tests
             GUIMonoSkin line = (GUIMonoSkin)crystal.GetMultipleProperty("goLineReward", typeof(GUIMonoSkin)).GetValue(0);
 
             List<byte[]> sent = Host.sent(() => { ALUGUICommon.click(go(crystal, "btnBox")); ALUGUICommon.click(go(line, "btnClick")); ALUGUICommon.click(go(crystal, "btnOne")); });
-            Assert.Equal(new[] { "204/107", "204/105", "204/102" }, sent.Select(_b => _b[0] + "/" + _b[1]));
-            Assert.Equal(8001L, req<GC2GS_204_107_ReqTakeTreasureBox>(sent[0]).getInstanceId());
-            Assert.Equal(1L, req<GC2GS_204_105_ReqTakeLineBox>(sent[1]).getLineId());
+            Assert.Equal(new[] { "204/107", "204/105", "204/102" }, Host.orders(sent));
+            Assert.Equal(8001L, Host.decode<GC2GS_204_107_ReqTakeTreasureBox>(sent[0]).getInstanceId());
+            Assert.Equal(1L, Host.decode<GC2GS_204_105_ReqTakeLineBox>(sent[1]).getLineId());
 
             // No free die and no potion: the reply (an error) frees the roll buttons, and a roll opens the shop.
             Host.receive(new GS2GC_204_161_FreeDiceChged(0, 600000));
             Host.receive(new GS2GC_204_102_RetRollOne(7, roll(201, false, EPuzzleBuffType.NONE)));
-            List<string> got = logs(() => Assert.Empty(Host.sent(() => ALUGUICommon.click(go(crystal, "btnTen")))));
+            List<string> got = Host.errors(() => Assert.Empty(Host.sent(() => ALUGUICommon.click(go(crystal, "btnTen")))), LogType.Log);
             Assert.Contains("client window GQueueAddNodeItemBatch", got);
             NPPlayer.instance.bagComp.addItem(EItemType.ITEM, 7001, 5);
-            Assert.Equal(new[] { "204/103" }, orders(() => ALUGUICommon.click(go(crystal, "btnTen"))));
+            Assert.Equal(new[] { "204/103" }, Host.orders(Host.sent(() => ALUGUICommon.click(go(crystal, "btnTen")))));
             NPPlayer.instance.bagComp.addItem(EItemType.ITEM, 7001, -5);
             NPPlayer.instance.bagComp.addItem(EItemType.ITEM, 9, -10);
             closeAll();
@@ -145,7 +145,7 @@ namespace Hotfix.Tests
             steps(3);
             Assert.False(go(vip, "goAllMask").activeSelf);
             GUIWndPuzzleRollReward reward = Assert.IsType<GUIWndPuzzleRollReward>(top);
-            Assert.Equal(new[] { "1", "2" }, texts("txtNum", () => steps(3)));
+            Assert.Equal(new[] { "1", "2" }, Host.texts(() => steps(3), "txtNum"));
             Assert.Equal(2, reward.itemParent.Cast<Transform>().Count(_t => _t.gameObject.activeSelf));
 
             NPGUIQueueMgr.instance.DoUIRollBackByEsc();
@@ -168,7 +168,7 @@ namespace Hotfix.Tests
             Assert.Equal("#1_puzzle_now_box_num 1", shown["txtboxCountDesc"]);
 
             List<byte[]> sent = Host.sent(() => ALUGUICommon.click(go(top.wnd, "btnInvitation")));
-            Assert.Equal(7001L, req<GC2GS_204_006_ReqSendTreasureHelp>(Assert.Single(sent)).getInstanceId());
+            Assert.Equal(7001L, Host.decode<GC2GS_204_006_ReqSendTreasureHelp>(Assert.Single(sent)).getInstanceId());
             Host.receive(new GS2GC_204_006_RetSendTreasureHelp(7001, 0));
             Assert.Equal("#1_puzzle_inviteFriendsTip_none", GUIAddSceneCenterTip.shown.Last());
             Host.receive(new GS2GC_204_057_OnTreasureBoxUpdated(new Puzzle_TreasureBox(7001, 90000, new List<Puzzle_PlayerBaseInfo>(), 600000)));
@@ -190,11 +190,11 @@ namespace Hotfix.Tests
             Assert.Empty(Host.sent(() => ALUGUICommon.click(luck.btnSure)));
             Assert.Equal("#1_puzzle_no_select_tip 2", GUIAddSceneCenterTip.shown.Last());
 
-            List<string> counts = texts("txtCount", () => { ALUGUICommon.click(go(rows[2], "btnSelect")); ALUGUICommon.click(go(rows[3], "btnSelect")); });
+            List<string> counts = Host.texts(() => { ALUGUICommon.click(go(rows[2], "btnSelect")); ALUGUICommon.click(go(rows[3], "btnSelect")); }, "txtCount");
             List<byte[]> sent = Host.sent(() => ALUGUICommon.click(luck.btnSure));
 
             Assert.Equal(new[] { "2/2" }, counts);
-            GC2GS_204_004_ReqSelectBuffChoices choice = req<GC2GS_204_004_ReqSelectBuffChoices>(Assert.Single(sent));
+            GC2GS_204_004_ReqSelectBuffChoices choice = Host.decode<GC2GS_204_004_ReqSelectBuffChoices>(Assert.Single(sent));
             Assert.Equal(EPuzzleBuffType.ADD_WEIGHT, choice.getBuffType());
             Assert.Equal(new List<long> { 1, 3 }, choice.getPoolItemIds());
             closeAll();
@@ -215,7 +215,7 @@ namespace Hotfix.Tests
             ALUGUICommon.click(go(rows[2], "btnSelect"));
             List<byte[]> sent = Host.sent(() => ALUGUICommon.click(wnd.btnSure));
 
-            Assert.Equal(new List<int> { 2 }, req<GC2GS_204_012_ReqTakeMapCleanReward>(Assert.Single(sent)).getSelectedIdx());
+            Assert.Equal(new List<int> { 2 }, Host.decode<GC2GS_204_012_ReqTakeMapCleanReward>(Assert.Single(sent)).getSelectedIdx());
             Assert.DoesNotContain(NPGUIQueueMgr.instance.nodes, _n => _n.wnd == wnd);
             NPPlayer.instance.bagComp.addItem(EItemType.ITEM, 6301, -1);
             closeAll();
@@ -227,7 +227,7 @@ namespace Hotfix.Tests
             start();
             GRefdataCoreMgr.instance.bagItemCore.addRef(new BagItemRefObj { id = 6103, quality = 4 });
             GRefdataCoreMgr.instance.bagItemCore.addRef(new BagItemRefObj { id = 6104, quality = 5 });
-            List<string> shares = texts("txtPer", () => open("win_puzzle_basics_reward"));
+            List<string> shares = Host.texts(() => open("win_puzzle_basics_reward"), "txtPer");
             Assert.Equal(new[] { 10.0, 20, 40, 30 }, shares.Take(4).Select(_s => Math.Round(double.Parse(_s.TrimEnd('%')), 3)));
             closeAll();
         }
@@ -237,14 +237,14 @@ namespace Hotfix.Tests
         {
             start();
             List<string> names = null;
-            Dictionary<string, string> shown = Host.labels(() => names = texts("name", () => HotfixPlayerEffect_PUZZLE_HELP.dealEffect("")));
+            Dictionary<string, string> shown = Host.labels(() => names = Host.texts(() => HotfixPlayerEffect_PUZZLE_HELP.dealEffect(""), "name"));
             GUIWndPuzzleHelpFriendRequest help = Assert.IsType<GUIWndPuzzleHelpFriendRequest>(top);
             Assert.Equal(new[] { "Lina" }, names);
             Assert.Equal("1000", shown["power"]);
-            names = texts("name", () => Host.receive(new GS2GC_204_065_OnHelpSeekerAdd(new Puzzle_PlayerInfo(player(502, "Bo"), 990))));
+            names = Host.texts(() => Host.receive(new GS2GC_204_065_OnHelpSeekerAdd(new Puzzle_PlayerInfo(player(502, "Bo"), 990))), "name");
             Assert.Equal(new[] { "Lina", "Bo" }, names.Distinct());
 
-            Assert.Equal(new[] { "204/8" }, orders(() => ALUGUICommon.click(help.btnAkey)));
+            Assert.Equal(new[] { "204/8" }, Host.orders(Host.sent(() => ALUGUICommon.click(help.btnAkey))));
             Assert.DoesNotContain(NPGUIQueueMgr.instance.nodes, _n => _n.wnd == help);
             closeAll();
         }
@@ -254,11 +254,11 @@ namespace Hotfix.Tests
         {
             start(_box: box(7001, 60000));
             NPPlayer.instance.commonActivityComponent.getActivityInfo(990).DtEndTime = TimeUtil.now.AddHours(1);
-            List<string> tip = texts("txtDesc", () => open("win_puzzle_main"));
+            List<string> tip = Host.texts(() => open("win_puzzle_main"), "txtDesc");
             Assert.IsType<GUIWndPuzzleEndTip>(top);
             Assert.Equal(new[] { "#1_puzzle_activityWillFinish_tip 1 1" }, tip);
             closeAll();
-            Assert.Equal(new[] { "#2_puzzle_achievement 100" }, texts("textDesc", () => open("win_puzzle_vip_page_tip")));
+            Assert.Equal(new[] { "#2_puzzle_achievement 100" }, Host.texts(() => open("win_puzzle_vip_page_tip"), "textDesc"));
             closeAll();
         }
 
@@ -333,7 +333,7 @@ namespace Hotfix.Tests
             start(_freeMs: 2500);
             GUIMonoSkin crystal = page(EPuzzleTabType.crystal);
             List<object[]> fired = null;
-            List<string> sent = orders(() => fired = Host.listen(HotfixMsgType.CRYSTAL_PUZZLE_FREE_TIME_DONE, () => steps(5)));
+            List<string> sent = Host.orders(Host.sent(() => fired = Host.listen(HotfixMsgType.CRYSTAL_PUZZLE_FREE_TIME_DONE, () => steps(5))));
             Assert.Single(fired);
             Assert.Equal(new[] { "204/110" }, sent);
             Assert.Equal(1L, RefdataRedTipMgr.instance.getNodeByRefRedTipId(HotfixConst.RED_TIP_CRYSTAL_PUZZLE_FREE_RECEIVE).count);
@@ -341,7 +341,7 @@ namespace Hotfix.Tests
 
             page(EPuzzleTabType.vip);
             Host.receive(new GS2GC_204_061_FreeDiceChged(0, 1500));
-            sent = orders(() => fired = Host.listen(HotfixMsgType.PUZZLE_FREE_TIME_DONE, () => steps(5)));
+            sent = Host.orders(Host.sent(() => fired = Host.listen(HotfixMsgType.PUZZLE_FREE_TIME_DONE, () => steps(5))));
             Assert.Single(fired);
             Assert.Equal(new[] { "204/10" }, sent);
             closeAll();
@@ -379,10 +379,10 @@ namespace Hotfix.Tests
             start(_box: box(8001, 60000, "Bo"));
             Assert.Equal("#2_puzzle_box_help_quantity 1 3", Host.labels(() => open("win_crystal_puzzle_box"))["txtHelpCount"]);
             List<byte[]> sent = Host.sent(() => ALUGUICommon.click(go(top.wnd, "btnInvitation")));
-            Assert.Equal(8001L, req<GC2GS_204_106_ReqSendTreasureHelp>(Assert.Single(sent)).getInstanceId());
+            Assert.Equal(8001L, Host.decode<GC2GS_204_106_ReqSendTreasureHelp>(Assert.Single(sent)).getInstanceId());
             Host.receive(new GS2GC_204_106_RetSendTreasureHelp(8001, 0));
             Assert.Equal("#1_puzzle_inviteFriendsTip_none", GUIAddSceneCenterTip.shown.Last());
-            Assert.Equal(new[] { "Bo" }, texts("name", () => ALUGUICommon.click(go(top.wnd, "btnInfo"))));
+            Assert.Equal(new[] { "Bo" }, Host.texts(() => ALUGUICommon.click(go(top.wnd, "btnInfo")), "name"));
             Assert.IsType<GUIWndCrystalPuzzleBoxHelp>(top);
             closeAll();
 
@@ -393,7 +393,7 @@ namespace Hotfix.Tests
 
             GUIWndCrystalPuzzleBuffSelect select = (GUIWndCrystalPuzzleBuffSelect)open("win_crystal_puzzle_buff_select");
             ALUGUICommon.click(go(lastRows(select.itemParent, 4)[0], "btnSelect"));
-            GC2GS_204_104_ReqSelectBuffChoices choice = req<GC2GS_204_104_ReqSelectBuffChoices>(Assert.Single(Host.sent(() => ALUGUICommon.click(select.btnSure))));
+            GC2GS_204_104_ReqSelectBuffChoices choice = Host.decode<GC2GS_204_104_ReqSelectBuffChoices>(Assert.Single(Host.sent(() => ALUGUICommon.click(select.btnSure))));
             Assert.Equal(EPuzzleBuffType.EXCLUDE_ITEM, choice.getBuffType());
             Assert.Equal(new List<long> { 1, 2 }, choice.getPoolItemIds());
             closeAll();
@@ -403,7 +403,7 @@ namespace Hotfix.Tests
             GUIWndCrystalPuzzleMapDoneReward treasure = (GUIWndCrystalPuzzleMapDoneReward)open("win_crystal_puzzle_discover_treasure");
             ALUGUICommon.click(go(lastRows(treasure.itemParent, 2)[1], "btnSelect"));
             sent = Host.sent(() => ALUGUICommon.click(treasure.btnSure));
-            Assert.Equal(new List<int> { 1 }, req<GC2GS_204_112_ReqTakeMapCleanReward>(Assert.Single(sent)).getSelectedIdx());
+            Assert.Equal(new List<int> { 1 }, Host.decode<GC2GS_204_112_ReqTakeMapCleanReward>(Assert.Single(sent)).getSelectedIdx());
             NPPlayer.instance.bagComp.addItem(EItemType.ITEM, 7301, -1);
             closeAll();
         }
@@ -471,12 +471,12 @@ namespace Hotfix.Tests
             Assert.Empty(Host.sent(() => { ALUGUICommon.click(go(vip, "btnOne")); ALUGUICommon.click(go(vip, "btnTen")); }));
             NPPlayer.instance.bagComp.addItem(EItemType.ITEM, 6001, 5);
 
-            Assert.Equal(new[] { "204/3" }, orders(() => { ALUGUICommon.click(go(vip, "btnTen")); ALUGUICommon.click(go(vip, "btnOne")); }));
+            Assert.Equal(new[] { "204/3" }, Host.orders(Host.sent(() => { ALUGUICommon.click(go(vip, "btnTen")); ALUGUICommon.click(go(vip, "btnOne")); })));
             Assert.Equal("#1_puzzle_weak_network_crack_tip", GUIAddSceneCenterTip.shown.Last());
             Host.receive(new GS2GC_204_003_RetRolTen(12, new List<Puzzle_OneRoleResult>()));
             Assert.Equal("error 12", GUIAddSceneCenterTip.shown.Last());
             Assert.False(go(vip, "goAllMask").activeSelf);
-            Assert.Equal(new[] { "204/2" }, orders(() => ALUGUICommon.click(go(vip, "btnOne"))));
+            Assert.Equal(new[] { "204/2" }, Host.orders(Host.sent(() => ALUGUICommon.click(go(vip, "btnOne")))));
             NPPlayer.instance.bagComp.addItem(EItemType.ITEM, 6001, -5);
 
             Host.receive(new GS2GC_204_051_OnVipScoreChged(40));
@@ -507,8 +507,8 @@ namespace Hotfix.Tests
         {
             start(_box: box(7001, 60000));
             NPPlayer.instance.commonActivityComponent.getActivityInfo(1040).achieveList.Add(new CommonActivityAchieveInfo { id = 104001, CurCount = 5, CurStepInfo = new AchieveStepInfo { CompleteCount = 5 } });
-            Assert.Equal(new[] { "204/1" }, orders(() => NPPlayer.instance.commonActivityComponent.setActivityStatus(990, EActivityStatus.START)));
-            Assert.Equal(new[] { "204/101" }, orders(() => NPPlayer.instance.commonActivityComponent.setActivityStatus(1040, EActivityStatus.START)));
+            Assert.Equal(new[] { "204/1" }, Host.orders(Host.sent(() => NPPlayer.instance.commonActivityComponent.setActivityStatus(990, EActivityStatus.START))));
+            Assert.Equal(new[] { "204/101" }, Host.orders(Host.sent(() => NPPlayer.instance.commonActivityComponent.setActivityStatus(1040, EActivityStatus.START))));
             Assert.Equal(1L, RefdataRedTipMgr.instance.getNodeByRefRedTipId(HotfixConst.RED_TIP_CRYSTAL_PUZZLE_ACHIEVEMENT).count);
 
             NPPlayer.instance.commonActivityComponent.setActivityStatus(990, EActivityStatus.END);
@@ -593,28 +593,6 @@ namespace Hotfix.Tests
             }
         }
 
-        /// <summary>Each label text set while _action runs, in order.</summary>
-        private static List<string> texts(string _label, Action _action)
-        {
-            List<string> got = new List<string>();
-            Action<UnityEngine.UI.Text, string> listener = (_l, _t) => { if (_l.name == _label) got.Add(_t); };
-            ALUGUICommon.onLabelTxt += listener;
-            try { _action(); }
-            finally { ALUGUICommon.onLabelTxt -= listener; }
-            return got;
-        }
-
-        /// <summary>What the hotfix logs while _action runs.</summary>
-        private static List<string> logs(Action _action)
-        {
-            List<string> got = new List<string>();
-            Application.LogCallback listener = (_msg, _stack, _type) => got.Add(_msg);
-            Application.logMessageReceived += listener;
-            try { _action(); }
-            finally { Application.logMessageReceived -= listener; }
-            return got;
-        }
-
         /// <summary>The skin's object of that name (a button, a marker).</summary>
         private static GameObject go(GUIMonoSkin _skin, string _name) { return (_skin.GetSingleProperty(_name) as GameObject) ?? (_skin.GetSingleProperty(_name) as Component)?.gameObject; }
 
@@ -635,14 +613,5 @@ namespace Hotfix.Tests
             return _parent.Cast<Transform>().Skip(_parent.childCount - _count).Select(_t => _t.GetComponent<GUIMonoSkin>()).ToList();
         }
 
-        /// <summary>The requests sent while _action runs, as "main/sub".</summary>
-        private static List<string> orders(Action _action) { return Host.sent(_action).Select(_b => _b[0] + "/" + _b[1]).ToList(); }
-
-        private static T req<T>(byte[] _bytes) where T : _IALProtocolStructure, new()
-        {
-            T msg = new T();
-            msg.readPackage(_bytes.Skip(2).ToArray());
-            return msg;
-        }
     }
 }

@@ -41,22 +41,6 @@ namespace Hotfix.Tests
             return _done();
         }
 
-        private static List<string> sentNames(Action _action)
-        {
-            return Host.sent(_action).Select(_p => _p[0] + "/" + _p[1]).ToList();
-        }
-
-        /// <summary>The texts set on labels while _action runs, in order, as "label text".</summary>
-        private static List<string> texts(Action _action)
-        {
-            List<string> got = new List<string>();
-            Action<UnityEngine.UI.Text, string> onLabel = (_l, _t) => got.Add(_l.name + " " + _t);
-            ALUGUICommon.onLabelTxt += onLabel;
-            try { _action(); }
-            finally { ALUGUICommon.onLabelTxt -= onLabel; }
-            return got;
-        }
-
         private static T top<T>() where T : NPGGUIWndCustom
         {
             return Assert.IsType<T>(NPGUIQueueMgr.instance.nodes.Last().wnd);
@@ -89,17 +73,17 @@ namespace Hotfix.Tests
         public void HorseListIsAskedAtInitAndWhenTheActivityStarts()
         {
             NPPlayer.instance.commonActivityComponent.setActivityStatus(1030, EActivityStatus.END);
-            Assert.DoesNotContain("202/4", sentNames(Host.initComponents));
+            Assert.DoesNotContain("202/4", Host.orders(Host.sent(Host.initComponents)));
 
-            Assert.Equal(new[] { "202/4" }, sentNames(() => NPPlayer.instance.commonActivityComponent.setActivityStatus(1030, EActivityStatus.START)).Where(_s => _s.StartsWith("202/")));
-            Assert.Contains("202/4", sentNames(Host.initComponents));
+            Assert.Equal(new[] { "202/4" }, Host.orders(Host.sent(() => NPPlayer.instance.commonActivityComponent.setActivityStatus(1030, EActivityStatus.START))).Where(_s => _s.StartsWith("202/")));
+            Assert.Contains("202/4", Host.orders(Host.sent(Host.initComponents)));
         }
 
         [Fact]
         public void EntranceShowsRankAndScoreAndItsButtonOpensTheGame()
         {
             init();
-            Assert.Equal(new[] { "202/5" }, sentNames(() => NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(TAME, "win_tame_entrance"))));
+            Assert.Equal(new[] { "202/5" }, Host.orders(Host.sent(() => NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(TAME, "win_tame_entrance")))));
             Dictionary<string, string> shown = Host.labels(() => Host.receive(new GS2GC_202_005_RetActivityRankScore(0, 3400, 12)));
             Assert.Equal(("12", "3400"), (shown["txtRank"], shown["txtScore"]));
 
@@ -116,9 +100,9 @@ namespace Hotfix.Tests
             init();
             GUIWndTameHorseGame game = openGame(new TameHorse_HorseInfo(5, 1));
 
-            List<string> counts = texts(() => ALUGUICommon.click(game.tabMultiPlay.gameObject));
+            List<string> counts = Host.texts(() => ALUGUICommon.click(game.tabMultiPlay.gameObject));
 
-            Assert.Equal(new[] { "txtNum 5/3", "txtNum 0/3" }, counts.Where(_c => _c != "txtNum "));
+            Assert.Equal(new[] { "txtNum: 5/3", "txtNum: 0/3" }, counts.Where(_c => _c != "txtNum: "));
             Assert.Equal(TameHorseGameMgr.GameModel.MULTI, TameHorseGameMgr.instance.gameModel);
         }
 
@@ -126,7 +110,7 @@ namespace Hotfix.Tests
         public void RecordWindowLoadsThenShowsTheDaysWithTheirItems()
         {
             init();
-            List<string> sent = sentNames(() => NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(TAME, "win_tame_record")));
+            List<string> sent = Host.orders(Host.sent(() => NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(TAME, "win_tame_record"))));
             GUIWndTameHorseGainRecord record = top<GUIWndTameHorseGainRecord>();
             Assert.Equal(new[] { "202/1" }, sent);
             Assert.True(record.listLoadingShow.Single().activeSelf);
@@ -136,14 +120,14 @@ namespace Hotfix.Tests
                 new TameHorse_GainItemInfo(day * 20001 + 5000, Host.item(1, 7002, 3)),
                 new TameHorse_GainItemInfo(day * 20000 + 9000, Host.item(1, 7003, 4)) });
 
-            List<string> shown = texts(() => Host.receive(reply));
+            List<string> shown = Host.texts(() => Host.receive(reply));
 
             Assert.False(record.listLoadingShow.Single().activeSelf);
             Assert.True(record.listNormalShow.Single().activeSelf);
             // Newest day first; the first bar opens with that day's item, a click on the other bar with its two.
-            Assert.Equal(new[] { "txtDateTime 2024-10-05", "txtDateTime 2024-10-04", "txtNum 3" }, shown);
+            Assert.Equal(new[] { "txtDateTime: 2024-10-05", "txtDateTime: 2024-10-04", "txtNum: 3" }, shown);
             Transform bar = record.transItemParent.GetChild(1);
-            Assert.Equal(new[] { "txtNum 2", "txtNum 4" }, texts(() => ALUGUICommon.click(bar.Find("btnSelect").gameObject)));
+            Assert.Equal(new[] { "txtNum: 2", "txtNum: 4" }, Host.texts(() => ALUGUICommon.click(bar.Find("btnSelect").gameObject)));
         }
 
         [Fact]
@@ -166,8 +150,8 @@ namespace Hotfix.Tests
             List<CommonItemData> rewards = new List<CommonItemData> { new CommonItemData(Host.item(1, 7001, 4)) };
             List<TameHorseHorseBatchInfo> batches = new List<TameHorseHorseBatchInfo> { new TameHorseHorseBatchInfo(new TameHorse_HorseCount(1, 2)), new TameHorseHorseBatchInfo(new TameHorse_HorseCount(3, 1)) };
 
-            List<string> rows = texts(() => NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(TAME, "win_tame_gain_horse", EALUIWndLayer.GUI_TEXTRUE_BASE, new object[] { rewards, batches, new Action(() => closed++) })));
-            Assert.Equal(new[] { "txtHorseName tame_horse_name_1", "txtGainCount 2", "txtHorseName tame_horse_name_3", "txtGainCount 1" }, rows);
+            List<string> rows = Host.texts(() => NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(TAME, "win_tame_gain_horse", EALUIWndLayer.GUI_TEXTRUE_BASE, new object[] { rewards, batches, new Action(() => closed++) })));
+            Assert.Equal(new[] { "txtHorseName: tame_horse_name_1", "txtGainCount: 2", "txtHorseName: tame_horse_name_3", "txtGainCount: 1" }, rows);
 
             top<GUIWndTameHorseBatchHorseGet>().onClickBackBtn();
             Assert.Same(rewards, GQueueAddNodeGetItemNode.made.Last().items);
@@ -213,8 +197,7 @@ namespace Hotfix.Tests
                 ALUGUICommon.click(game.btnShoot);
                 Assert.True(runUntil(() => NPGSClientListener.sentPackets.Last().Item1 is GC2GS_202_002_ReqCatchHorse));
             });
-            GC2GS_202_002_ReqCatchHorse req = new GC2GS_202_002_ReqCatchHorse();
-            req.readPackage(sent.Single().Skip(2).ToArray());
+            GC2GS_202_002_ReqCatchHorse req = Host.decode<GC2GS_202_002_ReqCatchHorse>(sent.Single());
             Assert.Equal((LASSO, 5L), (req.getId(), req.getPositionId()));
 
             Host.receive(new GS2GC_202_002_RetCatchHorse(0, true, new List<Common.Common_ItemInfo> { Host.item(1, 7001, 1) }, new List<TameHorse_HorseInfo> { new TameHorse_HorseInfo(4, 3) }));
@@ -236,11 +219,11 @@ namespace Hotfix.Tests
             ALUGUICommon.click(game.tabMultiPlay.gameObject);
             Assert.True(runUntil(() => TameHorseGameMgr.instance.inputController.isEnable));
 
-            Assert.Equal(new[] { "202/3" }, sentNames(() => ALUGUICommon.click(game.btnShoot)));
+            Assert.Equal(new[] { "202/3" }, Host.orders(Host.sent(() => ALUGUICommon.click(game.btnShoot))));
             Host.receive(new GS2GC_202_003_RetBatchCatchHorse(0, new List<TameHorse_HorseCount> { new TameHorse_HorseCount(1, 1) }, new List<Common.Common_ItemInfo>()));
 
-            List<string> shown = texts(() => Assert.True(runUntil(() => NPGUIQueueMgr.instance.nodes.Last().wnd is GUIWndTameHorseBatchHorseGet)));
-            Assert.Equal(new[] { "txtHorseName tame_horse_name_1", "txtGainCount 1" }, shown);
+            List<string> shown = Host.texts(() => Assert.True(runUntil(() => NPGUIQueueMgr.instance.nodes.Last().wnd is GUIWndTameHorseBatchHorseGet)));
+            Assert.Equal(new[] { "txtHorseName: tame_horse_name_1", "txtGainCount: 1" }, shown);
             // With no rewards the back still passes through the reward node, whose close brings the next round.
             top<GUIWndTameHorseBatchHorseGet>().onClickBackBtn();
             Assert.True(runUntil(() => TameHorseGameMgr.instance.inputController.isEnable));
