@@ -12,8 +12,8 @@ namespace Example
     /// The host's part, and no more: sets the stand-in client up, loads the hotfix as the client
     /// does (init, the tables, the data components, the version), then reads standard input line
     /// by line: a server packet in hex (main order, sub order, body) goes to the dispatcher,
-    /// "open assetPath objName [param]" opens that window through the queue, "click name" clicks
-    /// the object of that name in the open windows (the top one first); the other lines do the rest
+    /// "open assetPath objName [param]" opens that window through the queue, "click name [n]" clicks
+    /// the n-th object of that name in an open window (the top one first); the other lines do the rest
     /// of the client's part (see USAGE). After each line the host clock moves on a second in frames
     /// of 0.05 s. It prints each request the hotfix sends (and its body in hex), each window that
     /// opens or closes, the texts set on labels, the tips, message boxes and badge counts, and what
@@ -24,7 +24,7 @@ namespace Example
         /// <summary>The activities that run here: food, tasks, fruits, on-time gift, archery, puzzle, mountain, intimacy, tame horse, crystal puzzle.</summary>
         private static readonly long[] _g_activityIds = { 12, 13, 14, 16, 950, 990, 1010, 1020, 1030, 1040, 22035 };
 
-        private const string USAGE = "usage: <hex packet> | open <assetPath> <objName> [param] | click <name> | press <name> [<x> <y>] | touch <down|move|up> <x> <y>"
+        private const string USAGE = "usage: <hex packet> | open <assetPath> <objName> [param] | click <name> [<n>] | press <name> [<n>] [<x> <y>] | touch <down|move|up> <x> <y>"
             + " | mes <button> | effect <TYPE> [info] | status <activityId> <state> | back | wait <seconds>";
 
         /// <summary>One frame of the host clock, in seconds.</summary>
@@ -67,10 +67,10 @@ namespace Example
             NPPlayer.instance.lazyCdComp.setCount(6, 0, 8, 10);
             // Cut-fruit energy 5 of 10, and a few of the items the activities spend (with their rows in
             // the client's item table): lassos, woods, totems, jewels, the two puzzle potions and an
-            // arrow pack (its use row gives 5 arrows).
+            // arrow pack (its use row gives 5 arrows), and a store-room key.
             NPPlayer.instance.lazyCdComp.setCount(2001, 0, 5, 10);
             GRefdataCoreMgr.instance.bagItemUseCore.addRef(new BagItemUseRefObj { id = 8002, option_item_list = new System.Collections.Generic.List<CommonCostItem> { CommonCostItem.readFromStr("ITEM:8001:5") } });
-            foreach (long itemId in new long[] { 4101, 4102, 2101, 2102, 2201, 2202, 3101, 3102, 3103, 6001, 7001, 8002 })
+            foreach (long itemId in new long[] { 4101, 4102, 2101, 2102, 2201, 2202, 3101, 3102, 3103, 6001, 7001, 8002, 9602 })
             {
                 GRefdataCoreMgr.instance.bagItemCore.addRef(new BagItemRefObj { id = itemId, transName = "#item_" + itemId, spt_icon = new GSpriteIndex("item_" + itemId), tex_icon = new GTextureIndex("item_" + itemId, "") });
                 NPPlayer.instance.bagComp.addItem(CommonEnum.EItemType.ITEM, itemId, 10);
@@ -83,6 +83,20 @@ namespace Example
                 GRefdataCoreMgr.instance.consortRefCore.addRef(new ConsortRefObj { id = consortId, icon = new GSpriteIndex("consort_" + consortId), transName = "consort_" + consortId });
                 NPPlayer.instance.consortComp.consorts[consortId] = new ConsortInfo { id = consortId, Intimacy = consortId - 490, charm = consortId - 440, CurConsortPosInfo = new ConsortPosRefObj { id = 3 } };
             }
+            // The client's rows that the sample tables and inputs name: the necklaces' items (not held), the
+            // rewards of the fruit platters, puzzle boxes and archery spoils, archery's team boxes and its
+            // store-room box (its key 9602 is held, above), the puzzle maps' reward items and the
+            // alliance flag of the help seekers.
+            foreach (long itemId in new long[] { 3201, 3202 })
+                GRefdataCoreMgr.instance.bagItemCore.addRef(new BagItemRefObj { id = itemId, transName = "#item_" + itemId, spt_icon = new GSpriteIndex("item_" + itemId), tex_icon = new GTextureIndex("item_" + itemId, "") });
+            foreach (long rewardId in new long[] { 9101, 9102, 9201, 9211, 9401, 9402 })
+                GRefdataCoreMgr.instance.rewardMap.addRef(new RewardRefObj { id = rewardId, items = CommonCostItem.readList("ITEM:4101:" + rewardId % 10 + ";ITEM:6001:2") });
+            foreach (long boxId in new long[] { 9501, 9502 })
+                GRefdataCoreMgr.instance.commonBoxRefCore.addRef(new CommonBoxRefObj { id = boxId, close_icon = new GSpriteIndex("box_" + boxId), item = CommonCostItem.readFromStr("ITEM:7001:" + boxId % 10) });
+            GRefdataCoreMgr.instance.storeRoomBoxRefCore.addRef(new StoreRoomBoxRefObj { id = 9601, need_item = CommonCostItem.readFromStr("ITEM:9602:1"), reward_id = 9401, spt_icon_ex = new GSpriteIndex("box_9601"), continue_time = 7200, show_desc = "#store_box_9601" });
+            foreach (long itemId in new long[] { 6301, 6302, 7301 })
+                GRefdataCoreMgr.instance.bagItemUseCore.addRef(new BagItemUseRefObj { id = itemId, option_item_list = CommonCostItem.readList("ITEM:2101:3;ITEM:2201:3") });
+            GRefdataCoreMgr.instance.allianceFlagRefCore.addRef(new AllianceFlagRefObj { id = 1, icon = new GSpriteIndex("alliance_flag_1") });
             // Placeholder art: archery's two targets (three body parts that the bow aims at, 10 ahead of
             // the slot, and the marker anchor) and the three horses, blank objects with a box collider.
             foreach (string actor in new[] { "archery_enemy_soldier", "archery_enemy_captain" })
@@ -156,10 +170,10 @@ namespace Example
                 case "open":
                     _open(_line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries));
                     return 1;
-                case "click" when _parts.Length > 1:
-                    _click(_line.Substring(6).Trim());
+                case "click" when _parts.Length == 2 || _parts.Length == 3 && int.TryParse(_parts[2], out int clickRow) && clickRow > 0:
+                    _click(_parts[1], _parts.Length == 3 ? int.Parse(_parts[2]) : 1);
                     return 1;
-                case "press" when _parts.Length == 2 || _parts.Length == 4:
+                case "press" when _parts.Length >= 2 && _parts.Length <= 5 && (_parts.Length % 2 == 0 || int.TryParse(_parts[2], out int pressRow) && pressRow > 0):
                     _press(_parts);
                     return 1;
                 case "touch" when _parts.Length == 4 && float.TryParse(_parts[2], out float x) && float.TryParse(_parts[3], out float y):
@@ -208,26 +222,28 @@ namespace Example
             NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(_parts[1], _parts[2], EALUIWndLayer.NORMAL, param));
         }
 
-        private static void _click(string _name)
+        private static void _click(string _name, int _row)
         {
-            if (!_onNamed(_name, _go => ALUGUICommon.click(_go)))
+            if (!_onNamed(_name, _row, _go => ALUGUICommon.click(_go)))
                 Console.WriteLine("nothing to click named " + _name);
         }
 
-        /// <summary>The pointer-down and then pointer-up handlers of the object of that name (at the screen point, when given).</summary>
+        /// <summary>The pointer-down and then pointer-up handlers of the object of that name (the n-th, at the screen point, when given).</summary>
         private static void _press(string[] _parts)
         {
-            Vector2 pos = _parts.Length == 4 ? new Vector2(float.Parse(_parts[2]), float.Parse(_parts[3])) : Vector2.zero;
-            if (!_onNamed(_parts[1], _go => ALUGUICommon.press(_go) | ALUGUICommon.press(_go, pos)))
+            int row = _parts.Length % 2 == 1 ? int.Parse(_parts[2]) : 1;
+            Vector2 pos = _parts.Length >= 4 ? new Vector2(float.Parse(_parts[_parts.Length - 2]), float.Parse(_parts[_parts.Length - 1])) : Vector2.zero;
+            if (!_onNamed(_parts[1], row, _go => ALUGUICommon.press(_go) | ALUGUICommon.press(_go, pos)))
                 Console.WriteLine("nothing to press named " + _parts[1]);
         }
 
-        /// <summary>Calls _action on each object of that name in the open windows (the top one first) until one takes it.</summary>
-        private static bool _onNamed(string _name, Func<GameObject, bool> _action)
+        /// <summary>Calls _action on the _row-th object of that name in each open window (the top one first) until one takes it.</summary>
+        private static bool _onNamed(string _name, int _row, Func<GameObject, bool> _action)
         {
             foreach (NPGGUICustomWndQueueNode node in Enumerable.Reverse(NPGUIQueueMgr.instance.nodes).ToList())
             {
-                Transform found = _find(node.wnd.wnd.transform, _name);
+                int row = _row;
+                Transform found = _find(node.wnd.wnd.transform, _name, ref row);
                 if (null != found && _action(found.gameObject))
                     return true;
             }
@@ -319,13 +335,14 @@ namespace Example
             return trans;
         }
 
-        private static Transform _find(Transform _trans, string _name)
+        /// <summary>The _row-th active object of that name under _trans, depth first; _row counts down the ones passed.</summary>
+        private static Transform _find(Transform _trans, string _name, ref int _row)
         {
-            if (_trans.gameObject.name == _name && _trans.gameObject.activeInHierarchy)
+            if (_trans.gameObject.name == _name && _trans.gameObject.activeInHierarchy && --_row == 0)
                 return _trans;
             for (int i = 0; i < _trans.childCount; i++)
             {
-                Transform found = _find(_trans.GetChild(i), _name);
+                Transform found = _find(_trans.GetChild(i), _name, ref _row);
                 if (null != found)
                     return found;
             }
