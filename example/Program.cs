@@ -85,17 +85,20 @@ namespace Example
             }
             // The client's rows that the sample tables and inputs name: the necklaces' items (not held), the
             // rewards of the fruit platters, puzzle boxes and archery spoils, archery's team boxes and its
-            // store-room box (its key 9602 is held, above), the puzzle maps' reward items and the
-            // alliance flag of the help seekers.
-            foreach (long itemId in new long[] { 3201, 3202 })
+            // store-room box (its key 9602 is held, above), the puzzle maps' reward packs (one of each
+            // held, with their use rows) and the alliance flag of the help seekers.
+            foreach (long itemId in new long[] { 3201, 3202, 6301, 6302, 7301, 7302 })
                 GRefdataCoreMgr.instance.bagItemCore.addRef(new BagItemRefObj { id = itemId, transName = "#item_" + itemId, spt_icon = new GSpriteIndex("item_" + itemId), tex_icon = new GTextureIndex("item_" + itemId, "") });
             foreach (long rewardId in new long[] { 9101, 9102, 9201, 9211, 9401, 9402 })
                 GRefdataCoreMgr.instance.rewardMap.addRef(new RewardRefObj { id = rewardId, items = CommonCostItem.readList("ITEM:4101:" + rewardId % 10 + ";ITEM:6001:2") });
             foreach (long boxId in new long[] { 9501, 9502 })
                 GRefdataCoreMgr.instance.commonBoxRefCore.addRef(new CommonBoxRefObj { id = boxId, close_icon = new GSpriteIndex("box_" + boxId), item = CommonCostItem.readFromStr("ITEM:7001:" + boxId % 10) });
             GRefdataCoreMgr.instance.storeRoomBoxRefCore.addRef(new StoreRoomBoxRefObj { id = 9601, need_item = CommonCostItem.readFromStr("ITEM:9602:1"), reward_id = 9401, spt_icon_ex = new GSpriteIndex("box_9601"), continue_time = 7200, show_desc = "#store_box_9601" });
-            foreach (long itemId in new long[] { 6301, 6302, 7301 })
+            foreach (long itemId in new long[] { 6301, 6302, 7301, 7302 })
+            {
                 GRefdataCoreMgr.instance.bagItemUseCore.addRef(new BagItemUseRefObj { id = itemId, option_item_list = CommonCostItem.readList("ITEM:2101:3;ITEM:2201:3") });
+                NPPlayer.instance.bagComp.addItem(CommonEnum.EItemType.ITEM, itemId, 1);
+            }
             GRefdataCoreMgr.instance.allianceFlagRefCore.addRef(new AllianceFlagRefObj { id = 1, icon = new GSpriteIndex("alliance_flag_1") });
             // Placeholder art: archery's two targets (three body parts that the bow aims at, 10 ahead of
             // the slot, and the marker anchor) and the three horses, blank objects with a box collider.
