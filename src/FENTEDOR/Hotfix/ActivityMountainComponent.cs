@@ -308,9 +308,9 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            // Achievement lists for activity 1010 are skipped here. The count for 1010 is
+            // Only achievement lists for activity 1010 refresh the count here. The count is also
             // refreshed by the start handler and at init.
-            if ((long)_params[0] == 1010)
+            if ((long)_params[0] != 1010)
             {
                 return;
             }
