@@ -301,7 +301,7 @@ namespace FENTEDOR.Hotfix
 			if (_params != null && _params.Length != 0)
 			{
 				long num = (long)_params[0];
-				if (num != 990L)
+				if (num == 990L)
 				{
 					this._setAchievementRewardCount();
 				}
