@@ -255,8 +255,11 @@ namespace FENTEDOR.Hotfix
             if (_m_hitCamera != null) {
                 _m_hitCamera.fieldOfView = _hitCameraFov;
                 _m_hitCamera.Render();
-                // A new Texture2D is created on every hit. The previous one is replaced without
-                // being destroyed here.
+                // A new Texture2D is created on every hit. The previous one is destroyed before
+                // it is replaced.
+                if (_m_arrowHitTex != null) {
+                    UnityEngine.Object.Destroy(_m_arrowHitTex);
+                }
                 _m_arrowHitTex = _getTexture2d(_m_renderTexture);
             }
         }
@@ -412,13 +415,14 @@ namespace FENTEDOR.Hotfix
             // 创建敌人对象
             ArcheryGameUnitEnemy _enemyUnit = new ArcheryGameUnitEnemy(_targetInfo.getDbId(),_enemyRefObj.id, _m_cacheUnits);
 
-            // 刷新序列化
-            long _curSerialize = ++(_m_addTargetSerialize);
+            // 记录序列化
+            long _curSerialize = _m_addTargetSerialize;
             _enemyUnit.loadUnit(_enemyRefObj.enemy_actor_index, _canUsePos, (_loadGo) => {
                 if (_enemyUnit == null || _enemyUnit.go == null) {
                     return;
                 }
                 if (_curSerialize != _m_addTargetSerialize) { // 序列化不同
+                    _enemyUnit.discard();
                     return;
                 }
 
@@ -843,6 +847,7 @@ namespace FENTEDOR.Hotfix
         /// </summary>
         public void discardAllEnemy()
         {
+            _m_addTargetSerialize++;
             if (_m_listEnemyUnit != null) {
                 for (int i = 0; i < _m_listEnemyUnit.Count; i++) {
                     _m_listEnemyUnit[i].discard();
