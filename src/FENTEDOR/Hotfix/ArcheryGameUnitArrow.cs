@@ -293,6 +293,7 @@ namespace FENTEDOR.Hotfix
                 
             // Set before _stopMove so the 16002 message already carries the final hit flag.
             _m_bIsCollide = true;
+            _m_moveTarget = null;
             _stopMove();
             _m_transRootNode.position = _hitInfo.point;
             
