@@ -23,6 +23,11 @@ namespace FENTEDOR.Hotfix
             _m_iResLoader.popItem(_m_aiActorIndex,
                 (BasicResIndexInfo _index, GameObject _loadedGo) =>
                 {
+                    if (_m_aiActorIndex != _actorIndex)
+                    {
+                        _m_iResLoader.pushBackItem(_actorIndex, _loadedGo);
+                        return;
+                    }
                     _m_goLoaded = _loadedGo;
                     // Assumes the loader never hands back a null object.
                     setMyAnimator(_loadedGo.GetComponentInChildren<Animator>());
