@@ -41,7 +41,7 @@ namespace FENTEDOR.Hotfix
         /// True before load, after the timer expires and after discard. While it is set, ticking
         /// and freeze extension both do nothing.
         /// </summary>
-        private bool _m_bIsStopTick;
+        private bool _m_bIsStopTick = true;
 
         // 生命期标记
         private bool _m_bIsDeath;
