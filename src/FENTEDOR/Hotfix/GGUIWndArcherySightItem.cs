@@ -53,15 +53,15 @@ namespace FENTEDOR.Hotfix
         }
 
         /// <summary>
-        /// Converts a screen point into this marker's local space through the UI camera; the rect
-        /// given is the marker itself, so the result is relative to its own current placement.
+        /// Converts a screen point into the local space of this marker's parent through the UI camera;
+        /// the result does not depend on the marker's own current placement.
         /// </summary>
         public void setPos(Vector2 _screenPos)
         {
             if (null == base.wnd)
                 return;
             Vector2 _localPos = new Vector2();
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(this.rectTransform, _screenPos, WCGSingleton<MGGame>.instance.mainCamera.uiCamera, out _localPos);
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(this.rectTransform.parent as RectTransform, _screenPos, WCGSingleton<MGGame>.instance.mainCamera.uiCamera, out _localPos);
             ALUGUICommon.setUIPos(this.rectTransform, _localPos);
         }
     }
