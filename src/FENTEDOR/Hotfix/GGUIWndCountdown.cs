@@ -234,10 +234,11 @@ namespace FENTEDOR.Hotfix
                 // not overwritten.
                 _m_bIsStop = true;
                 //倒计时播放完毕后,触发回调
-                if (_m_dQuitCallBack != null)
+                Action quitCallBack = _m_dQuitCallBack;
+                _m_dQuitCallBack = null;
+                if (quitCallBack != null)
                 {
-                    _m_dQuitCallBack();
-                    _m_dQuitCallBack = null;
+                    quitCallBack();
                 }
                 return;
             }
@@ -260,10 +261,11 @@ namespace FENTEDOR.Hotfix
         /// </summary>
         private void _onClickCloseButton(GameObject _go)
         {
-            if (_m_dQuitCallBack != null)
+            Action quitCallBack = _m_dQuitCallBack;
+            _m_dQuitCallBack = null;
+            if (quitCallBack != null)
             {
-                _m_dQuitCallBack();
-                _m_dQuitCallBack = null;
+                quitCallBack();
             }
         }
 
