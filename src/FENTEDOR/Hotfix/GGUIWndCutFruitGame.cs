@@ -160,6 +160,7 @@ namespace FENTEDOR.Hotfix
                 // plate is therefore told here that the launch has ended.
                 if (_getKnifeWndByIndex((int)_m_iNowKnifeId).knifeFlying)
                 {
+                    NPGUIQueueMgr.instance.OpenRollBack();
                     _m_wFruitPlate.launchKnifeEnd(_m_iNowKnifeId);
                 }
                 _m_wFruitPlate.hideWnd();
@@ -809,8 +810,8 @@ namespace FENTEDOR.Hotfix
         {
             // Launching during a rotation first bumps the serial and then runs the end step at
             // once, so the next knife is already centred and opaque before it flies.
-            // _onRotationEnd can also replay a queued left or right click here.
-            if (_m_bHasRotation) { _m_lRotationOpSerialize++; _onRotationEnd(); }
+            // A queued left or right click is dropped first, so _onRotationEnd does not replay it.
+            if (_m_bHasRotation) { _m_lRotationOpSerialize++; _m_iNextOp = 0; _onRotationEnd(); }
             PlayerLazyCDInfo _lazyCdInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(2001, 0);
             GeneralFruitsKnifeInfoRefObj _info = HotfixRefdataCoreMgr.instance.generalFruitsKnifeInfoCore.getRef(_m_iNowKnifeId);
             if (_lazyCdInfo == null || _info == null)
