@@ -344,7 +344,7 @@ namespace FENTEDOR.Hotfix
             Vector3 _item = (_fruitWnd.go.transform.position - _fruitWnd.preFrameFruitPosition).normalized;
             double _knifeItem = _m_lKnifeCutRange;
             //计算在当前帧需要移动多少像素，才能保证在上一帧中由水果帧移方向帧次迭代计算的y值与水果一致，用此值做帧次平移
-            double _FruitItem = _m_lKnifeCutRange / Math.Abs(_nowKnifePosition.y - _preFrameFruitPosition.y);
+            double _FruitItem = _m_lKnifeCutRange / Math.Abs(_nowKnifePosition.y - _preKnifePosition.y);
 
             //y轴坐标每像素水果平移量
             double _itemY = Math.Abs(_fruitPosition.y - _preFrameFruitPosition.y) * _FruitItem;
