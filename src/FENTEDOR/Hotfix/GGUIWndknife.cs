@@ -258,7 +258,16 @@ namespace FENTEDOR.Hotfix
                 _m_bKnifeFlying = false;
                 // The callback runs before the pose reset and idle animation, so it sees the knife
                 // still in its end pose.
-                _discardTask(true);
+                Action _onEnd = _m_aOnAnimationPlayEnd;
+                _discardTask(false);
+                if (_onEnd != null)
+                {
+                    _onEnd();
+                }
+                if (_m_bKnifeFlying)
+                {
+                    return;
+                }
                 AnimationState state = this.animation[fruitCutAniName];
                 if (state != null)
                 {
