@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using ALPackage;
 using UnityEngine.UI;
@@ -6,11 +7,13 @@ using FENTEDOR.CustomUI;
 namespace FENTEDOR.Hotfix
 {
     /// <summary>
-    /// Pool of date bars; recycling only hides them and discarding never releases the game object.
+    /// Pool of date bars; recycling only hides them and discarding destroys the instantiated game object.
     /// </summary>
     public class GUIDateBarWndCache : _AHotfixCacheController<GUIWndDateBar, GUIMonoSkin>
     {
         protected override string _warningTxt { get { return "GUIDateBarWndCache"; } }
+
+        private Dictionary<GUIWndDateBar, GUIMonoSkin> _m_dicSkins = new Dictionary<GUIWndDateBar, GUIMonoSkin>();
 
         public GUIDateBarWndCache(int _minCount, int _maxCount) : base(_minCount, _maxCount) { }
 
@@ -26,7 +29,9 @@ namespace FENTEDOR.Hotfix
             if (null == _tSkin)
                 return null;
 
-            return new GUIWndDateBar(_tSkin);
+            GUIWndDateBar _tItem = new GUIWndDateBar(_tSkin);
+            _m_dicSkins[_tItem] = _tSkin;
+            return _tItem;
         }
 
         protected override void _onPopItem(GUIWndDateBar _item)
@@ -47,6 +52,13 @@ namespace FENTEDOR.Hotfix
             if (null != _item)
             {
                 _item.discard();
+                GUIMonoSkin _tSkin;
+                if (_m_dicSkins.TryGetValue(_item, out _tSkin))
+                {
+                    _m_dicSkins.Remove(_item);
+                    if (null != _tSkin)
+                        GameObject.Destroy(_tSkin.gameObject);
+                }
             }
         }
     }
