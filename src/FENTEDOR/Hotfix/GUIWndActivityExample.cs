@@ -180,32 +180,33 @@ namespace FENTEDOR.Hotfix
             this.go_manigan.goListInner = _GUIMonoSkin.GetMultipleProperty("goListInner", typeof(RectTransform)) as RectTransform[];
             // The number of child skins sets the array length. The property must be present,
             // because Length is read without a null check.
-            var _aGUIMonoSkin = base.wnd.GetMultipleProperty("maniganListInner", typeof(GUIMonoSkin)) as GUIMonoSkin[];
+            var _aGUIMonoSkin = _GUIMonoSkin.GetMultipleProperty("maniganListInner", typeof(GUIMonoSkin)) as GUIMonoSkin[];
             go_manigan.maniganListInner = new GUIWndActivityExample.go_manigan_Class.maniganListInner_Class[_aGUIMonoSkin.Length];
             for (int countsss = 0; countsss < _aGUIMonoSkin.Length; countsss++)
             {
                 go_manigan.maniganListInner[countsss] = new GUIWndActivityExample.go_manigan_Class.maniganListInner_Class();
                 go_manigan.maniganListInner[countsss].manigan = _aGUIMonoSkin[countsss].GetSingleProperty("manigan") as GameObject;
-                // blabla and every scalar below are read from base.wnd, so all entries in this
-                // loop get the same values. Only manigan comes from the entry's own skin.
-                _GUIMonoSkin = base.wnd.GetSingleProperty("blabla") as GUIMonoSkin;
+                // blabla and every scalar below are read from the entry's own skin, so each entry
+                // in this loop gets its own values.
+                _GUIMonoSkin = _aGUIMonoSkin[countsss].GetSingleProperty("blabla") as GUIMonoSkin;
                 go_manigan.maniganListInner[countsss].blabla = new GUIWndActivityExample.go_manigan_Class.maniganListInner_Class.blabla_Class();
                 go_manigan.maniganListInner[countsss].blabla.goBla = _GUIMonoSkin.GetSingleProperty("goBla") as GameObject;
                 go_manigan.maniganListInner[countsss].blabla.mulBla = _GUIMonoSkin.GetMultipleProperty("mulBla", typeof(UnityEngine.Object)) as UnityEngine.Object[];
-                go_manigan.maniganListInner[countsss].blabla.intBla = base.wnd.GetSingleIntProperty("intBla");
-                go_manigan.maniganListInner[countsss].blabla.floatBla = base.wnd.GetSingleFloatProperty("floatBla");
-                go_manigan.maniganListInner[countsss].blabla.boolBla = base.wnd.GetSingleBoolProperty("boolBla");
-                go_manigan.maniganListInner[countsss].blabla.stringBla = base.wnd.GetSingleStringProperty("stringBla");
-                go_manigan.maniganListInner[countsss].intManigan = base.wnd.GetSingleIntProperty("intManigan");
-                go_manigan.maniganListInner[countsss].floatManigan = base.wnd.GetSingleFloatProperty("floatManigan");
-                go_manigan.maniganListInner[countsss].boolManigan = base.wnd.GetSingleBoolProperty("boolManigan");
-                go_manigan.maniganListInner[countsss].stringManigan = base.wnd.GetSingleStringProperty("stringManigan");
+                go_manigan.maniganListInner[countsss].blabla.intBla = _GUIMonoSkin.GetSingleIntProperty("intBla");
+                go_manigan.maniganListInner[countsss].blabla.floatBla = _GUIMonoSkin.GetSingleFloatProperty("floatBla");
+                go_manigan.maniganListInner[countsss].blabla.boolBla = _GUIMonoSkin.GetSingleBoolProperty("boolBla");
+                go_manigan.maniganListInner[countsss].blabla.stringBla = _GUIMonoSkin.GetSingleStringProperty("stringBla");
+                go_manigan.maniganListInner[countsss].intManigan = _aGUIMonoSkin[countsss].GetSingleIntProperty("intManigan");
+                go_manigan.maniganListInner[countsss].floatManigan = _aGUIMonoSkin[countsss].GetSingleFloatProperty("floatManigan");
+                go_manigan.maniganListInner[countsss].boolManigan = _aGUIMonoSkin[countsss].GetSingleBoolProperty("boolManigan");
+                go_manigan.maniganListInner[countsss].stringManigan = _aGUIMonoSkin[countsss].GetSingleStringProperty("stringManigan");
             }
-            // Scalar values for the nested class are read from the window skin as well.
-            go_manigan.intInner = base.wnd.GetSingleIntProperty("intInner");
-            go_manigan.floatInner = base.wnd.GetSingleFloatProperty("floatInner");
-            go_manigan.boolInner = base.wnd.GetSingleBoolProperty("boolInner");
-            go_manigan.stringInner = base.wnd.GetSingleStringProperty("stringInner");
+            // Scalar values for the nested class are read from its child skin.
+            _GUIMonoSkin = base.wnd.GetSingleProperty("go_manigan") as GUIMonoSkin;
+            go_manigan.intInner = _GUIMonoSkin.GetSingleIntProperty("intInner");
+            go_manigan.floatInner = _GUIMonoSkin.GetSingleFloatProperty("floatInner");
+            go_manigan.boolInner = _GUIMonoSkin.GetSingleBoolProperty("boolInner");
+            go_manigan.stringInner = _GUIMonoSkin.GetSingleStringProperty("stringInner");
             // The same pattern again for the top-level list, reusing the local array variable.
             _aGUIMonoSkin = base.wnd.GetMultipleProperty("maniganList", typeof(GUIMonoSkin)) as GUIMonoSkin[];
             maniganList = new GUIWndActivityExample.maniganList_Class[_aGUIMonoSkin.Length];
@@ -213,20 +214,20 @@ namespace FENTEDOR.Hotfix
             {
                 maniganList[countsfwe] = new GUIWndActivityExample.maniganList_Class();
                 maniganList[countsfwe].manigan = _aGUIMonoSkin[countsfwe].GetSingleProperty("manigan") as GameObject;
-                // As in the loop above, blabla comes from the window skin, not from the entry's
+                // As in the loop above, blabla comes from the entry's skin, not from the window
                 // skin.
-                _GUIMonoSkin = base.wnd.GetSingleProperty("blabla") as GUIMonoSkin;
+                _GUIMonoSkin = _aGUIMonoSkin[countsfwe].GetSingleProperty("blabla") as GUIMonoSkin;
                 maniganList[countsfwe].blabla = new GUIWndActivityExample.maniganList_Class.blabla_Class();
                 maniganList[countsfwe].blabla.goBla = _GUIMonoSkin.GetSingleProperty("goBla") as GameObject;
                 maniganList[countsfwe].blabla.mulBla = _GUIMonoSkin.GetMultipleProperty("mulBla", typeof(UnityEngine.Object)) as UnityEngine.Object[];
-                maniganList[countsfwe].blabla.intBla = base.wnd.GetSingleIntProperty("intBla");
-                maniganList[countsfwe].blabla.floatBla = base.wnd.GetSingleFloatProperty("floatBla");
-                maniganList[countsfwe].blabla.boolBla = base.wnd.GetSingleBoolProperty("boolBla");
-                maniganList[countsfwe].blabla.stringBla = base.wnd.GetSingleStringProperty("stringBla");
-                maniganList[countsfwe].intManigan = base.wnd.GetSingleIntProperty("intManigan");
-                maniganList[countsfwe].floatManigan = base.wnd.GetSingleFloatProperty("floatManigan");
-                maniganList[countsfwe].boolManigan = base.wnd.GetSingleBoolProperty("boolManigan");
-                maniganList[countsfwe].stringManigan = base.wnd.GetSingleStringProperty("stringManigan");
+                maniganList[countsfwe].blabla.intBla = _GUIMonoSkin.GetSingleIntProperty("intBla");
+                maniganList[countsfwe].blabla.floatBla = _GUIMonoSkin.GetSingleFloatProperty("floatBla");
+                maniganList[countsfwe].blabla.boolBla = _GUIMonoSkin.GetSingleBoolProperty("boolBla");
+                maniganList[countsfwe].blabla.stringBla = _GUIMonoSkin.GetSingleStringProperty("stringBla");
+                maniganList[countsfwe].intManigan = _aGUIMonoSkin[countsfwe].GetSingleIntProperty("intManigan");
+                maniganList[countsfwe].floatManigan = _aGUIMonoSkin[countsfwe].GetSingleFloatProperty("floatManigan");
+                maniganList[countsfwe].boolManigan = _aGUIMonoSkin[countsfwe].GetSingleBoolProperty("boolManigan");
+                maniganList[countsfwe].stringManigan = _aGUIMonoSkin[countsfwe].GetSingleStringProperty("stringManigan");
             }
             // Plain typed values are read through the typed getters, not cast from objects.
             this.int1 = base.wnd.GetSingleIntProperty("int1");
