@@ -118,6 +118,7 @@ namespace FENTEDOR.Hotfix
             }
 
             _clearAll();
+            _m_lShowTipWndList = new LinkedList<GUIWndShowTipItem>();
 
             _m_eShowState = EShowState.NONE_SHOW;
         }
@@ -161,6 +162,10 @@ namespace FENTEDOR.Hotfix
         {
             // The tip is queued at once, but the decision to show it waits showTipDelay ms; for
             // example 500 means 0.5 s.
+            if (_m_lTotalShowTipInfoList == null)
+            {
+                return;
+            }
             _m_lTotalShowTipInfoList.AddLast(_showTipInfo);
 
             MGTask.doInUpdate(delegate
@@ -178,7 +183,7 @@ namespace FENTEDOR.Hotfix
                     _showNextTip();
                     
                 }
-                else if (_m_aTask != null)
+                else if (_m_aTask != null && _m_lTotalShowTipInfoList.Count > 0)
                 {
                     // 停留任务 被 新显示任务 打断
                     _discardTask();
