@@ -312,8 +312,8 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            // Updates the matching row in place; the refresh after it adds rows for items new to
-            // the list.
+            // Updates the matching row in place; the refresh after it rebuilds the rows so items
+            // no longer in the bag are dropped.
             for (int i = 0; i < _m_wBagItemWndList.Count; ++i)
             {
                 GUIWndShopBagItem sellItem = _m_wBagItemWndList[i];
@@ -324,7 +324,7 @@ namespace FENTEDOR.Hotfix
                 }
             }
 
-            _refreshBagWnd(false);
+            _refreshBagWnd(true);
             _refreshNoItemShow();
         }
 
