@@ -161,8 +161,8 @@ namespace FENTEDOR.Hotfix
                     _m_wIconWnd.setTexture(allianceFlagRefObj.icon);
                     _m_wIconWnd.showWnd();
                 }
-                // allianceName is written only in this branch, so with no alliance it keeps
-                // whatever text it had before.
+                // allianceName shows the alliance name here and is cleared when there is no
+                // alliance.
                 ALUGUICommon.setLabelTxt(allianceName, _m_playerInfo.getAllianceName());
                 ALUGUICommon.setGameObjEnable(goNotAllianceShow, false);
             }
@@ -172,6 +172,7 @@ namespace FENTEDOR.Hotfix
                 {
                     _m_wIconWnd.hideWnd();
                 }
+                ALUGUICommon.setLabelTxt(allianceName, string.Empty);
                 ALUGUICommon.setGameObjEnable(goNotAllianceShow, true);
             }
         }
