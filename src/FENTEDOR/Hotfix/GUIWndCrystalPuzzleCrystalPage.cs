@@ -980,7 +980,7 @@ namespace FENTEDOR.Hotfix {
 		    }
 
 		    var retRoll = _args[0] as GS2GC_204_102_RetRollOne;
-		    if (null == retRoll || null == retRoll.getResult())
+		    if (null == retRoll || (0 == retRoll.getErrCode() && null == retRoll.getResult()))
 		    {
 			    return;
 		    }
@@ -1072,7 +1072,7 @@ namespace FENTEDOR.Hotfix {
 		    }
 
 		    var retRoll = _args[0] as GS2GC_204_103_RetRolTen;
-		    if (null == retRoll || null == retRoll.getResultList())
+		    if (null == retRoll || (0 == retRoll.getErrCode() && null == retRoll.getResultList()))
 		    {
 			    return;
 		    }
