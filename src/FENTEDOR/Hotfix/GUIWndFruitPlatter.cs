@@ -445,8 +445,11 @@ namespace FENTEDOR.Hotfix
                     if (item != null && item.fruitPlateExchangeInfo != null && item.fruitPlateExchangeInfo.id == info.id)
                     {
                         item.RefreshExchangeCount(info.exchangeCount);
-                        // This line runs without a null check on the make bar.
-                        _m_fruitPlatterMakeBar.setInfo(item.fruitPlateExchangeInfo);
+                        // The make bar is updated only when it belongs to this platter.
+                        if (_m_fruitPlatterMakeBar != null && item == _m_fruitPlatterItemSelect)
+                        {
+                            _m_fruitPlatterMakeBar.setInfo(item.fruitPlateExchangeInfo);
+                        }
                         break;
                     }
                 }
