@@ -217,7 +217,7 @@ namespace FENTEDOR.Hotfix
         private void _onOneFruitInfoChg(params System.Object[] objs)
         {
             // Only a message with exactly one argument is handled.
-            if (objs == null || objs.Length != 1) {
+            if (objs == null || objs.Length != 1 || _m_lFruitInfoList == null) {
                 return;
             }
 
@@ -275,6 +275,18 @@ namespace FENTEDOR.Hotfix
                     wnd.setData(_info);
                     return;
                 }
+            }
+            if (_info.num > 0 && _m_cSellItemCache != null)
+            {
+                GUIWndFruitSellItem newWnd = _m_cSellItemCache.popItem();
+                _m_wFruitItemWndList.Add(newWnd);
+                
+                newWnd.rectTransform.SetParent(itemParent);
+                newWnd.rectTransform.localPosition = Vector3.zero;
+                newWnd.rectTransform.localScale = Vector3.one;
+                newWnd.showWnd();
+                newWnd.setData(_info);
+                newWnd.onSellNumChg += _onFruitSellNumChg;
             }
         }
         
