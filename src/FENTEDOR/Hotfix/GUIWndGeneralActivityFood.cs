@@ -211,6 +211,13 @@ namespace FENTEDOR.Hotfix
         /// </summary>
         protected override void _onDiscard()
         {
+            ALPackage.ALMsgSys.UnregisterMsg(5002, _onEnterRoom);
+            ALPackage.ALMsgSys.UnregisterMsg(5001, _onChooseFood);
+            ALPackage.ALMsgSys.UnregisterMsg(5003, _onTakeReward);
+            ALPackage.ALMsgSys.UnregisterMsg(5004, _onTicketChg);
+            ALPackage.ALMsgSys.UnregisterMsg(5007, _onResetAll);
+            ALPackage.ALMsgSys.UnregisterMsg(5005, _onChooseFoodChg);
+            _discardUpdateTask();
             if (_m_wMarquee != null)
             {
                 _m_wMarquee.discard();
