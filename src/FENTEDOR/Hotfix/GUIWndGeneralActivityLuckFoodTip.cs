@@ -23,9 +23,8 @@ namespace FENTEDOR.Hotfix
         public void _refresh()
         {
             List<CommonItemData> _allShowItemList = new List<CommonItemData>();
-            // This loop has no null check, unlike the title check below, so a null blessedFoodList
-            // throws here first.
-            foreach (int num in ModelUtil.generalFoodComponent.blessedFoodList)
+            // A null blessedFoodList is treated as empty here, so the title check below is still reached.
+            foreach (int num in ModelUtil.generalFoodComponent.blessedFoodList ?? new List<int>())
             {
                 GeneralFoodInfoRefObj reff = HotfixRefdataCoreMgr.instance.generalFoodInfoCore.getRef((long) num);
                 if (reff != null)
