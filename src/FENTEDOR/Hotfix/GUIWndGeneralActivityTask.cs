@@ -314,9 +314,9 @@ namespace FENTEDOR.Hotfix {
                     // Fill for the partial span from the last reached step toward the next one.
                     // For example, min 100, max 200 and score 150 fill half of one
                     // marker-plus-space span. If every step is reached, max is set to the last
-                    // score, so min equals max and this divides by zero. Two steps with the same
-                    // score also give a zero divisor.
-                    _bigger = 1.0f * (ModelUtil.generalTaskComponent.totalActivityScore - _min) / (_max - _min) * (prefabSldWidth + space);
+                    // score, so min equals max and the partial fill is zero. Two steps with the
+                    // same score also give a zero partial fill.
+                    _bigger = _max == _min ? 0 : 1.0f * (ModelUtil.generalTaskComponent.totalActivityScore - _min) / (_max - _min) * (prefabSldWidth + space);
                 } else {
                     // No step is reached yet, so the partial span runs from score 0 to the first
                     // step. The first span is shorter because the bar starts at half an item's
