@@ -91,6 +91,9 @@ namespace FENTEDOR.Hotfix
 				_m_wBodyAndBGWnd.hideWnd();
 			}
 
+			_m_lastSelectWnd = null;
+			_m_curSelectConsortInfo = null;
+
 			// The close callback runs on hide and again on discard. It is cleared only in
 			// _onReset.
 			_m_lConsortInfoList.Clear();
