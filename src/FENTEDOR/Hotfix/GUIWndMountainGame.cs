@@ -178,7 +178,10 @@ namespace FENTEDOR.Hotfix
                 _m_MountainMakeManiganPage = new GUIWndMountainMakeManigan("gui/act/mountain.unity3d", hand, transParent);
                 _m_MountainMakeManiganPage.load(() =>
                 {
-                    _m_MountainMakeManiganPage.showWnd();
+                    if (_m_wSelectTabWnd != null && _m_wSelectTabWnd.tabType == EMountainMakeTabType.hand)
+                    {
+                        _m_MountainMakeManiganPage.showWnd();
+                    }
                 });
             }
         }
@@ -199,7 +202,10 @@ namespace FENTEDOR.Hotfix
                 _m_MountainMakeTotemPage = new GUIWndMountainMakeTotem("gui/act/mountain.unity3d", akey, transParent);
                 _m_MountainMakeTotemPage.load(() =>
                 {
-                    _m_MountainMakeTotemPage.showWnd();
+                    if (_m_wSelectTabWnd != null && _m_wSelectTabWnd.tabType == EMountainMakeTabType.akey)
+                    {
+                        _m_MountainMakeTotemPage.showWnd();
+                    }
                 });
             }
         }
