@@ -183,6 +183,8 @@ namespace FENTEDOR.Hotfix{
                 GoCacheMgr.pushBackItem(_pair.Key, _pair.Value);
             });
             _m_cubeList.Clear();
+            _m_curGo = null;
+            _m_cueCubeKey = null;
             _m_blockList.Clear();
             _m_placeResult = null;
 
@@ -534,6 +536,7 @@ namespace FENTEDOR.Hotfix{
             _m_startX = anchor.transform.localPosition.x - _m_R * Mathf.Sin(_m_angle * Mathf.PI/180f);
             var _ts = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0);
             _m_startTime = Convert.ToInt64(_ts.TotalMilliseconds);
+            _m_serverStartTime = 0;
             _m_mountainComp.ReqRoundStart(_m_startTime);
 
             _setPolePosition(_m_startX, _m_startY);
@@ -635,6 +638,8 @@ namespace FENTEDOR.Hotfix{
                 _m_T = _info.game_cycle_time;
             }
 
+            _m_curGo = null;
+            _m_cueCubeKey = null;
             _resetPosition();
             _createCube();
             floor.transform.localPosition = new Vector3(floor.transform.localPosition.x, 0, floor.transform.localPosition.z);
@@ -1070,6 +1075,12 @@ namespace FENTEDOR.Hotfix{
                             _m_cueCubeKey = null;
                             _m_isDrop = false;
 
+                            if(NPGCommon.getItemCount(EItemType.MAT, _m_curSelectWoodId, false) > 0){
+                                _resetCube();
+                            }else{
+                                _selectTab(getEnoughWoodId());
+                            }
+
                             if(_m_placeResult.getIsFinished()) {
                                 Action _sAction = () => {
                                     _resetGame();
@@ -1111,6 +1122,12 @@ namespace FENTEDOR.Hotfix{
                     _m_curGo = null;
                     _m_cueCubeKey = null;
                     _m_isDrop = false;
+
+                    if(NPGCommon.getItemCount(EItemType.MAT, _m_curSelectWoodId, false) > 0){
+                        _resetCube();
+                    }else{
+                        _selectTab(getEnoughWoodId());
+                    }
 
                     if(_m_placeResult.getIsFinished()) {
                         Action _sAction = () => {
