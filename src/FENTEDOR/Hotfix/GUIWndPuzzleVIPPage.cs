@@ -1257,6 +1257,7 @@ namespace FENTEDOR.Hotfix
             var rollOneMsg = _args[0] as GS2GC_204_002_RetRollOne;
             if (rollOneMsg == null || rollOneMsg.getResult() == null)
             {
+                ALUGUICommon.setGameObjEnable(goAllMask, false);
                 return;
             }
 
@@ -1351,6 +1352,7 @@ namespace FENTEDOR.Hotfix
             var rollTenMsg = _args[0] as GS2GC_204_003_RetRolTen;
             if (rollTenMsg == null || rollTenMsg.getResultList() == null)
             {
+                ALUGUICommon.setGameObjEnable(goAllMask, false);
                 return;
             }
 
