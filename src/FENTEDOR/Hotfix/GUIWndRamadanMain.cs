@@ -318,7 +318,13 @@ namespace FENTEDOR.Hotfix
                 new GUIWndGeneralActivityFood("gui/act/festival.unity3d", _objName, transParent);
             // The page is shown from the load callback because its window does not exist until
             // loading finishes.
-            _m_generalActivityLotteryPage.load(() => { _m_generalActivityLotteryPage.showWnd(); });
+            _m_generalActivityLotteryPage.load(() =>
+            {
+                if (_m_wSelectTabWnd != null && _m_wSelectTabWnd.activityTypeId == 12)
+                {
+                    _m_generalActivityLotteryPage.showWnd();
+                }
+            });
         }
 
         private void _showActivityFruitsPage(string _objName)
@@ -336,7 +342,7 @@ namespace FENTEDOR.Hotfix
 
             _m_generalActivityFruitsPage =
                 new GUIWndGeneralActivityFruits("gui/act/festival.unity3d", _objName, transParent);
-            _m_generalActivityFruitsPage.load(() => { _m_generalActivityFruitsPage.showWnd(); });
+            _m_generalActivityFruitsPage.load(() => { if (_m_wSelectTabWnd != null && _m_wSelectTabWnd.activityTypeId == 14) _m_generalActivityFruitsPage.showWnd(); });
         }
 
         private void _showActivityTaskPage(string _objName)
@@ -354,7 +360,7 @@ namespace FENTEDOR.Hotfix
 
             _m_generalActivityTaskPage =
                 new GUIWndGeneralActivityTask("gui/act/festival.unity3d", _objName, transParent);
-            _m_generalActivityTaskPage.load(() => { _m_generalActivityTaskPage.showWnd(); });
+            _m_generalActivityTaskPage.load(() => { if (_m_wSelectTabWnd != null && _m_wSelectTabWnd.activityTypeId == 13) _m_generalActivityTaskPage.showWnd(); });
         }
 
         private void _showActivityLimitGiftPage(string _objName)
@@ -372,7 +378,7 @@ namespace FENTEDOR.Hotfix
 
             _m_generalActivityLimitGiftPage =
                 new GUIWndGeneralActivityLimitGift("gui/act/festival.unity3d", _objName, transParent);
-            _m_generalActivityLimitGiftPage.load(() => { _m_generalActivityLimitGiftPage.showWnd(); });
+            _m_generalActivityLimitGiftPage.load(() => { if (_m_wSelectTabWnd != null && _m_wSelectTabWnd.activityTypeId == 16) _m_generalActivityLimitGiftPage.showWnd(); });
         }
     }
 }
