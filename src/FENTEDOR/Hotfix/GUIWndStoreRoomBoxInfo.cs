@@ -281,8 +281,7 @@ namespace FENTEDOR.Hotfix
                 }
                 else
                 {
-                    // This log reads need_item, which is not null-checked at this point.
-                    Debug.LogError("Error~找不到StoreRoomBoxRefObj,  id:  " + _m_storeRefObj.need_item.item.itemId);
+                    Debug.LogError("Error~找不到StoreRoomBoxRefObj,  id:  " + _m_storeRefObj.id);
                 }
             }
 
@@ -309,6 +308,11 @@ namespace FENTEDOR.Hotfix
                     _m_storeRefObj.continue_time / 3600));
 
             //使用的id数量显示
+            if (_m_storeRefObj.need_item == null)
+            {
+                return;
+            }
+
             var colorStr = NPGCommon.isItemEnough(_m_storeRefObj.need_item, false) ? enoughShowColor : notEnoughShowColor;
             ALUGUICommon.setLabelTxt(txtOne,
                 NPGCommon.addColorForRichText(NPGCommon.getItemCount(_m_storeRefObj.need_item.item) + "/" +
