@@ -66,9 +66,9 @@ namespace FENTEDOR.Hotfix
                     continue;
                 }
 
-                // Rows are matched to rewards by list index, and a new row is added only when the
-                // index goes past the rows that already exist.
-                if (i >= _m_lItemGroupList.Count)
+                // Rows are matched to non-null rewards in order, and a new row is added only when the
+                // filled count goes past the rows that already exist.
+                if (count >= _m_lItemGroupList.Count)
                 {
                     GUIWndStoreRoomRewardContainerItem itemWnd = base.addItemWnd();
                     if (itemWnd == null)
@@ -82,7 +82,7 @@ namespace FENTEDOR.Hotfix
                 }
                 else
                 {
-                    GUIWndStoreRoomRewardContainerItem itemWnd = _m_lItemGroupList[i];
+                    GUIWndStoreRoomRewardContainerItem itemWnd = _m_lItemGroupList[count];
                     if (itemWnd != null)
                     {
                         itemWnd.showWnd();
