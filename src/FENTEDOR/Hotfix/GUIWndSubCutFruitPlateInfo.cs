@@ -100,7 +100,7 @@ namespace FENTEDOR.Hotfix
 
             // When current score meets the next level's target, the reached state is shown in
             // place of the normal one.
-            if(nowCount>= levelStateInfo.score)
+            if(levelStateInfo != null && nowCount>= levelStateInfo.score)
             {
                 ALUGUICommon.setGameObjEnable(scoreAchieveShowGo, true);
                 return;
