@@ -295,7 +295,7 @@ namespace FENTEDOR.Hotfix
                 regAllWnd();
                 regAllScene();
                 //协议处理在1.9.41添加，之前版本不处理这个协议需要热更处理
-                if (NPClientSCVersion.main <= 0 && NPClientSCVersion.sub <= 9 && NPClientSCVersion.patch <= 40 && NPClientSCVersion.build < 40)
+                if (NPClientSCVersion.main < 1 || (NPClientSCVersion.main == 1 && (NPClientSCVersion.sub < 9 || (NPClientSCVersion.sub == 9 && NPClientSCVersion.patch < 41))))
                 {
                     initProtocolDealer();
                 }
