@@ -57,12 +57,19 @@ namespace FENTEDOR.Hotfix
             }
 
             var assetPath = jewelRef.prefab_name;
+            bool popReturned = false;
             
             GoCacheMgr.popItem(assetPath, (_key, _jewelObj) =>
             {
                 if (_jewelObj == null)
                 {
                     Debug.LogError("jewel加载失败 " + _key);
+                    return;
+                }
+
+                if (popReturned)
+                {
+                    GoCacheMgr.pushBackItem(_key, _jewelObj);
                     return;
                 }
 
@@ -84,6 +91,7 @@ namespace FENTEDOR.Hotfix
 
                 jewelMoveInfo = new JewelMoveInfo(_jewelId, _uniqueId, _key, _jewelObj, _curPosition, _nextPosition, _startAngle);
             });
+            popReturned = true;
 
             return jewelMoveInfo;
         }
