@@ -138,10 +138,11 @@ namespace FENTEDOR.Hotfix
         /// </summary>
         private void _showResult()
         {
-            // With an unknown grade no further popup opens and _m_bIsClose never becomes true.
+            // With an unknown grade no further popup opens and the game closes directly.
             JewelScoreGradeRefObj gradeRef = HotfixRefdataCoreMgr.instance.jewelScoreGradeCore.getRef(_m_dStateDate.GradeId);
             if (gradeRef == null)
             {
+                _m_bIsClose = true;
                 return;
             }
             // The title popup is shown only if the last grade has a title; its callback or the
