@@ -64,8 +64,11 @@ namespace FENTEDOR.Hotfix
         protected override void onDiscard()
         {
             // Collapses the rope line so a pooled model does not show a stale rope when reused.
-            _m_renderRopenRender.SetPosition(0, Vector3.zero);
-            _m_renderRopenRender.SetPosition(1, Vector3.zero);
+            if (_m_renderRopenRender != null)
+            {
+                _m_renderRopenRender.SetPosition(0, Vector3.zero);
+                _m_renderRopenRender.SetPosition(1, Vector3.zero);
+            }
             base.onDiscard();
         }
         protected override float getMoveSpeed() { return HotfixRefdataCoreMgr.instance.tameHorseGameCore.lasso_move_speed; }
