@@ -556,6 +556,7 @@ namespace FENTEDOR.Hotfix
                         // time.
                         var sign = -1f;
                         var posXTemp = 0f;
+                        var placedCount = 0;
                         var playerPos = _m_mgrMain._m_mgrRoot._m_uPlayer.originPos;
                         for (int i = 0; i < _m_iMinisterCount; ++i)
                         {
@@ -567,7 +568,7 @@ namespace FENTEDOR.Hotfix
                                     return;
                                 }
                                 //计算坐标
-                                posXTemp = posXTemp + sign * HotfixRefdataCoreMgr.instance.tameHorseGameCore.multi_minister_width * (i + 1);
+                                posXTemp = posXTemp + sign * HotfixRefdataCoreMgr.instance.tameHorseGameCore.multi_minister_width * (++placedCount);
                                 sign = sign * -1;
                                 var xOffset = sign > 0
                                     ? posXTemp + HotfixRefdataCoreMgr.instance.tameHorseGameCore.multi_minister_width / 2
