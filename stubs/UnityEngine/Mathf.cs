@@ -27,5 +27,6 @@ namespace UnityEngine
         public static int RoundToInt(float _f) { return (int)Math.Round(_f, MidpointRounding.ToEven); }
         public static float Repeat(float _t, float _length) { return Clamp(_t - (float)Math.Floor(_t / _length) * _length, 0, _length); }
         public static float PingPong(float _t, float _length) { _t = Repeat(_t, _length * 2); return _length - Abs(_t - _length); }
+        public static float DeltaAngle(float _current, float _target) { float _d = Repeat(_target - _current, 360); return _d > 180 ? _d - 360 : _d; }
     }
 }

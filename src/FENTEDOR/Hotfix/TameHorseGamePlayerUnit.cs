@@ -49,7 +49,7 @@ namespace FENTEDOR.Hotfix
         #endregion
         #region 公开属性
         /// <summary> 套索方向 </summary>
-        public float lassoDir => _m_transLassoDirTip.localRotation.eulerAngles.y;
+        public float lassoDir => Mathf.DeltaAngle(0f, _m_transLassoDirTip.localRotation.eulerAngles.y);
         /// <summary> 套索的方向向量（前向） </summary>
         public Vector3 lassoForward => _m_transLassoDirTip.forward;
         /// <summary> 套索的位置 </summary>
