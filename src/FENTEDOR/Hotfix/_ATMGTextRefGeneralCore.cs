@@ -10,6 +10,7 @@ namespace FENTEDOR.Hotfix
 	public abstract class _ATMGTextRefGeneralCore : _IALInitRefObj
 	{
 		private bool _m_bInit;
+		private bool _m_bLoaded;
 		private Action _m_dDelegate;
 		private Action<Type,_IALInitRefObj> _m_dFailDelegate;
 
@@ -36,10 +37,16 @@ namespace FENTEDOR.Hotfix
 
 		public void init( Action _doneDelegate,Action<Type,_IALInitRefObj> _onFail )
 		{
-			// A repeat call reports done at once and clears the stored callbacks, so a load still
-			// in flight finishes without calling anyone.
+			// A repeat call after a successful load reports done at once; while a load is still
+			// in flight its callbacks are added to the stored ones.
 			if ( _m_bInit )
 			{
+				if ( !_m_bLoaded )
+				{
+					_m_dDelegate += _doneDelegate;
+					_m_dFailDelegate += _onFail;
+					return;
+				}
 				if ( _doneDelegate != null )
 					_doneDelegate();
 				_reset();
@@ -48,8 +55,8 @@ namespace FENTEDOR.Hotfix
 			_m_dDelegate = _doneDelegate;
 			_m_dFailDelegate = _onFail;
 
-			// Set before loading, so an exception caught below leaves the object marked
-			// initialised with neither callback called.
+			// Set before loading; an exception caught below clears it again unless the load
+			// already succeeded, with neither callback called.
 			_m_bInit = true;
 			try
 			{
@@ -67,6 +74,7 @@ namespace FENTEDOR.Hotfix
 			catch ( Exception _e )
 			{
 				Debug.LogError(string.Format("读取表格{0}, {1}出现错误\n{2}",_assetPath,_objName,_e));
+				_m_bInit = _m_bLoaded;
 			}
 		}
 
@@ -152,6 +160,7 @@ namespace FENTEDOR.Hotfix
 
 		protected void _dealSuccessCallback()
 		{
+			_m_bLoaded = true;
 			if ( _m_dDelegate != null )
 			{
 				// The callback is taken and the fields cleared before calling it, so it runs
@@ -164,6 +173,7 @@ namespace FENTEDOR.Hotfix
 		}
 		protected void _dealFailCallback()
 		{
+			_m_bInit = false;
 			if ( _m_dFailDelegate != null )
 			{
 				Action<Type,_IALInitRefObj> _failDelegateCache = _m_dFailDelegate;
