@@ -11,6 +11,7 @@ namespace FENTEDOR.Hotfix
 	public abstract class _ATMGTextRefListCore<T> : _TALBasicRefListCore<T>,_IALInitRefObj where T:_IMGBasicParseStringRefObj
 	{
 		private bool _m_bInit;
+		private bool _m_bLoading;
 		private Action _m_dDelegate;
 		private Action<Type,_IALInitRefObj> _m_dFailDelegate;
 
@@ -37,8 +38,14 @@ namespace FENTEDOR.Hotfix
 
 		public void init( Action _doneDelegate,Action<Type,_IALInitRefObj> _onFail )
 		{
-			// A repeat call reports done at once and clears the stored callbacks, so a load still
-			// in flight ends without notice.
+			// A repeat call while a load is in flight joins the stored callbacks; after a successful
+			// load it reports done at once.
+			if ( _m_bLoading )
+			{
+				_m_dDelegate += _doneDelegate;
+				_m_dFailDelegate += _onFail;
+				return;
+			}
 			if ( _m_bInit )
 			{
 				if ( _doneDelegate != null )
@@ -51,7 +58,7 @@ namespace FENTEDOR.Hotfix
 
 			// Set before loading starts. If the load call throws, the exception is only logged and
 			// no callback fires.
-			_m_bInit = true;
+			_m_bLoading = true;
 			try
 			{
 				
@@ -68,6 +75,7 @@ namespace FENTEDOR.Hotfix
 			catch ( Exception _e )
 			{
 				Debug.LogError(string.Format("读取表格{0}, {1}出现错误\n{2}",_assetPath,_objName,_e));
+				_m_bLoading = false;
 			}
 		}
 
@@ -109,6 +117,7 @@ namespace FENTEDOR.Hotfix
 
 			// initData appends to any rows already held.
 			initData( _resultList );
+			_m_bInit = true;
 			if ( _m_dDelegate != null )
 			{
 				// Callbacks run before _reset, so the delegates are cleared only after the caller
@@ -156,6 +165,7 @@ namespace FENTEDOR.Hotfix
 				// Text is used untrimmed here, so a leading blank line leaves the title row empty.
 				List<T> _resultList = parseStringToRefList( _refAsset.text);
 				initData( _resultList );
+				_m_bInit = true;
 				if ( _m_dDelegate != null )
 				{
 					_m_dDelegate();
@@ -180,6 +190,7 @@ namespace FENTEDOR.Hotfix
 		{
 			_m_dDelegate = null;
 			_m_dFailDelegate = null;
+			_m_bLoading = false;
 		}
 
 	}
