@@ -49,8 +49,12 @@ namespace FENTEDOR
 		}
 		public void pushBackRedPacketItem(NPGGUISubWndCustom _item)
 		{
-			_m_wRedPackstLCache.pushBackCacheItem(_item as GUIWndChatTestItem);
-			_m_wRedPackstRCache.pushBackCacheItem(_item as GUIWndChatTestItem);
+			GUIWndChatTestItem item = _item as GUIWndChatTestItem;
+			// A right-side item was set up as the player's own message (see loadRedPacketItem).
+			if (item != null && item.isMyMsg)
+				_m_wRedPackstRCache.pushBackCacheItem(item);
+			else
+				_m_wRedPackstLCache.pushBackCacheItem(item);
 		}
 		/// <summary>
 		/// Discards both pools and resets their load state.
