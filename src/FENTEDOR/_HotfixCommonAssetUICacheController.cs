@@ -50,7 +50,14 @@ namespace FENTEDOR
 			_m_bIsIniting = true;
 			_m_iAssetPath = _assetPath;
 			// 加载GUI信息
-			_resourceCore.loadAsset(_m_iAssetPath.assetPath, _loadUIDelegate, null);
+			long serial = _m_lLoadSerialize;
+			_resourceCore.loadAsset(_m_iAssetPath.assetPath, (_isSuc, _assetObj) =>
+			{
+				// A result belonging to an earlier load is ignored once a newer load has started.
+				if (_m_lLoadSerialize != -1 && _m_lLoadSerialize != serial)
+					return;
+				_loadUIDelegate(_isSuc, _assetObj);
+			}, null);
 		}
 		public void regLoadDoneDelegate(System.Action _delegate)
 		{
