@@ -58,11 +58,11 @@ namespace RedBlueGames.LiteFSM.Hotfix
 				return check(deltaTime, out param);
 			}
 
-			// Without a check method this returns 0, so StateMachine.Update switches to state 0
-			// unless this state's ID is 0.
+			// Without a check method this returns this state's own ID, so StateMachine.Update
+			// stays in this state.
 			param = null;
 
-			return 0;
+			return ID;
 		}
 	}
 
