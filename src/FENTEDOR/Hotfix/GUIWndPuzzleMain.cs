@@ -303,7 +303,10 @@ namespace FENTEDOR.Hotfix
 			_m_PuzzleVIPPage = new GUIWndPuzzleVIPPage("gui/act/puzzle.unity3d", this.vip, transParent);
 			_m_PuzzleVIPPage.load(delegate()
 			{
-				_m_PuzzleVIPPage.showWnd();
+				if (_m_wSelectTabWnd != null && _m_wSelectTabWnd.tabType == EPuzzleTabType.vip)
+				{
+					_m_PuzzleVIPPage.showWnd();
+				}
 			});
 		}
 		
@@ -321,7 +324,10 @@ namespace FENTEDOR.Hotfix
 			_m_PuzzleCrystalPage = new GUIWndCrystalPuzzleCrystalPage("gui/act/puzzle.unity3d", this.crystal, transParent);
 			_m_PuzzleCrystalPage.load(delegate()
 			{
-				_m_PuzzleCrystalPage.showWnd();
+				if (_m_wSelectTabWnd != null && _m_wSelectTabWnd.tabType == EPuzzleTabType.crystal)
+				{
+					_m_PuzzleCrystalPage.showWnd();
+				}
 			});
 		}
 
