@@ -184,7 +184,10 @@ namespace FENTEDOR.Hotfix
 				// another one.
 				_m_wMakeBraceletPage.load(delegate ()
 					{
-						_m_wMakeBraceletPage.showWnd();
+						if (null != _m_wSelectTabWnd && _m_wSelectTabWnd.tabType == EJewelMakeTabType.BRACELET)
+						{
+							_m_wMakeBraceletPage.showWnd();
+						}
 					}
 				);
 			}
@@ -206,7 +209,10 @@ namespace FENTEDOR.Hotfix
                     necklaceWndObjName, transParent);
 				_m_wMakeNecklacePage.load(delegate ()
 					{
-						_m_wMakeNecklacePage.showWnd();
+						if (null != _m_wSelectTabWnd && _m_wSelectTabWnd.tabType == EJewelMakeTabType.NECKLACE)
+						{
+							_m_wMakeNecklacePage.showWnd();
+						}
 					}
 				);
 			}
