@@ -212,6 +212,22 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void AThrowWhileTheTipPointsLeftPlaysTheLeftThrow()
+        {
+            init();
+            GUIWndTameHorseGame game = openGame(new TameHorse_HorseInfo(5, 1));
+            RecursiveGameObject player = GTDCustomAddSceneMgr.instance.scenes[1200001].sceneObjs["Group_scene"]["GameStage"]["Player"];
+            List<string> triggers = player.gameObject.GetComponent<Animator>().triggers;
+            // The tip swings over 60 degrees, a third of it a throw animation: the left third starts 10 degrees left of ahead.
+            Assert.True(runUntil(() => player["LassoTip"]["Point"].transform.forward.x < -0.3f));
+            int before = triggers.Count;
+
+            ALUGUICommon.click(game.btnShoot);
+
+            Assert.Equal("throw_l", triggers.Skip(before).First());
+        }
+
+        [Fact]
         public void MultiModeSendsTheBatchCatchAndShowsTheCaughtHorses()
         {
             init();
