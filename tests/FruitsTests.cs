@@ -384,6 +384,19 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void AFruitThatComesInWhileSellIsOpenGetsARowAndSells()
+        {
+            GUIWndFruitsell sell = open<GUIWndFruitsell>("win_activity_festival_gather_cut_fruit_sell");
+
+            Host.receive(new GS2GC_207_050_OnUpdateOneFruit(new Fruit_Num(3, 2)));
+            GUIWndFruitSellItem row = Assert.Single(field<List<GUIWndFruitSellItem>>(sell, "_m_wFruitItemWndList"), _r => _r.fruitId == 3);
+            ALUGUICommon.click(row.btn_add); ALMonoTaskMgr.instance.step(0.15f);
+            List<byte[]> sent = Host.sent(() => ALUGUICommon.click(sell.btnSell));
+
+            Assert.Equal(new[] { "3:1" }, Host.requests<GC2GS_207_006_ReqSellFruit>(sent).Last().getFruits().Select(_f => _f.getFruitId() + ":" + _f.getNum()));
+        }
+
+        [Fact]
         public void BusinessPagesOffersFiltersThemAndBuysOne()
         {
             GUIWndFruitBusiness business = null;
