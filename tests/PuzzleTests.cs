@@ -523,6 +523,18 @@ namespace Hotfix.Tests
             NPPlayer.instance.commonActivityComponent.setActivityStatus(1040, EActivityStatus.START);
         }
 
+        [Fact]
+        public void AnAchievementRewardChangeOfThePuzzleRecountsItsBadge()
+        {
+            start();
+            List<CommonActivityAchieveInfo> achieves = NPPlayer.instance.commonActivityComponent.getActivityInfo(990).achieveList;
+            achieves.Add(new CommonActivityAchieveInfo { id = 99001, CurCount = 5, CurStepInfo = new AchieveStepInfo { CompleteCount = 5 } });
+            WinMsg.SendMsg(WinMsgType.ACHIEVE_REWARD_GAIN_STATE_CHG, 990L);
+            Assert.Equal(1L, RefdataRedTipMgr.instance.getNodeByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_ACHIEVEMENT).count);
+            achieves.Clear();
+            WinMsg.SendMsg(WinMsgType.ACHIEVE_REWARD_GAIN_STATE_CHG, 990L);
+        }
+
         // ---- the host's part ----
 
         private static Puzzle_Buff buff(EPuzzleBuffType _type, params long[] _ids) { return new Puzzle_Buff(_type, _ids.ToList()); }
