@@ -100,6 +100,16 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void ARefreshedAchievementListOfTheActivityCountsItsRewardsOnTheBadge()
+        {
+            initMountain();
+            NPPlayer.instance.commonActivityComponent.getActivityInfo(1010).achieveList.Add(new CommonActivityAchieveInfo { id = 101001, CurCount = 5, CurStepInfo = new AchieveStepInfo { CompleteCount = 5 } });
+            WinMsg.SendMsg(WinMsgType.ACHIEVE_REFRESH_ACHIEVE_LIST, 1010L);
+            Assert.Equal(1L, RefdataRedTipMgr.instance.getNodeByRefRedTipId(10127).count);
+            NPPlayer.instance.commonActivityComponent.getActivityInfo(1010).achieveList.Clear();
+        }
+
+        [Fact]
         public void SacrificeButtonsSendTheirRequestsAndOpenTheirWindows()
         {
             initMountain();
@@ -182,6 +192,8 @@ namespace Hotfix.Tests
                 Assert.Equal(("#1_score 300", true), (popup.texScore.text, popup.AGo.activeSelf));
 
                 Assert.Single(sent<GC2GS_200_007_ReqRoundStart>(() => NPGUIQueueMgr.instance.DoUIRollBackByEsc()));
+                // Until the server answers that start, a build has no clock to drop on.
+                Assert.Empty(sent<GC2GS_200_002_ReqPlacePole>(() => ALUGUICommon.click(child(page, "btnBuild"))));
             });
         }
 
@@ -222,6 +234,22 @@ namespace Hotfix.Tests
                 GameObject fell = drop(page, -300, true);
                 Assert.Equal(0, fell.transform.localEulerAngles.z, 3);
                 Assert.Equal(new Vector3(-300, 0, 0), fell.transform.localPosition);
+            });
+        }
+
+        [Fact]
+        public void APoleThatMissesOrTipsOffMidRoundLeavesANewPoleToDrop()
+        {
+            initMountain();
+            setItem(2101, 3);
+            open<GUIWndMountainGame>(MOUNTAIN, "win_mountain_select", null, _wnd =>
+            {
+                Transform page = stackingPage(_wnd);
+                // The round goes on after each: the next build drops a new pole.
+                drop(page, -300, false);
+                Assert.Single(sent<GC2GS_200_002_ReqPlacePole>(() => drop(page, 55, false)));
+                drop(page, 130, false);
+                Assert.Single(sent<GC2GS_200_002_ReqPlacePole>(() => drop(page, 55, true)));
             });
         }
 
@@ -529,6 +557,24 @@ namespace Hotfix.Tests
         {
             Host.receive(new GS2GC_201_012_RetStartMakeBracelet(0, 9000000));
             return Assert.Single(sent<GC2GS_201_006_ReqMakeBracelet>(() => ALUGUICommon.press(child(_page, "btnMake"))));
+        }
+
+        [Fact]
+        public void ABraceletEndedOnAGradeWithoutARowSkipsItsPopupsAndStartsANewOne()
+        {
+            initIntimacy();
+            setItem(3101, 5);
+            setItem(3102, 5);
+            open<GUIWndIntimacyMake>(INTIMACY, "win_intimacy_game", null, _wnd =>
+            {
+                Transform page = beadPage(_wnd);
+                tap(page);
+                Host.receive(new GS2GC_201_006_RetMakeBracelet(0, true, 9, 15, 1, 0, false, 0, true, beads()));
+                // Grade 9 has no row: no grade popup after the end one, the game asks for a new bracelet's jewels.
+                Assert.IsType<GUIWndIntimacyMakeBraceletOver>(NPGUIQueueMgr.instance.nodes.Last().wnd);
+                Assert.Single(sent<GC2GS_201_011_ReqJewelList>(() => step(2)));
+                Assert.Same(_wnd, NPGUIQueueMgr.instance.nodes.Last().wnd);
+            });
         }
 
         [Fact]
