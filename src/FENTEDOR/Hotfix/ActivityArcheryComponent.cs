@@ -538,7 +538,7 @@ namespace FENTEDOR.Hotfix
 			{
 				ArcheryEnemyInfo archeryEnemyInfo = new ArcheryEnemyInfo(_targetInfo);
 				this._m_listEnemyInfo.Add(archeryEnemyInfo);
-				ALMsgSys.SendMsg(16101, new object[]
+				ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_TARGET_ADD, new object[]
 				{
 					archeryEnemyInfo
 				});
@@ -828,7 +828,7 @@ namespace FENTEDOR.Hotfix
 			// myScore. A later RetRankScore reply replaces that total outright.
 			long num = _msg.getScore() + _msg.getKillScore() + _msg.getNoHitScore();
 			this._setMyScore(this._m_myScore + num);
-			ALMsgSys.SendMsg(16108, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_TARGET_RET, new object[]
 			{
 				_msg
 			});
@@ -862,7 +862,7 @@ namespace FENTEDOR.Hotfix
 			{
 				this._m_gainSpoilsList.Clear();
 			}
-			ALMsgSys.SendMsg(16111, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_DRAW_SPOILS_REWARD, new object[]
 			{
 				_msg
 			});
@@ -883,7 +883,7 @@ namespace FENTEDOR.Hotfix
 			this._m_myRank = _msg.getMyRank();
 			this._m_teamScore = _msg.getTeamScore();
 			this._m_teamRank = _msg.getTeamRank();
-			ALMsgSys.SendMsg(16112, new object[0]);
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_RET_RANK_SCORE, new object[0]);
 		}
 
 		public void RetStartStage_209_008(GS2GC_209_008_RetStartChapter _msg)
@@ -917,7 +917,7 @@ namespace FENTEDOR.Hotfix
 			}
 			this._m_rewardChapterArrowCount = _msg.getRewardChapterArrowCount();
 			this._m_skillId = _msg.getSkillId();
-			ALMsgSys.SendMsg(16110, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_START_STAGE, new object[]
 			{
 				_msg
 			});
@@ -950,7 +950,7 @@ namespace FENTEDOR.Hotfix
 				return;
 			}
 			this._m_listEnemyInfo.Remove(enemyInfo);
-			ALMsgSys.SendMsg(16102, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_TARGET_REMOVE, new object[]
 			{
 				_msg.getDbId()
 			});
@@ -967,7 +967,7 @@ namespace FENTEDOR.Hotfix
 			int skillEnergyValue = this._m_skillEnergyValue;
 			this._setSkillEnergyValue(_msg.getValue());
 			this._m_skillId = _msg.getSkillId();
-			ALMsgSys.SendMsg(16103, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_SKILL_CHG, new object[]
 			{
 				skillEnergyValue,
 				this._m_skillEnergyValue,
@@ -988,7 +988,7 @@ namespace FENTEDOR.Hotfix
 			this._setCurStage(_msg.getStep());
 			this._setCurScore(_msg.getScore());
 			this._setStageUpBoxId(_msg.getBoxId());
-			ALMsgSys.SendMsg(16104, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_STEP_CHG, new object[]
 			{
 				level,
 				this._m_level,
@@ -1008,7 +1008,7 @@ namespace FENTEDOR.Hotfix
 			this._m_listRewardStageId.Add(_msg.getChapterId());
 			int count2 = this._m_listRewardStageId.Count;
 			this._setHasRewardStageRedTip();
-			ALMsgSys.SendMsg(16105, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_ADD_REWARD_STAGE, new object[]
 			{
 				count,
 				count2
@@ -1029,7 +1029,7 @@ namespace FENTEDOR.Hotfix
 			{
 				ArcheryGameMgr.instance.pauseGame();
 			}
-			ALMsgSys.SendMsg(16106, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_REWARD_STAGE_ARROW_CHG, new object[]
 			{
 				rewardChapterArrowCount,
 				this._m_rewardChapterArrowCount
@@ -1055,7 +1055,7 @@ namespace FENTEDOR.Hotfix
 			{
 				this._m_gainSpoilsList.AddRange(_msg.getGainSpoilsList());
 			}
-			ALMsgSys.SendMsg(16109, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_SPOILS_CHG, new object[]
 			{
 				count2,
 				spoilsValue,
@@ -1079,7 +1079,7 @@ namespace FENTEDOR.Hotfix
 				return;
 			}
 			enemyInfo.update(_msg.getTargetInfo());
-			ALMsgSys.SendMsg(16107, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_TARGET_CHG, new object[]
 			{
 				enemyInfo
 			});
@@ -1091,7 +1091,7 @@ namespace FENTEDOR.Hotfix
 			{
 				return;
 			}
-			ALMsgSys.SendMsg(16118, new object[]
+			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_GAIN_REWARD_ITEM, new object[]
 			{
 				_msg.getItemList()
 			});

@@ -478,7 +478,7 @@ namespace FENTEDOR.Hotfix
             
             // 重新筛选出需要选择的敌人
             _selectSkillEnemyList();
-            ALPackage.ALMsgSys.SendMsg(16119);
+            ALPackage.ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_SKILL_SELECT_ENEMY_CHG);
         }
 
         /// <summary>
@@ -666,7 +666,7 @@ namespace FENTEDOR.Hotfix
                 this._m_compArchery.ReqActiveSkill_209_005();
             }
 
-            ALPackage.ALMsgSys.SendMsg(16114);
+            ALPackage.ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_ACTIVATE_SKILL);
         }
 
         /// <summary>
@@ -734,7 +734,7 @@ namespace FENTEDOR.Hotfix
 
             PlayerAudioMgr.instance.stopClip(this._m_forzenAudioId);
 
-            ALPackage.ALMsgSys.SendMsg(16115);
+            ALPackage.ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_END_ACTIVATE_SKILL);
         }
 
         /// <summary>
@@ -1548,13 +1548,13 @@ namespace FENTEDOR.Hotfix
             public int ID => (int)_EGameState.TakeAim;
 
             public void Enter(params object[] _params) {
-                ALPackage.ALMsgSys.RegisterMsg(16005, _onArcheryConfirmShooting);
+                ALPackage.ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_CONFIRM_SHOOTING, _onArcheryConfirmShooting);
                 GTDAddsceneArchery.instance.onSightPosChg += _onSightPosChg;
                 GTDAddsceneArcheryRewardStage.instance.onSightPosChg += _onSightPosChg;
 
-                ALPackage.ALMsgSys.RegisterMsgAct(16003, _onArcherySightCancel);
-                ALPackage.ALMsgSys.RegisterMsgAct(16004, _onArcheryInvalidShooting);
-                ALPackage.ALMsgSys.RegisterMsgAct(16006, _onArcheryUnUse);
+                ALPackage.ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_SIGHT_CANCEL, _onArcherySightCancel);
+                ALPackage.ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_INVALID_SHOOTING, _onArcheryInvalidShooting);
+                ALPackage.ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_UN_USE_SHOOTING, _onArcheryUnUse);
 
                 if (_m_mgr._m_player != null) {
                     _m_mgr._m_player.takeAim();
@@ -1567,13 +1567,13 @@ namespace FENTEDOR.Hotfix
             }
 
             public void Exit() {
-                ALPackage.ALMsgSys.UnregisterMsg(16005, _onArcheryConfirmShooting);
+                ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_CONFIRM_SHOOTING, _onArcheryConfirmShooting);
                 GTDAddsceneArchery.instance.onSightPosChg -= _onSightPosChg;
                 GTDAddsceneArcheryRewardStage.instance.onSightPosChg -= _onSightPosChg;
 
-                ALPackage.ALMsgSys.UnregisterMsgAct(16003, _onArcherySightCancel);
-                ALPackage.ALMsgSys.UnregisterMsgAct(16004, _onArcheryInvalidShooting);
-                ALPackage.ALMsgSys.UnregisterMsgAct(16006, _onArcheryUnUse);
+                ALPackage.ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_SIGHT_CANCEL, _onArcherySightCancel);
+                ALPackage.ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_INVALID_SHOOTING, _onArcheryInvalidShooting);
+                ALPackage.ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_UN_USE_SHOOTING, _onArcheryUnUse);
 
                 _m_bConfirmShooting = false;
                 _m_sightCancel = false;
@@ -1679,8 +1679,8 @@ namespace FENTEDOR.Hotfix
             public int ID => (int)_EGameState.ArrowFly;
 
             public void Enter(params object[] _objs) {
-                ALPackage.ALMsgSys.RegisterMsg(16002, _onArcheryShootingDone);
-                ALPackage.ALMsgSys.RegisterMsgAct(16004, _onArcheryInvalidShooting);
+                ALPackage.ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_SHOOTING_DONE, _onArcheryShootingDone);
+                ALPackage.ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_INVALID_SHOOTING, _onArcheryInvalidShooting);
 
                 GTDAddsceneArchery.instance.onPress += _onSightStart;
                 GTDAddsceneArcheryRewardStage.instance.onPress += _onSightStart;
@@ -1695,8 +1695,8 @@ namespace FENTEDOR.Hotfix
             }
 
             public void Exit() {
-                ALPackage.ALMsgSys.UnregisterMsg(16002, _onArcheryShootingDone);
-                ALPackage.ALMsgSys.UnregisterMsgAct(16004, _onArcheryInvalidShooting);
+                ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_SHOOTING_DONE, _onArcheryShootingDone);
+                ALPackage.ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_INVALID_SHOOTING, _onArcheryInvalidShooting);
                 GTDAddsceneArchery.instance.onPress -= _onSightStart;
                 GTDAddsceneArcheryRewardStage.instance.onPress -= _onSightStart;
                 _m_flyDone = false;
@@ -1815,9 +1815,9 @@ namespace FENTEDOR.Hotfix
 
                 GTDAddsceneArcheryRewardStage.instance.onUnPressUseSkill += _onUnPressUseSkill;
                 GTDAddsceneArcheryRewardStage.instance.onSightPosChg += _onSightPosChg;
-                ALPackage.ALMsgSys.RegisterMsgAct(16003, _onArcherySightCancel);
-                ALPackage.ALMsgSys.RegisterMsgAct(16004, _onArcheryInvalidShooting);
-                ALPackage.ALMsgSys.RegisterMsgAct(16006, _onArcheryUnUse);
+                ALPackage.ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_SIGHT_CANCEL, _onArcherySightCancel);
+                ALPackage.ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_INVALID_SHOOTING, _onArcheryInvalidShooting);
+                ALPackage.ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_UN_USE_SHOOTING, _onArcheryUnUse);
                 _m_listEnemy.Clear();
                 if (_m_mgr._m_player != null) {
                     _m_mgr._m_player.takeAim();
@@ -1831,9 +1831,9 @@ namespace FENTEDOR.Hotfix
 
                 GTDAddsceneArcheryRewardStage.instance.onUnPressUseSkill -= _onUnPressUseSkill;
                 GTDAddsceneArcheryRewardStage.instance.onSightPosChg -= _onSightPosChg;
-                ALPackage.ALMsgSys.UnregisterMsgAct(16003, _onArcherySightCancel);
-                ALPackage.ALMsgSys.UnregisterMsgAct(16004, _onArcheryInvalidShooting);
-                ALPackage.ALMsgSys.UnregisterMsgAct(16006, _onArcheryUnUse);
+                ALPackage.ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_SIGHT_CANCEL, _onArcherySightCancel);
+                ALPackage.ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_INVALID_SHOOTING, _onArcheryInvalidShooting);
+                ALPackage.ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_UN_USE_SHOOTING, _onArcheryUnUse);
 
                 _m_bConfirmShooting = false;
                 _m_sightCancel = false;
@@ -1931,8 +1931,8 @@ namespace FENTEDOR.Hotfix
             public int ID => (int)_EGameState.SkillArrowFly;
 
             public void Enter(params object[] _objs) {
-                ALPackage.ALMsgSys.RegisterMsg(16002, _onArcheryShootingDone);
-                ALPackage.ALMsgSys.RegisterMsgAct(16004, _onArcheryInvalidShooting);
+                ALPackage.ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_SHOOTING_DONE, _onArcheryShootingDone);
+                ALPackage.ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_INVALID_SHOOTING, _onArcheryInvalidShooting);
 
                 if (_objs != null && _objs.Length > 0) {
                     System.Collections.Generic.List<ArcheryGameUnitEnemy> _targetEnemyList = _objs[0] as System.Collections.Generic.List<ArcheryGameUnitEnemy>;
@@ -1947,8 +1947,8 @@ namespace FENTEDOR.Hotfix
             }
 
             public void Exit() {
-                ALPackage.ALMsgSys.UnregisterMsg(16002, _onArcheryShootingDone);
-                ALPackage.ALMsgSys.UnregisterMsgAct(16004, _onArcheryInvalidShooting);
+                ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_SHOOTING_DONE, _onArcheryShootingDone);
+                ALPackage.ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_INVALID_SHOOTING, _onArcheryInvalidShooting);
                
                 _m_flyDone = false;
                 _m_bIsHitEnemy = false;

@@ -235,7 +235,7 @@ namespace FENTEDOR.Hotfix
 
             ALUGUICommon.setGameObjEnable(_m_goSkillSfx, false);
             ALUGUICommon.setGameObjEnable(_m_goNormalSfx, false);
-            ALMsgSys.SendMsg(16002, _m_bIsHitEnemy);
+            ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_SHOOTING_DONE, _m_bIsHitEnemy);
         }
 
         private void _onHitDealer(RaycastHit _hitInfo)
@@ -402,7 +402,7 @@ namespace FENTEDOR.Hotfix
                 }
             }
             //发送消息显示命中的部位文本
-            ALMsgSys.SendMsg(16113, worldPos,enemyHitRefObj, scoreDamage, killScore, baseScore, _bodyPardId,hitEnemyName);
+            ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_TARGET_FIRE_FLY_TIPS, worldPos,enemyHitRefObj, scoreDamage, killScore, baseScore, _bodyPardId,hitEnemyName);
 
             float delayShowHitFeatureTime = HotfixRefdataCoreMgr.instance.archeryGameCore.hit_feature_delay_show_ms / 1000f;
             if (_bodyPardId == 1)
@@ -417,7 +417,7 @@ namespace FENTEDOR.Hotfix
                 
                     MGTask.doInUpdate(() =>
                     {
-                        ALMsgSys.SendMsg(16117, _enemyUnit.go.transform.position);
+                        ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_TARGET_HIT_PERFECT_TIP, _enemyUnit.go.transform.position);
                     }, delayShowBufferTime);
                 }
             }
@@ -428,7 +428,7 @@ namespace FENTEDOR.Hotfix
             {
                 MGTask.doInUpdate(() =>
                 {
-                    ALMsgSys.SendMsg(16116, _bodyPardId, hitEnemyName);
+                    ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_TARGET_HIT_POS_TIP, _bodyPardId, hitEnemyName);
                 }, delayShowHitFeatureTime);
             }
 

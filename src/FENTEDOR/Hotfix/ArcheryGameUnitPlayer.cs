@@ -133,13 +133,13 @@ namespace FENTEDOR.Hotfix
                     _arrowUnit.moveTo(pos + Vector3.right * -0.5f);
 
                     // 播放射击音效
-                    ALMsgSys.SendMsg(16001);
+                    ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_SHOOTING_START);
                 });
 
                 return;
             }
             
-            ALMsgSys.SendMsg(16004);
+            ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_INVALID_SHOOTING);
         }
         
         /// <summary>
@@ -162,7 +162,7 @@ namespace FENTEDOR.Hotfix
                 _arrowUnit.moveTo(_enemyUnit);
 
                 // 播放射击音效
-                ALMsgSys.SendMsg(16001);
+                ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_SHOOTING_START);
             });
         }
     }

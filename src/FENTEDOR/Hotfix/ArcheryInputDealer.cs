@@ -143,7 +143,7 @@ namespace FENTEDOR.Hotfix
 
             if (ArcheryGameMgr.instance.curActivateSkill == null && Time.realtimeSinceStartup - _m_startPressTime < _m_sightMinTimeSec)
             {
-                ALPackage.ALMsgSys.SendMsg(16004);
+                ALPackage.ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_INVALID_SHOOTING);
                 return;
             }
 

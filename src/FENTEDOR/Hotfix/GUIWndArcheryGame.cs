@@ -308,45 +308,45 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
         GTDAddsceneArcheryRewardStage.instance.onSightPosChg += _onSightPosChg;
         GTDAddsceneArchery.instance.onUnPress += _onSightDone;
         GTDAddsceneArcheryRewardStage.instance.onUnPress += _onSightDone;
-        ALMsgSys.RegisterMsgAct(16001, _onArcheryShootingStart);
-        ALMsgSys.RegisterMsg(16002, _onArcheryShootingDone);
-        ALMsgSys.RegisterMsg(16108, _onRetArcheryHitTarget);
-        ALMsgSys.RegisterMsg(16109, _onArcherySpoilsChg);
-        ALMsgSys.RegisterMsg(16111, _onArcheryDrawSpoilsReward);
-        ALMsgSys.RegisterMsgAct(16112, _onArcheryRetRankScore);
-        ALMsgSys.RegisterMsg(16103, _onArcherySkillChg);
-        ALMsgSys.RegisterMsg(16104, _onArcheryStepChg);
-        ALMsgSys.RegisterMsg(16113, _onArcheryTargetFireFlyTips);
+        ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_SHOOTING_START, _onArcheryShootingStart);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_SHOOTING_DONE, _onArcheryShootingDone);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_TARGET_RET, _onRetArcheryHitTarget);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_SPOILS_CHG, _onArcherySpoilsChg);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_DRAW_SPOILS_REWARD, _onArcheryDrawSpoilsReward);
+        ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_RET_RANK_SCORE, _onArcheryRetRankScore);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_SKILL_CHG, _onArcherySkillChg);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_STEP_CHG, _onArcheryStepChg);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_TARGET_FIRE_FLY_TIPS, _onArcheryTargetFireFlyTips);
         WinMsg.RegisterMsg((WinMsgType)519, _onRedTipChg);
         NPPlayer.instance.lazyCdComp.onCountChg += _onPlayerLazyCDCountChg;
         NPPlayer.instance.lazyCdComp.onCDChg += _onPlayerLazyCDChg;
-        ALMsgSys.RegisterMsg(16101, _onArcheryAddTarget);
-        ALMsgSys.RegisterMsg(16102, _onArcheryRemoveTarget);
-        ALMsgSys.RegisterMsg(16110, _onRetArcheryStartStage);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_TARGET_ADD, _onArcheryAddTarget);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_TARGET_REMOVE, _onArcheryRemoveTarget);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_START_STAGE, _onRetArcheryStartStage);
         StateMachine stateMachine = ArcheryGameMgr.instance.stateMachine;
         stateMachine.OnStateChange = (Action<int, int>)Delegate.Combine(stateMachine.OnStateChange, new Action<int, int>(_onStateChange));
         ArcheryGameMgr instance = ArcheryGameMgr.instance;
         instance.onRemainCDTimeChg = (Action<long>)Delegate.Combine(instance.onRemainCDTimeChg, new Action<long>(_onRemainCDTimeChg));
         ArcheryGameMgr instance2 = ArcheryGameMgr.instance;
         instance2.onRemainCDTimeDone = (Action)Delegate.Combine(instance2.onRemainCDTimeDone, new Action(_onRemainCDTimeDone));
-        ALMsgSys.RegisterMsgAct(16114, _onActivateSkill);
-        ALMsgSys.RegisterMsgAct(16115, _onEndActivateSkill);
+        ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_ACTIVATE_SKILL, _onActivateSkill);
+        ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_END_ACTIVATE_SKILL, _onEndActivateSkill);
         WinMsg.RegisterMsg((WinMsgType)302, _onActivityEnd);
         WinMsg.RegisterMsg((WinMsgType)303, _onActivityClose);
         WinMsg.RegisterMsg((WinMsgType)500, _retTeamAllRemindMsg);
         WinMsg.RegisterMsg((WinMsgType)514, _onGetTeamRemindMsg);
-        ALMsgSys.RegisterMsg(16116, _onArcheryTargetHitTip);
-        ALMsgSys.RegisterMsgAct(16003, _onArcherySightCancel);
-        ALMsgSys.RegisterMsgAct(16004, _onArcheryInvalidShooting);
-        ALMsgSys.RegisterMsg(16106, _onArcheryRewardStageArrowChg);
-        ALMsgSys.RegisterMsg(16105, _onArcheryAddRewardStage);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_TARGET_HIT_POS_TIP, _onArcheryTargetHitTip);
+        ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_SIGHT_CANCEL, _onArcherySightCancel);
+        ALMsgSys.RegisterMsgAct(HotfixMsgType.ARCHERY_INVALID_SHOOTING, _onArcheryInvalidShooting);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_REWARD_STAGE_ARROW_CHG, _onArcheryRewardStageArrowChg);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_ADD_REWARD_STAGE, _onArcheryAddRewardStage);
         ArcheryGameMgr instance3 = ArcheryGameMgr.instance;
         instance3.onRemainFrozenTimeChg = (Action<long>)Delegate.Combine(instance3.onRemainFrozenTimeChg, new Action<long>(_onRemainFrozenTimeChg));
         ArcheryGameMgr instance4 = ArcheryGameMgr.instance;
         instance4.onRemainFrozenTimeDone = (Action)Delegate.Combine(instance4.onRemainFrozenTimeDone, new Action(_onRemainFrozenTimeDone));
-        ALMsgSys.RegisterMsg(16117, _onArcheryTargetHitPerfectTip);
-        ALMsgSys.RegisterMsg(16118, _onGainRewardItem);
-        ALMsgSys.RegisterMsg(16119, _onSkillSelectEnemyChg);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_TARGET_HIT_PERFECT_TIP, _onArcheryTargetHitPerfectTip);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_GAIN_REWARD_ITEM, _onGainRewardItem);
+        ALMsgSys.RegisterMsg(HotfixMsgType.ARCHERY_SKILL_SELECT_ENEMY_CHG, _onSkillSelectEnemyChg);
         // The three serials are bumped so lerps and delayed stage-up callbacks from an earlier
         // showing are ignored.
         _m_lOpSerialize++;
@@ -443,44 +443,44 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
         GTDAddsceneArcheryRewardStage.instance.onSightPosChg -= _onSightPosChg;
         GTDAddsceneArchery.instance.onUnPress -= _onSightDone;
         GTDAddsceneArcheryRewardStage.instance.onUnPress -= _onSightDone;
-        ALMsgSys.UnregisterMsgAct(16001, _onArcheryShootingStart);
-        ALMsgSys.UnregisterMsg(16002, _onArcheryShootingDone);
-        ALMsgSys.UnregisterMsg(16108, _onRetArcheryHitTarget);
-        ALMsgSys.UnregisterMsg(16109, _onArcherySpoilsChg);
-        ALMsgSys.UnregisterMsg(16111, _onArcheryDrawSpoilsReward);
-        ALMsgSys.UnregisterMsgAct(16112, _onArcheryRetRankScore);
-        ALMsgSys.UnregisterMsg(16103, _onArcherySkillChg);
-        ALMsgSys.UnregisterMsg(16104, _onArcheryStepChg);
-        ALMsgSys.UnregisterMsg(16113, _onArcheryTargetFireFlyTips);
+        ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_SHOOTING_START, _onArcheryShootingStart);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_SHOOTING_DONE, _onArcheryShootingDone);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_TARGET_RET, _onRetArcheryHitTarget);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_SPOILS_CHG, _onArcherySpoilsChg);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_DRAW_SPOILS_REWARD, _onArcheryDrawSpoilsReward);
+        ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_RET_RANK_SCORE, _onArcheryRetRankScore);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_SKILL_CHG, _onArcherySkillChg);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_STEP_CHG, _onArcheryStepChg);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_TARGET_FIRE_FLY_TIPS, _onArcheryTargetFireFlyTips);
         NPPlayer.instance.lazyCdComp.onCountChg -= _onPlayerLazyCDCountChg;
         NPPlayer.instance.lazyCdComp.onCDChg -= _onPlayerLazyCDChg;
-        ALMsgSys.UnregisterMsg(16101, _onArcheryAddTarget);
-        ALMsgSys.UnregisterMsg(16102, _onArcheryRemoveTarget);
-        ALMsgSys.UnregisterMsg(16110, _onRetArcheryStartStage);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_TARGET_ADD, _onArcheryAddTarget);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_TARGET_REMOVE, _onArcheryRemoveTarget);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_START_STAGE, _onRetArcheryStartStage);
         StateMachine stateMachine = ArcheryGameMgr.instance.stateMachine;
         stateMachine.OnStateChange = (Action<int, int>)Delegate.Remove(stateMachine.OnStateChange, new Action<int, int>(_onStateChange));
         ArcheryGameMgr instance = ArcheryGameMgr.instance;
         instance.onRemainCDTimeChg = (Action<long>)Delegate.Remove(instance.onRemainCDTimeChg, new Action<long>(_onRemainCDTimeChg));
         ArcheryGameMgr instance2 = ArcheryGameMgr.instance;
         instance2.onRemainCDTimeDone = (Action)Delegate.Remove(instance2.onRemainCDTimeDone, new Action(_onRemainCDTimeDone));
-        ALMsgSys.UnregisterMsgAct(16114, _onActivateSkill);
-        ALMsgSys.UnregisterMsgAct(16115, _onEndActivateSkill);
+        ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_ACTIVATE_SKILL, _onActivateSkill);
+        ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_END_ACTIVATE_SKILL, _onEndActivateSkill);
         WinMsg.UnregisterMsg((WinMsgType)302, _onActivityEnd);
         WinMsg.UnregisterMsg((WinMsgType)303, _onActivityClose);
         WinMsg.UnregisterMsg((WinMsgType)500, _retTeamAllRemindMsg);
         WinMsg.UnregisterMsg((WinMsgType)514, _onGetTeamRemindMsg);
-        ALMsgSys.UnregisterMsg(16116, _onArcheryTargetHitTip);
-        ALMsgSys.UnregisterMsgAct(16003, _onArcherySightCancel);
-        ALMsgSys.UnregisterMsgAct(16004, _onArcheryInvalidShooting);
-        ALMsgSys.UnregisterMsg(16106, _onArcheryRewardStageArrowChg);
-        ALMsgSys.UnregisterMsg(16105, _onArcheryAddRewardStage);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_TARGET_HIT_POS_TIP, _onArcheryTargetHitTip);
+        ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_SIGHT_CANCEL, _onArcherySightCancel);
+        ALMsgSys.UnregisterMsgAct(HotfixMsgType.ARCHERY_INVALID_SHOOTING, _onArcheryInvalidShooting);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_REWARD_STAGE_ARROW_CHG, _onArcheryRewardStageArrowChg);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_ADD_REWARD_STAGE, _onArcheryAddRewardStage);
         ArcheryGameMgr instance3 = ArcheryGameMgr.instance;
         instance3.onRemainFrozenTimeChg = (Action<long>)Delegate.Remove(instance3.onRemainFrozenTimeChg, new Action<long>(_onRemainFrozenTimeChg));
         ArcheryGameMgr instance4 = ArcheryGameMgr.instance;
         instance4.onRemainFrozenTimeDone = (Action)Delegate.Remove(instance4.onRemainFrozenTimeDone, new Action(_onRemainFrozenTimeDone));
-        ALMsgSys.UnregisterMsg(16117, _onArcheryTargetHitPerfectTip);
-        ALMsgSys.UnregisterMsg(16118, _onGainRewardItem);
-        ALMsgSys.UnregisterMsg(16119, _onSkillSelectEnemyChg);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_TARGET_HIT_PERFECT_TIP, _onArcheryTargetHitPerfectTip);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_GAIN_REWARD_ITEM, _onGainRewardItem);
+        ALMsgSys.UnregisterMsg(HotfixMsgType.ARCHERY_SKILL_SELECT_ENEMY_CHG, _onSkillSelectEnemyChg);
         WinMsg.UnregisterMsg((WinMsgType)519, _onRedTipChg);
         // Hiding undoes every subscription made in _onShowWnd, stops tweens and serial-guarded
         // lerps, resets the game, and returns pooled markers and tips. The same subscriptions must
@@ -1275,11 +1275,11 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
         // release with the screen point.
         if (_isInCancelRect(_screenPos))
         {
-            ALMsgSys.SendMsg(16003);
+            ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_SIGHT_CANCEL);
         }
         else
         {
-            ALMsgSys.SendMsg(16005, _screenPos);
+            ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_CONFIRM_SHOOTING, _screenPos);
         }
     }
 
@@ -1643,7 +1643,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
             }
             else
             {
-                ALMsgSys.SendMsg(16006);
+                ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_UN_USE_SHOOTING);
                 ALUGUICommon.setGameObjEnable(goSight, isSign: true);
                 _doTweenMove(_m_defaultReticlePos, 0.4f);
                 NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode("add_pack/gui/act/archery.unity3d", "win_archery_store_box_get", EALUIWndLayer.TOP, gS2GC_209_004_RetArcheryTarget.getItemList(), 0L, null, needShowCloudBridge: true, isQuit: false, needWait: false, needCloudBridgeUntilGetData: true));
