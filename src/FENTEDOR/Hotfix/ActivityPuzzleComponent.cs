@@ -100,7 +100,7 @@ namespace FENTEDOR.Hotfix
 		protected override void _onInitDone()
 		{
 			this._initUpdateTaskRed();
-			ALMsgSys.SendMsg(4023);
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_ACTIVITY_INIT);
 		}
 
 		protected override void _onInitFail()
@@ -197,7 +197,7 @@ namespace FENTEDOR.Hotfix
 				{
 					this._m_leftGainFreeChanceTime = -1L;
 					RefdataRedTipMgr.instance.setCountByRefRedTipId(10209L, 1L);
-					ALMsgSys.SendMsg(4018);
+					ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_FREE_TIME_DONE);
 				}
 				else
 				{
@@ -637,7 +637,7 @@ namespace FENTEDOR.Hotfix
 
 		public void RetRollOne(GS2GC_204_002_RetRollOne _msg)
 		{
-			ALMsgSys.SendMsg(4001, new object[1]
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_RET_ROLL_ONE, new object[1]
 			{
 				_msg
 			});
@@ -645,7 +645,7 @@ namespace FENTEDOR.Hotfix
 
 		public void RetRolTen(GS2GC_204_003_RetRolTen _msg)
 		{
-			ALMsgSys.SendMsg(4002, new object[1]
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_RET_ROLL_TEN, new object[1]
 			{
 				_msg
 			});
@@ -659,7 +659,7 @@ namespace FENTEDOR.Hotfix
 			}
 			else
 			{
-				ALMsgSys.SendMsg(4013, new object[1]
+				ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_BUFF_CHOOSE, new object[1]
 				{
 					_msg
 				});
@@ -690,7 +690,7 @@ namespace FENTEDOR.Hotfix
 			}
 			else
 			{
-				ALMsgSys.SendMsg(4016, new object[1]
+				ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_RET_BOX_HELP_SUC, new object[1]
 				{
 					_msg
 				});
@@ -721,7 +721,7 @@ namespace FENTEDOR.Hotfix
 			}
 			else
 			{
-				ALMsgSys.SendMsg(4014, new object[1]
+				ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_RET_VIP_EXCHANG, new object[1]
 				{
 					_msg
 				});
@@ -732,7 +732,7 @@ namespace FENTEDOR.Hotfix
 		{
 			this._m_vipScore = _msg.getVipScore();
 			this._setRedVIPExpCount();
-			ALMsgSys.SendMsg(4003, new object[1]
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_VIP_SCORE_CHG, new object[1]
 			{
 				_msg
 			});
@@ -761,7 +761,7 @@ namespace FENTEDOR.Hotfix
 						this._m_openedCubeIndexList.Add(refObj.index, _msg.getCubeInfo().getCrackNum());
 					}
 				}
-				ALMsgSys.SendMsg(4004, new object[1]
+				ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_CUBE_CHG, new object[1]
 				{
 					_msg
 				});
@@ -787,7 +787,7 @@ namespace FENTEDOR.Hotfix
 				}
 			}
 			this._m_buffList.Add(new PuzzleBuffInfo(_msg.getBuff()));
-			ALMsgSys.SendMsg(4005);
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_BUFF_CHG);
 		}
 
 		public void OnBuffChoiceUpdated(GS2GC_204_054_OnBuffChoiceUpdated _msg)
@@ -806,7 +806,7 @@ namespace FENTEDOR.Hotfix
 					break;
 				}
 			}
-			ALMsgSys.SendMsg(4005);
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_BUFF_CHG);
 		}
 
 		public void OnRemoveBuff(GS2GC_204_055_OnRemoveBuff _msg)
@@ -825,7 +825,7 @@ namespace FENTEDOR.Hotfix
 					break;
 				}
 			}
-			ALMsgSys.SendMsg(4005);
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_BUFF_CHG);
 		}
 
 		public void OnGainTreasureBox(GS2GC_204_056_OnGainTreasureBox _msg)
@@ -835,7 +835,7 @@ namespace FENTEDOR.Hotfix
 				this._m_treasureBoxList = new List<PuzzleTreasureBox>();
 			}
 			this._m_treasureBoxList.Add(new PuzzleTreasureBox(_msg.getBox()));
-			ALMsgSys.SendMsg(4006);
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_BOX_CHG);
 		}
 
 		public void OnTreasureBoxUpdated(GS2GC_204_057_OnTreasureBoxUpdated _msg)
@@ -853,7 +853,7 @@ namespace FENTEDOR.Hotfix
 					break;
 				}
 			}
-			ALMsgSys.SendMsg(4006);
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_BOX_CHG);
 		}
 
 		public void OnTreasureBoxRemoved(GS2GC_204_058_OnTreasureBoxRemoved _msg)
@@ -872,7 +872,7 @@ namespace FENTEDOR.Hotfix
 					break;
 				}
 			}
-			ALMsgSys.SendMsg(4006);
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_BOX_CHG);
 		}
 
 		public void OnLineBoxTaken(GS2GC_204_059_OnLineBoxTaken _msg)
@@ -885,7 +885,7 @@ namespace FENTEDOR.Hotfix
 			// badge count both tolerate.
 			this._m_takenLineBoxList.Add(_msg.getBoxId());
 			this._setRedLineReward();
-			ALMsgSys.SendMsg(4007);
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_LINE_CHG);
 		}
 
 		/// <summary>
@@ -910,7 +910,7 @@ namespace FENTEDOR.Hotfix
 			this._setRedLineReward();
 			this._checkFreeRed();
 			this._refreshMapDoneRewardRed();
-			ALMsgSys.SendMsg(4008);
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_MAP_REST);
 		}
 
 		public void FreeDiceChged(GS2GC_204_061_FreeDiceChged _msg)
@@ -920,7 +920,7 @@ namespace FENTEDOR.Hotfix
 			// from the time the server gives.
 			this._m_leftGainFreeChanceTime = (long)Math.Ceiling((double)(_msg.getLeftGainFreeChanceTimeMs() / 1000f + Time.realtimeSinceStartup));
 			this._setRedFreeCount();
-			ALMsgSys.SendMsg(4009);
+			ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_FREE_CHG);
 		}
 
 		public void OnPuzzleMarquee(GS2GC_204_063_OnPuzzleMarquee _msg)
@@ -971,7 +971,7 @@ namespace FENTEDOR.Hotfix
 				}
 				else
 				{
-					ALMsgSys.SendMsg(4021);
+					ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_RET_MAP_CLEAN_REWARD);
 				}
 			}
 		}
@@ -983,7 +983,7 @@ namespace FENTEDOR.Hotfix
 				this._m_isMapClean = _msg.getIsMapClean();
 				this._m_isGainMapCleanReward = _msg.getIsGainMapCleanReward();
 				this._refreshMapDoneRewardRed();
-				ALMsgSys.SendMsg(4020);
+				ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_ON_MAP_CLEAN_CHG);
 			}
 		}
 

@@ -41,8 +41,8 @@ namespace FENTEDOR.Hotfix
 	    {
 		    // Handlers are registered before the box check, so hiding must always unregister them
 		    // even if the early return below is taken.
-		    ALMsgSys.RegisterMsg(4006, _onBoxUpdate);
-		    ALMsgSys.RegisterMsg(4016, _onBoxHelpSuc);
+		    ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_BOX_CHG, _onBoxUpdate);
+		    ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_RET_BOX_HELP_SUC, _onBoxHelpSuc);
 		    // Only the first box is shown; any others are counted in the text at the bottom.
 		    _m_puzzleTreasureBox = ModelUtil.puzzleComponent.getFirstBox();
 		    if (null == _m_puzzleTreasureBox)
@@ -68,8 +68,8 @@ namespace FENTEDOR.Hotfix
 
 	    protected override void _onHideWndMG()
 	    {
-		    ALMsgSys.UnregisterMsg(4006, _onBoxUpdate);
-		    ALMsgSys.UnregisterMsg(4016, _onBoxHelpSuc);
+		    ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_BOX_CHG, _onBoxUpdate);
+		    ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_RET_BOX_HELP_SUC, _onBoxHelpSuc);
 		    _discardUpdateTask();
 	    }
 

@@ -337,7 +337,7 @@ namespace FENTEDOR.Hotfix
                 }
                 if (lineList.Count > 0)
                 {
-                    ALMsgSys.SendMsg(4019,
+                    ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_LINE_REWARD_SHOW,
                         new object[] { lineList });
                 }
             }
@@ -345,7 +345,7 @@ namespace FENTEDOR.Hotfix
         //！广播
         private void _showEventSfx(EPuzzleBuffType _puzzleBuff)
         {
-            ALMsgSys.SendMsg(4022,
+            ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_EVENT_SFX_SHOW,
                         new object[] { _puzzleBuff });
         }
         protected override void _onReset()

@@ -143,23 +143,23 @@ namespace FENTEDOR.Hotfix
             _initCubeMap();
             // Each message registered here has a matching unregister in _onHideWnd with the same
             // id and handler. Adding one without the other would leave handlers on a hidden page.
-            ALMsgSys.RegisterMsg(4003,            new MsgRecAction(_onVipExpUpdate));         //VIP经验更新
-            ALMsgSys.RegisterMsg(4004,          new MsgRecAction(_onOpenCubeUpdate));       //方块翻开更新
-            ALMsgSys.RegisterMsg(4005,              new MsgRecAction(_onBuffUpdate));           //BUFF更新
-            ALMsgSys.RegisterMsg(4006,               new MsgRecAction(_onBoxUpdate));            //宝箱更新
-            ALMsgSys.RegisterMsg(4007,              new MsgRecAction(_onLineUpdate));           //领取条线奖励更新
-            ALMsgSys.RegisterMsg(4009,              new MsgRecAction(_onFreeUpdate));           //免费次数更新
-            ALMsgSys.RegisterMsg(4008,                new MsgRecAction(_onResetMap));             //地图重置更新
-            ALMsgSys.RegisterMsg(4013,              new MsgRecAction(_onBuffChoose));           //事件Buff获取生效
-            ALMsgSys.RegisterMsg(4014,              new MsgRecAction(_onRetVipExchange));      //VIP经验兑换
-            ALMsgSys.RegisterMsg(4018,             new MsgRecAction(_onFreeTimeDone));        //免费数据刷新时间完成,请求新数据
-            ALMsgSys.RegisterMsg(4019,              new MsgRecAction(_onSfxLineShow));         //线完成动画开始播放
-            ALMsgSys.RegisterMsg(4020,               new MsgRecAction(_onMapAllOpen));          //地图方块全部翻开
-            ALMsgSys.RegisterMsg(4021,     new MsgRecAction(_onRetReceiveMapAllOpen));//领取全部翻开
-            ALMsgSys.RegisterMsg(4022,             new MsgRecAction(_onSfxEventShow));        //事件Buff获取生效
-            ALMsgSys.RegisterMsg(4023,             new MsgRecAction(_onActivityInit));        //活动初始化
-            ALMsgSys.RegisterMsg(4001,                 new MsgRecAction(_onRollOne));              //抽单张
-            ALMsgSys.RegisterMsg(4002,                 new MsgRecAction(_onRollTen));              //十连抽
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_VIP_SCORE_CHG,            new MsgRecAction(_onVipExpUpdate));         //VIP经验更新
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_CUBE_CHG,          new MsgRecAction(_onOpenCubeUpdate));       //方块翻开更新
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_BUFF_CHG,              new MsgRecAction(_onBuffUpdate));           //BUFF更新
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_BOX_CHG,               new MsgRecAction(_onBoxUpdate));            //宝箱更新
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_LINE_CHG,              new MsgRecAction(_onLineUpdate));           //领取条线奖励更新
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_FREE_CHG,              new MsgRecAction(_onFreeUpdate));           //免费次数更新
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_MAP_REST,                new MsgRecAction(_onResetMap));             //地图重置更新
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_BUFF_CHOOSE,              new MsgRecAction(_onBuffChoose));           //事件Buff获取生效
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_RET_VIP_EXCHANG,              new MsgRecAction(_onRetVipExchange));      //VIP经验兑换
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_FREE_TIME_DONE,             new MsgRecAction(_onFreeTimeDone));        //免费数据刷新时间完成,请求新数据
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_LINE_REWARD_SHOW,              new MsgRecAction(_onSfxLineShow));         //线完成动画开始播放
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_MAP_CLEAN_CHG,               new MsgRecAction(_onMapAllOpen));          //地图方块全部翻开
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_RET_MAP_CLEAN_REWARD,     new MsgRecAction(_onRetReceiveMapAllOpen));//领取全部翻开
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_EVENT_SFX_SHOW,             new MsgRecAction(_onSfxEventShow));        //事件Buff获取生效
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_ON_ACTIVITY_INIT,             new MsgRecAction(_onActivityInit));        //活动初始化
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_RET_ROLL_ONE,                 new MsgRecAction(_onRollOne));              //抽单张
+            ALMsgSys.RegisterMsg(HotfixMsgType.PUZZLE_RET_ROLL_TEN,                 new MsgRecAction(_onRollTen));              //十连抽
 
             WinMsg.RegisterMsg(WinMsgType.eProp,                        _onBagItemChg);     //背包物品刷新
             WinMsg.RegisterMsg(WinMsgType.eAddStorePack,                _onBagItemChg);
@@ -199,23 +199,23 @@ namespace FENTEDOR.Hotfix
             // Raising the counter here makes every pending effect callback from this show stop.
             _m_lOpSerialize++;
 
-            ALMsgSys.UnregisterMsg(4003, new MsgRecAction(_onVipExpUpdate));         //VIP经验更新
-            ALMsgSys.UnregisterMsg(4004, new MsgRecAction(_onOpenCubeUpdate));     //方块翻开更新
-            ALMsgSys.UnregisterMsg(4005, new MsgRecAction(_onBuffUpdate));              //BUFF更新
-            ALMsgSys.UnregisterMsg(4006, new MsgRecAction(_onBoxUpdate));                //宝箱更新
-            ALMsgSys.UnregisterMsg(4007, new MsgRecAction(_onLineUpdate));              //领取条线奖励更新
-            ALMsgSys.UnregisterMsg(4009, new MsgRecAction(_onFreeUpdate));              //免费次数更新
-            ALMsgSys.UnregisterMsg(4008, new MsgRecAction(_onResetMap));                  //地图重置更新
-            ALMsgSys.UnregisterMsg(4013, new MsgRecAction(_onBuffChoose));              //事件Buff获取生效
-            ALMsgSys.UnregisterMsg(4014, new MsgRecAction(_onRetVipExchange));                  //VIP经验兑换
-            ALMsgSys.UnregisterMsg(4018, new MsgRecAction(_onFreeTimeDone));          //免费数据刷新时间完成,请求新数据
-            ALMsgSys.UnregisterMsg(4019, new MsgRecAction(_onSfxLineShow));            //线完成动画开始播放
-            ALMsgSys.UnregisterMsg(4020, new MsgRecAction(_onMapAllOpen));              //地图方块全部翻开
-            ALMsgSys.UnregisterMsg(4021, new MsgRecAction(_onRetReceiveMapAllOpen));      //领取全部翻开
-            ALMsgSys.UnregisterMsg(4022, new MsgRecAction(_onSfxEventShow));          //事件Buff获取生效
-            ALMsgSys.UnregisterMsg(4023, new MsgRecAction(_onActivityInit));          //活动初始化
-            ALMsgSys.UnregisterMsg(4001, new MsgRecAction(_onRollOne));               //抽单张
-            ALMsgSys.UnregisterMsg(4002, new MsgRecAction(_onRollTen));               //十连抽
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_VIP_SCORE_CHG, new MsgRecAction(_onVipExpUpdate));         //VIP经验更新
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_CUBE_CHG, new MsgRecAction(_onOpenCubeUpdate));     //方块翻开更新
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_BUFF_CHG, new MsgRecAction(_onBuffUpdate));              //BUFF更新
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_BOX_CHG, new MsgRecAction(_onBoxUpdate));                //宝箱更新
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_LINE_CHG, new MsgRecAction(_onLineUpdate));              //领取条线奖励更新
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_FREE_CHG, new MsgRecAction(_onFreeUpdate));              //免费次数更新
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_MAP_REST, new MsgRecAction(_onResetMap));                  //地图重置更新
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_BUFF_CHOOSE, new MsgRecAction(_onBuffChoose));              //事件Buff获取生效
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_RET_VIP_EXCHANG, new MsgRecAction(_onRetVipExchange));                  //VIP经验兑换
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_FREE_TIME_DONE, new MsgRecAction(_onFreeTimeDone));          //免费数据刷新时间完成,请求新数据
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_LINE_REWARD_SHOW, new MsgRecAction(_onSfxLineShow));            //线完成动画开始播放
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_MAP_CLEAN_CHG, new MsgRecAction(_onMapAllOpen));              //地图方块全部翻开
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_RET_MAP_CLEAN_REWARD, new MsgRecAction(_onRetReceiveMapAllOpen));      //领取全部翻开
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_EVENT_SFX_SHOW, new MsgRecAction(_onSfxEventShow));          //事件Buff获取生效
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_ON_ACTIVITY_INIT, new MsgRecAction(_onActivityInit));          //活动初始化
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_RET_ROLL_ONE, new MsgRecAction(_onRollOne));               //抽单张
+            ALMsgSys.UnregisterMsg(HotfixMsgType.PUZZLE_RET_ROLL_TEN, new MsgRecAction(_onRollTen));               //十连抽
 
             WinMsg.UnregisterMsg(WinMsgType.eProp,                          _onBagItemChg);     //背包物品刷新
             WinMsg.UnregisterMsg(WinMsgType.eAddStorePack,              _onBagItemChg);
