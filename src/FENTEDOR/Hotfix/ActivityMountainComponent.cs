@@ -633,7 +633,7 @@ namespace FENTEDOR.Hotfix
             }
             else
             {
-                ALMsgSys.SendMsg(2010, new object[] { _msg.getResultItem() });
+                ALMsgSys.SendMsg(HotfixMsgType.Mountain_Get_Totem, new object[] { _msg.getResultItem() });
             }
             _calDoneTotem();
 
@@ -651,7 +651,7 @@ namespace FENTEDOR.Hotfix
             }
             else
             {
-                ALMsgSys.SendMsg(2002, new object[] { _msg });
+                ALMsgSys.SendMsg(HotfixMsgType.Mountain_Ret_Sacrify_Pole, new object[] { _msg });
             }
             _calDoneTotem();
 
@@ -668,7 +668,7 @@ namespace FENTEDOR.Hotfix
             }
             else
             {
-                ALMsgSys.SendMsg(2007, new object[] { _msg });
+                ALMsgSys.SendMsg(HotfixMsgType.Mountain_Ret_Sacrify_Totem, new object[] { _msg });
             }
             _calDoneTotem();
 
@@ -685,7 +685,7 @@ namespace FENTEDOR.Hotfix
                 // On error, nothing is forwarded and no badge is recalculated.
                 return;
             }
-            ALMsgSys.SendMsg(2008, new object[] { _msg });
+            ALMsgSys.SendMsg(HotfixMsgType.Mountain_Ret_Reward_Suc, new object[] { _msg });
         }
 
         /// <summary>

@@ -65,7 +65,7 @@ namespace FENTEDOR.Hotfix
         {
             // Message 2010 carries the crafted totem result; it is unregistered in _onHideWnd so a
             // hidden window never reacts to it.
-            ALMsgSys.RegisterMsg(2010, _onGetTotem);
+            ALMsgSys.RegisterMsg(HotfixMsgType.Mountain_Get_Totem, _onGetTotem);
             _m_mountainComp = ModelUtil.mountainComponent;
             // Reset to -1 so a stale wood id from an earlier showing is not kept if initWoodId
             // matches no tab.
@@ -77,7 +77,7 @@ namespace FENTEDOR.Hotfix
 
         protected override void _onHideWnd()
         {
-            ALMsgSys.UnregisterMsg(2010, _onGetTotem);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.Mountain_Get_Totem, _onGetTotem);
             // Stops a running effect when the window hides; its done callback may then never queue
             // the reward window.
             if (_m_sfxObj != null)

@@ -58,12 +58,12 @@ namespace FENTEDOR.Hotfix
         protected override void _onShowWnd(object _customParam)
         {
             WCGSingleton<EvenTrackingListener>.instance.sendStepReport(global::HotFixEvenConst.MOUNTAIN_MAIN, "圣山活动主窗口", true);
-            ALMsgSys.RegisterMsg(2004, _onPoleUpdate);
-            ALMsgSys.RegisterMsg(2005, _onFaithUpdate);
-            ALMsgSys.RegisterMsg(2002, _onSacrificePoleRet);
-            ALMsgSys.RegisterMsg(2007, _onSacrificeTotemRet);
-            ALMsgSys.RegisterMsg(2006, _onRewardList);
-            ALMsgSys.RegisterMsg(2011, _onUpdDispatchHero);
+            ALMsgSys.RegisterMsg(HotfixMsgType.Mountain_Pole_Update, _onPoleUpdate);
+            ALMsgSys.RegisterMsg(HotfixMsgType.Mountain_Faith_upd, _onFaithUpdate);
+            ALMsgSys.RegisterMsg(HotfixMsgType.Mountain_Ret_Sacrify_Pole, _onSacrificePoleRet);
+            ALMsgSys.RegisterMsg(HotfixMsgType.Mountain_Ret_Sacrify_Totem, _onSacrificeTotemRet);
+            ALMsgSys.RegisterMsg(HotfixMsgType.Mountain_Gif_upd, _onRewardList);
+            ALMsgSys.RegisterMsg(HotfixMsgType.Mountain_Dispatch_Hero_update, _onUpdDispatchHero);
             WinMsg.RegisterMsg(WinMsgType.tribePoplutionChg, _onPopulationChg);
             // The activity info popup is queued only on the first entry, and not at all during the
             // tutorial; the flag is cleared even when the tutorial skips the popup.
@@ -93,12 +93,12 @@ namespace FENTEDOR.Hotfix
         protected override void _onHideWndMG()
         {
             WCGSingleton<EvenTrackingListener>.instance.sendStepReport(global::HotFixEvenConst.MOUNTAIN_MAIN_CLOSE, "圣山活动主窗口退出", true);
-            ALMsgSys.UnregisterMsg(2004, _onPoleUpdate);
-            ALMsgSys.UnregisterMsg(2005, _onFaithUpdate);
-            ALMsgSys.UnregisterMsg(2002, _onSacrificePoleRet);
-            ALMsgSys.UnregisterMsg(2007, _onSacrificeTotemRet);
-            ALMsgSys.UnregisterMsg(2006, _onRewardList);
-            ALMsgSys.UnregisterMsg(2011, _onUpdDispatchHero);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.Mountain_Pole_Update, _onPoleUpdate);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.Mountain_Faith_upd, _onFaithUpdate);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.Mountain_Ret_Sacrify_Pole, _onSacrificePoleRet);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.Mountain_Ret_Sacrify_Totem, _onSacrificeTotemRet);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.Mountain_Gif_upd, _onRewardList);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.Mountain_Dispatch_Hero_update, _onUpdDispatchHero);
             WinMsg.UnregisterMsg(WinMsgType.tribePoplutionChg, _onPopulationChg);
             _m_NowShowTotem = null;
             _m_sfxObjLow?.discard();

@@ -142,7 +142,7 @@ namespace FENTEDOR.Hotfix
             _m_curHeroId = _heroId;
             // The message passes the block list, not the hero id. Listeners must read the id from
             // CurHeroId.
-            ALMsgSys.SendMsg(2011, new object[] { _m_blockList });
+            ALMsgSys.SendMsg(HotfixMsgType.Mountain_Dispatch_Hero_update, new object[] { _m_blockList });
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace FENTEDOR.Hotfix
                 // getPriorityPole relies on index 0 being the lowest.
                 _m_poleList.Sort((PoleInfo _a, PoleInfo _b) => { return _a.Score.CompareTo(_b.Score); });
 
-                ALMsgSys.SendMsg(2004, new object[] { _m_poleList });
+                ALMsgSys.SendMsg(HotfixMsgType.Mountain_Pole_Update, new object[] { _m_poleList });
             }
         }
 
@@ -176,7 +176,7 @@ namespace FENTEDOR.Hotfix
                 // The whole list is sorted again after each add to keep the ascending-score order.
                 // Equal scores may swap places.
                 _m_poleList.Sort(PoleInfo.sortPole);
-                ALMsgSys.SendMsg(2004, new object[] { _m_poleList });
+                ALMsgSys.SendMsg(HotfixMsgType.Mountain_Pole_Update, new object[] { _m_poleList });
             }
         }
 
@@ -196,7 +196,7 @@ namespace FENTEDOR.Hotfix
                 }
             }
 
-            ALMsgSys.SendMsg(2004, new object[] { _m_poleList });
+            ALMsgSys.SendMsg(HotfixMsgType.Mountain_Pole_Update, new object[] { _m_poleList });
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace FENTEDOR.Hotfix
         public void updateFaith(int _curValue)
         {
             _m_curFaith = _curValue;
-            ALMsgSys.SendMsg(2005, new object[] { _m_curFaith });
+            ALMsgSys.SendMsg(HotfixMsgType.Mountain_Faith_upd, new object[] { _m_curFaith });
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace FENTEDOR.Hotfix
         public void updateGif(int _curValue)
         {
             _m_curGiftCount = _curValue;
-            ALMsgSys.SendMsg(2006, new object[] { _m_curGiftCount });
+            ALMsgSys.SendMsg(HotfixMsgType.Mountain_Gif_upd, new object[] { _m_curGiftCount });
 
             // Badge 10125 shows the number of gifts that can be claimed.
             RefdataRedTipMgr.instance.setCountByRefRedTipId(10125, _m_curGiftCount);
