@@ -79,12 +79,12 @@ namespace FENTEDOR.Hotfix
             global::WCGSingleton<EvenTrackingListener>.instance.sendStepReport(global::HotFixEvenConst.INTIMACY_MAIN, "妙语连珠活动主窗口", true);
             global::WinMsg.RegisterMsg(global::WinMsgType.ACTIVITY_SOURCE_CHG, new global::BroadcastCallBack(this._onSourceChg));
             global::WinMsg.RegisterMsg(global::WinMsgType.CONSORT_INTIMACY_CHG, new global::BroadcastCallBack(this._onIntimacyChg));
-            global::ALPackage.ALMsgSys.RegisterMsg(1003, new global::ALPackage.MsgRecAction(this._onRemoveBracelete));
-            global::ALPackage.ALMsgSys.RegisterMsg(1005, new global::ALPackage.MsgRecAction(this._onAddRewardList));
-            global::ALPackage.ALMsgSys.RegisterMsg(1006, new global::ALPackage.MsgRecAction(this._onRemoveRewardList));
-            global::ALPackage.ALMsgSys.RegisterMsg(1007, new global::ALPackage.MsgRecAction(this._onUpdateRomantic));
-            global::ALPackage.ALMsgSys.RegisterMsg(1012, new global::ALPackage.MsgRecAction(this._onGiveBracelet));
-            global::ALPackage.ALMsgSys.RegisterMsg(1013, new global::ALPackage.MsgRecAction(this._onGiveNecklace));
+            global::ALPackage.ALMsgSys.RegisterMsg(global::HotfixMsgType.Intimacy_Remove_Bracelete, new global::ALPackage.MsgRecAction(this._onRemoveBracelete));
+            global::ALPackage.ALMsgSys.RegisterMsg(global::HotfixMsgType.Intimacy_Add_Reward_List, new global::ALPackage.MsgRecAction(this._onAddRewardList));
+            global::ALPackage.ALMsgSys.RegisterMsg(global::HotfixMsgType.Intimacy_Remove_Reward_List, new global::ALPackage.MsgRecAction(this._onRemoveRewardList));
+            global::ALPackage.ALMsgSys.RegisterMsg(global::HotfixMsgType.Intimacy_Update_Romantic, new global::ALPackage.MsgRecAction(this._onUpdateRomantic));
+            global::ALPackage.ALMsgSys.RegisterMsg(global::HotfixMsgType.Intimacy_Give_Bracelet, new global::ALPackage.MsgRecAction(this._onGiveBracelet));
+            global::ALPackage.ALMsgSys.RegisterMsg(global::HotfixMsgType.Intimacy_Give_Necklace, new global::ALPackage.MsgRecAction(this._onGiveNecklace));
             // _onHideWndMG discards and nulls the cache, so it is rebuilt here on each new show.
             // _onWndInitDoneMG creates it with different arguments.
             if (this._m_cacheGivingItem == null)
@@ -151,12 +151,12 @@ namespace FENTEDOR.Hotfix
             // _onShowWnd.
             global::WinMsg.UnregisterMsg(global::WinMsgType.ACTIVITY_SOURCE_CHG, new global::BroadcastCallBack(this._onSourceChg));
             global::WinMsg.UnregisterMsg(global::WinMsgType.CONSORT_INTIMACY_CHG, new global::BroadcastCallBack(this._onIntimacyChg));
-            global::ALPackage.ALMsgSys.UnregisterMsg(1003, new global::ALPackage.MsgRecAction(this._onRemoveBracelete));
-            global::ALPackage.ALMsgSys.UnregisterMsg(1005, new global::ALPackage.MsgRecAction(this._onAddRewardList));
-            global::ALPackage.ALMsgSys.UnregisterMsg(1006, new global::ALPackage.MsgRecAction(this._onRemoveRewardList));
-            global::ALPackage.ALMsgSys.UnregisterMsg(1007, new global::ALPackage.MsgRecAction(this._onUpdateRomantic));
-            global::ALPackage.ALMsgSys.UnregisterMsg(1012, new global::ALPackage.MsgRecAction(this._onGiveBracelet));
-            global::ALPackage.ALMsgSys.UnregisterMsg(1013, new global::ALPackage.MsgRecAction(this._onGiveNecklace));
+            global::ALPackage.ALMsgSys.UnregisterMsg(global::HotfixMsgType.Intimacy_Remove_Bracelete, new global::ALPackage.MsgRecAction(this._onRemoveBracelete));
+            global::ALPackage.ALMsgSys.UnregisterMsg(global::HotfixMsgType.Intimacy_Add_Reward_List, new global::ALPackage.MsgRecAction(this._onAddRewardList));
+            global::ALPackage.ALMsgSys.UnregisterMsg(global::HotfixMsgType.Intimacy_Remove_Reward_List, new global::ALPackage.MsgRecAction(this._onRemoveRewardList));
+            global::ALPackage.ALMsgSys.UnregisterMsg(global::HotfixMsgType.Intimacy_Update_Romantic, new global::ALPackage.MsgRecAction(this._onUpdateRomantic));
+            global::ALPackage.ALMsgSys.UnregisterMsg(global::HotfixMsgType.Intimacy_Give_Bracelet, new global::ALPackage.MsgRecAction(this._onGiveBracelet));
+            global::ALPackage.ALMsgSys.UnregisterMsg(global::HotfixMsgType.Intimacy_Give_Necklace, new global::ALPackage.MsgRecAction(this._onGiveNecklace));
             return;
         }
 

@@ -60,7 +60,7 @@ namespace FENTEDOR.Hotfix
         {
             // Message 1008 delivers the crafted necklace; it is unregistered on hide, so results
             // arriving while hidden are not shown here.
-            ALMsgSys.RegisterMsg(1008, _onGetNecklace);
+            ALMsgSys.RegisterMsg(HotfixMsgType.Intimacy_Get_Necklace, _onGetNecklace);
 
             _m_cIntimacyComp = ModelUtil.intimacyComponent;
             // The default jewel must be read before the first tab select, because _selectTab
@@ -71,7 +71,7 @@ namespace FENTEDOR.Hotfix
 
         protected override void _onHideWnd()
         {
-            ALMsgSys.UnregisterMsg(1008, _onGetNecklace);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.Intimacy_Get_Necklace, _onGetNecklace);
         }
 
         protected override void _onReset()
