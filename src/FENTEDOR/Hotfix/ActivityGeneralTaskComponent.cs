@@ -327,7 +327,7 @@ namespace FENTEDOR.Hotfix
 				return;
 			}
 
-			ALMsgSys.SendMsg(6001, _msg);
+			ALMsgSys.SendMsg(HotfixMsgType.GENERAL_TASK_RET_ONE_TASK, _msg);
 		}
 
 		public void RetTakeOneStep(GS2GC.p206_TaskOp.GS2GC_206_003_RetTakeOneStep _msg)
@@ -337,14 +337,14 @@ namespace FENTEDOR.Hotfix
 				return;
 			}
 
-			ALMsgSys.SendMsg(6002, _msg);
+			ALMsgSys.SendMsg(HotfixMsgType.GENERAL_TASK_RET_STEP_TASK, _msg);
 		}
 
 		public void OnActivityScoreUpdated(GS2GC.p206_TaskOp.GS2GC_206_050_OnActivityScoreUpdated _msg)
 		{
 			_m_totalActivityScore = _msg.getActivity_score ();
 
-			ALMsgSys.SendMsg(6003, _msg);
+			ALMsgSys.SendMsg(HotfixMsgType.GENERAL_TASK_ON_ACTIVITY_SCORE_CHG, _msg);
 
 			_refreshTaskRed ();
 		}
@@ -365,7 +365,7 @@ namespace FENTEDOR.Hotfix
 			_m_finalSetpCount = _msg.getFinalStepCount ();
 			_refreshTaskRed ();
 			// The notification carries null when the step id matches no visible step.
-			ALMsgSys.SendMsg(6004, _generalTaskRewardInfo);
+			ALMsgSys.SendMsg(HotfixMsgType.GENERAL_TASK_ON_STEP_REWARD_CHG, _generalTaskRewardInfo);
 		}
 
 		public void OnTaskScoreChged(GS2GC.p206_TaskOp.GS2GC_206_052_OnTaskScoreChged _msg)
@@ -378,7 +378,7 @@ namespace FENTEDOR.Hotfix
 				// task matches.
 				if (_generalTaskInfo.taskId == _msg.getTaskId ()) {
 					_generalTaskInfo.updateScore (_msg.getScore ());
-					ALMsgSys.SendMsg(6005, _generalTaskInfo);
+					ALMsgSys.SendMsg(HotfixMsgType.GENERAL_TASK_ON_TASK_INFP_CHG, _generalTaskInfo);
 					break;
 				}
 			}
@@ -393,7 +393,7 @@ namespace FENTEDOR.Hotfix
 			foreach (GeneralTaskInfo _generalTaskInfo in _m_generalTaskInfoList) {
 				if (_generalTaskInfo.taskId == _msg.getTaskId ()) {
 					_generalTaskInfo.updateCount (_msg.getTakenCount ());
-					ALMsgSys.SendMsg(6005, _generalTaskInfo);
+					ALMsgSys.SendMsg(HotfixMsgType.GENERAL_TASK_ON_TASK_INFP_CHG, _generalTaskInfo);
 					break;
 				}
 			}

@@ -106,12 +106,12 @@ namespace FENTEDOR.Hotfix
 
             // Handlers are registered before the enter-room request so the reply cannot arrive
             // unhandled; each id must be unregistered in _onHideWnd with the same delegate.
-            ALPackage.ALMsgSys.RegisterMsg(5002, _onEnterRoom);
-            ALPackage.ALMsgSys.RegisterMsg(5001, _onChooseFood);
-            ALPackage.ALMsgSys.RegisterMsg(5003, _onTakeReward);
-            ALPackage.ALMsgSys.RegisterMsg(5004, _onTicketChg);
-            ALPackage.ALMsgSys.RegisterMsg(5007, _onResetAll);
-            ALPackage.ALMsgSys.RegisterMsg(5005, _onChooseFoodChg);
+            ALPackage.ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_FOOD_RET_ENTER_ROOM, _onEnterRoom);
+            ALPackage.ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_FOOD_RET_CHOOSE_FOOD, _onChooseFood);
+            ALPackage.ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_FOOD_RET_TAKE_REWARD, _onTakeReward);
+            ALPackage.ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_GOOD_ON_TICKET_CHGED, _onTicketChg);
+            ALPackage.ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_GOOD_ON_RESET, _onResetAll);
+            ALPackage.ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_GOOD_ON_CHOOSE_FOOD_CHGED, _onChooseFoodChg);
             ModelUtil.generalFoodComponent.reqEnterRoom();
             if (_m_myChooseFoodList == null)
             {
@@ -134,12 +134,12 @@ namespace FENTEDOR.Hotfix
         protected override void _onHideWnd()
         {
             WCGSingleton<EvenTrackingListener>.instance.sendStepReport(HotFixEvenConst.RAMADAN_FOOD_CLOSE, "斋月活动水果窗口退出", true);
-            ALPackage.ALMsgSys.UnregisterMsg(5002, _onEnterRoom);
-            ALPackage.ALMsgSys.UnregisterMsg(5001, _onChooseFood);
-            ALPackage.ALMsgSys.UnregisterMsg(5003, _onTakeReward);
-            ALPackage.ALMsgSys.UnregisterMsg(5004, _onTicketChg);
-            ALPackage.ALMsgSys.UnregisterMsg(5007, _onResetAll);
-            ALPackage.ALMsgSys.UnregisterMsg(5005, _onChooseFoodChg);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_FOOD_RET_ENTER_ROOM, _onEnterRoom);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_FOOD_RET_CHOOSE_FOOD, _onChooseFood);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_FOOD_RET_TAKE_REWARD, _onTakeReward);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_GOOD_ON_TICKET_CHGED, _onTicketChg);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_GOOD_ON_RESET, _onResetAll);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_GOOD_ON_CHOOSE_FOOD_CHGED, _onChooseFoodChg);
             if (_m_refreshRollLogTimerTask != null)
             {
                 _m_refreshRollLogTimerTask.discard();
@@ -211,12 +211,12 @@ namespace FENTEDOR.Hotfix
         /// </summary>
         protected override void _onDiscard()
         {
-            ALPackage.ALMsgSys.UnregisterMsg(5002, _onEnterRoom);
-            ALPackage.ALMsgSys.UnregisterMsg(5001, _onChooseFood);
-            ALPackage.ALMsgSys.UnregisterMsg(5003, _onTakeReward);
-            ALPackage.ALMsgSys.UnregisterMsg(5004, _onTicketChg);
-            ALPackage.ALMsgSys.UnregisterMsg(5007, _onResetAll);
-            ALPackage.ALMsgSys.UnregisterMsg(5005, _onChooseFoodChg);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_FOOD_RET_ENTER_ROOM, _onEnterRoom);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_FOOD_RET_CHOOSE_FOOD, _onChooseFood);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_FOOD_RET_TAKE_REWARD, _onTakeReward);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_GOOD_ON_TICKET_CHGED, _onTicketChg);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_GOOD_ON_RESET, _onResetAll);
+            ALPackage.ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_GOOD_ON_CHOOSE_FOOD_CHGED, _onChooseFoodChg);
             _discardUpdateTask();
             if (_m_wMarquee != null)
             {

@@ -71,10 +71,10 @@ namespace FENTEDOR.Hotfix {
             // These handlers are registered after the first refresh and removed in _onHideWnd.
             // Registration must stay paired with the unregister calls to avoid duplicate callbacks
             // across repeated shows.
-            ALMsgSys.RegisterMsg(6003, _onScoreChg);
-            ALMsgSys.RegisterMsg(6005, _onTaskInfoChg);
-            ALMsgSys.RegisterMsg(6004, _onTaskRewardInfoChg);
-            ALMsgSys.RegisterMsg(6002, RetDraw);
+            ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_TASK_ON_ACTIVITY_SCORE_CHG, _onScoreChg);
+            ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_TASK_ON_TASK_INFP_CHG, _onTaskInfoChg);
+            ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_TASK_ON_STEP_REWARD_CHG, _onTaskRewardInfoChg);
+            ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_TASK_RET_STEP_TASK, RetDraw);
         }
 
         protected override void _onHideWnd() {
@@ -103,10 +103,10 @@ namespace FENTEDOR.Hotfix {
             }
             _m_cacheRewardItem = null;
 
-            ALMsgSys.UnregisterMsg(6003, _onScoreChg);
-            ALMsgSys.UnregisterMsg(6005, _onTaskInfoChg);
-            ALMsgSys.UnregisterMsg(6004, _onTaskRewardInfoChg);
-            ALMsgSys.UnregisterMsg(6002, RetDraw);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_TASK_ON_ACTIVITY_SCORE_CHG, _onScoreChg);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_TASK_ON_TASK_INFP_CHG, _onTaskInfoChg);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_TASK_ON_STEP_REWARD_CHG, _onTaskRewardInfoChg);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_TASK_RET_STEP_TASK, RetDraw);
         }
 
         protected override void _onReset() {

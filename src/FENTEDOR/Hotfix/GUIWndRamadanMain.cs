@@ -43,7 +43,7 @@ namespace FENTEDOR.Hotfix
         {
             // Registration is paired with the unregister in _onHideWndMG, so a jump message only
             // reaches the hub while it is shown.
-            ALMsgSys.RegisterMsg(9001, _onRefreshTab);
+            ALMsgSys.RegisterMsg(HotfixMsgType.GENERAL_RAMADAN_REFRESH_TAB, _onRefreshTab);
             //刷新左侧列表的可见状态
             foreach (var item in _m_lTabWndList)
             {
@@ -91,7 +91,7 @@ namespace FENTEDOR.Hotfix
 
         protected override void _onHideWndMG()
         {
-            ALMsgSys.UnregisterMsg(9001, _onRefreshTab);
+            ALMsgSys.UnregisterMsg(HotfixMsgType.GENERAL_RAMADAN_REFRESH_TAB, _onRefreshTab);
         }
 
         protected override void _onReset()

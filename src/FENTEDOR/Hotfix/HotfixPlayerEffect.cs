@@ -174,7 +174,7 @@ namespace FENTEDOR.Hotfix
 				return;
 			}
 	        // _info is passed through as the message payload without parsing.
-	        ALPackage.ALMsgSys.SendMsg(9001,new object[]{_info});
+	        ALPackage.ALMsgSys.SendMsg(HotfixMsgType.GENERAL_RAMADAN_REFRESH_TAB,new object[]{_info});
 		}
 	}
 
