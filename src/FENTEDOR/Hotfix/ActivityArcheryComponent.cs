@@ -216,7 +216,7 @@ namespace FENTEDOR.Hotfix
 			this._init();
 			// 950 is the activity id this component tracks. The same id is checked in every
 			// activity broadcast handler below.
-			this._m_archeryActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(950L);
+			this._m_archeryActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
 			// Init is requested only while the activity is open. Otherwise init is marked done at
 			// once, so the badges still get set to their closed state.
 			if (this._m_archeryActivityInfo != null && this._m_archeryActivityInfo.ActivityMainRef != null && this._m_archeryActivityInfo.ActivityStatus == EActivityStatus.EAS_Open)
@@ -324,32 +324,32 @@ namespace FENTEDOR.Hotfix
 		{
 			if (this._m_archeryActivityInfo == null || this._m_archeryActivityInfo.ActivityMainRef == null || this._m_archeryActivityInfo.ActivityStatus != EActivityStatus.EAS_Open)
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(27002L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_GAME_NORMAL_ARROW_FULL, 0L);
 				return;
 			}
 			long maxCountValue = NPPlayer.instance.lazyCdComp.getMaxCountValue(6, 0L);
 			// The badge lights only when arrows are at or above the cap.
-			RefdataRedTipMgr.instance.setCountByRefRedTipId(27002L, (_arrowCount >= maxCountValue) ? 1L : 0L);
+			RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_GAME_NORMAL_ARROW_FULL, (_arrowCount >= maxCountValue) ? 1L : 0L);
 		}
 
 		private void _setHasRewardStageRedTip()
 		{
 			if (this._m_archeryActivityInfo == null || this._m_archeryActivityInfo.ActivityMainRef == null || this._m_archeryActivityInfo.ActivityStatus != EActivityStatus.EAS_Open)
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(27003L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_GAME_HAS_REWARD_STAGE, 0L);
 				return;
 			}
-			RefdataRedTipMgr.instance.setCountByRefRedTipId(27003L, (this._m_listRewardStageId.Count > 0) ? 1L : 0L);
+			RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_GAME_HAS_REWARD_STAGE, (this._m_listRewardStageId.Count > 0) ? 1L : 0L);
 		}
 
 		private void _refreshTeamRedTip()
 		{
 			if (this._m_archeryActivityInfo == null || this._m_archeryActivityInfo.ActivityMainRef == null || this._m_archeryActivityInfo.ActivityStatus != EActivityStatus.EAS_Open)
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(27004L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_TEAM, 0L);
 				// While the activity is closed, every team badge for its team group is marked read
 				// so none remain afterwards.
-				ActivityMainRefObj refByActivityId = GRefdataCoreMgr.instance.activityMainRefCore.getRef(950L, true);
+				ActivityMainRefObj refByActivityId = GRefdataCoreMgr.instance.activityMainRefCore.getRef(HotfixConst.ARCHERY_ACTIVITY_ID, true);
 				if (refByActivityId != null)
 				{
 					NPPlayer.instance.teamComponent.teamRedTipMgr.setAllRedRead(refByActivityId.team_group_id);
@@ -358,10 +358,10 @@ namespace FENTEDOR.Hotfix
 			}
 			if (NPPlayer.instance.teamComponent.teamRedTipMgr.needShow(this._m_archeryActivityInfo.ActivityMainRef.team_group_id, ETeamRedTipType.ETRT_NEW_COMMISS_NOT_APPLY))
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(27004L, 1L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_TEAM, 1L);
 				return;
 			}
-			RefdataRedTipMgr.instance.setCountByRefRedTipId(27004L, 0L);
+			RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_TEAM, 0L);
 		}
 
 		private void _onActivityStart(object[] _params)
@@ -370,7 +370,7 @@ namespace FENTEDOR.Hotfix
 			{
 				return;
 			}
-			if ((long)_params[0] == 950L)
+			if ((long)_params[0] == HotfixConst.ARCHERY_ACTIVITY_ID)
 			{
 				this.ReqArcheryInit_209_001();
 			}
@@ -382,7 +382,7 @@ namespace FENTEDOR.Hotfix
 			{
 				return;
 			}
-			if ((long)_params[0] == 950L)
+			if ((long)_params[0] == HotfixConst.ARCHERY_ACTIVITY_ID)
 			{
 				// The saved old-stage record is cleared and the badges are refreshed while the
 				// data is still present; the component state is reset only after that. The badge
@@ -399,7 +399,7 @@ namespace FENTEDOR.Hotfix
 			{
 				return;
 			}
-			if ((long)_params[0] == 950L)
+			if ((long)_params[0] == HotfixConst.ARCHERY_ACTIVITY_ID)
 			{
 				this._clear();
 			}
@@ -422,7 +422,7 @@ namespace FENTEDOR.Hotfix
 			{
 				return;
 			}
-			TeamGroupRefObj teamGroupRefByActivityId = GRefdataCoreMgr.instance.getTeamGroupRefByActivityId(950L);
+			TeamGroupRefObj teamGroupRefByActivityId = GRefdataCoreMgr.instance.getTeamGroupRefByActivityId(HotfixConst.ARCHERY_ACTIVITY_ID);
 			if (teamGroupRefByActivityId == null)
 			{
 				return;
@@ -483,7 +483,7 @@ namespace FENTEDOR.Hotfix
 
 		public bool checkArcheryActivityStart()
 		{
-			return NPPlayer.instance.commonActivityComponent.getActivityStatus(950L) == EActivityStatus.EAS_Open;
+			return NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.ARCHERY_ACTIVITY_ID) == EActivityStatus.EAS_Open;
 		}
 
 		public bool isArrowCountEnough(bool _pop)
@@ -711,7 +711,7 @@ namespace FENTEDOR.Hotfix
 
 		private void _refreshRankRed()
 		{
-			CommonActivityInfo activityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(950L);
+			CommonActivityInfo activityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
 			// The rank badge is shown only in the reward phase, when any of the personal, alliance
 			// or team ranks has an unclaimed reward.
 			if (activityInfo != null && activityInfo.ActivityMainRef != null && activityInfo.ActivityStatus == EActivityStatus.EAS_Reward)
@@ -726,15 +726,15 @@ namespace FENTEDOR.Hotfix
 				}
 				if (flag || flag2 || flag3)
 				{
-					RefdataRedTipMgr.instance.setCountByRefRedTipId(27005L, 1L);
+					RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_RANK, 1L);
 					return;
 				}
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(27005L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_RANK, 0L);
 				return;
 			}
 			else
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(27005L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_RANK, 0L);
 			}
 		}
 
@@ -764,7 +764,7 @@ namespace FENTEDOR.Hotfix
 			}
 			// The activity info is fetched again because the reply can arrive after an
 			// activity-start broadcast, when the cached info from _dealInit may be stale or null.
-			this._m_archeryActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(950L);
+			this._m_archeryActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
 			this._setCurStage(_msg.getStep());
 			this._setCurScore(_msg.getScore());
 			this._setSkillEnergyValue(_msg.getSkillValue());

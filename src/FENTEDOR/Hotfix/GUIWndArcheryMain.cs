@@ -49,7 +49,7 @@ namespace FENTEDOR.Hotfix
             WinMsg.RegisterMsg(WinMsgType.MSG_TEAM_REMIND_MSG, _retTeamAllRemindMsg);
             WinMsg.RegisterMsg(WinMsgType.OnGetTeamRemindMsg, _onGetTeamRemindMsg);
 
-            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(950);
+            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
             // With no team group configured the screen keeps its skin defaults and sends no badge
             // refresh or remind request.
             if (info == null || info.ActivityMainRef == null || info.ActivityMainRef.team_group_id == 0)
@@ -127,7 +127,7 @@ namespace FENTEDOR.Hotfix
                 HotfixData.instance.isFirstEnterArchery = false;
                 if (!MGGame.instance.isInTutorial)
                 {
-                    NPGUIQueueMgr.instance.AddNode(new GQueueCommonActivityInfo(950));
+                    NPGUIQueueMgr.instance.AddNode(new GQueueCommonActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID));
                 }
             }
         }
@@ -172,7 +172,7 @@ namespace FENTEDOR.Hotfix
         {
             get
             {
-                EActivityStatus status = NPPlayer.instance.commonActivityComponent.getActivityStatus(950);
+                EActivityStatus status = NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.ARCHERY_ACTIVITY_ID);
                 // The queue node is enabled in both the open and the BETTEN_OR_PEACE state.
                 if (status == EActivityStatus.OPEN || status == EActivityStatus.BETTEN_OR_PEACE)
                 {
@@ -189,7 +189,7 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(950);
+            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
             // Storage accepts BETTEN_OR_PEACE as well, while play and team need OPEN.
             if (info == null || (info.ActivityStatus != EActivityStatus.OPEN && info.ActivityStatus != EActivityStatus.BETTEN_OR_PEACE))
             {
@@ -206,7 +206,7 @@ namespace FENTEDOR.Hotfix
         
         private void _onClickEnterGame(GameObject _go)
         {
-            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(950);
+            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
             if (info == null || info.ActivityStatus != EActivityStatus.OPEN || info.ActivityMainRef == null)
             {
                 GUIAddSceneCenterTip.instance.showTextTranslate("#1_activity_is_over");
@@ -272,7 +272,7 @@ namespace FENTEDOR.Hotfix
         //聊天内容
         private void _onClickChat(GameObject _go)
         {
-            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(950);
+            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
             if (info == null || info.ActivityMainRef == null || info.ActivityMainRef.team_group_id == 0)
             {
                 return;
@@ -293,7 +293,7 @@ namespace FENTEDOR.Hotfix
         //打开队伍信息
         private void _onClickTeam(GameObject _go)
         {
-            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(950);
+            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
             if (info == null || info.ActivityStatus != EActivityStatus.OPEN)
             {
                 GUIAddSceneCenterTip.instance.showTextTranslate("#1_activity_is_over");
@@ -356,7 +356,7 @@ namespace FENTEDOR.Hotfix
         private void _refreshTeamRedTip(long _teamGroupId, ETeamRedTipType _type, bool _refreshAll = false)
         {
             bool _showHD = false;
-            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(950);
+            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
             if (info == null || info.ActivityMainRef == null || info.ActivityMainRef.team_group_id == 0)
             {
                 return;
@@ -401,11 +401,11 @@ namespace FENTEDOR.Hotfix
             if (_showHD)
             {
                 // The parent badge gets a count of 1 if either badge shows and 0 otherwise.
-                RefdataRedTipMgr.instance.setCountByRefRedTipId(27004, 1);
+                RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_TEAM, 1);
             }
             else
             {
-                RefdataRedTipMgr.instance.setCountByRefRedTipId(27004, 0);
+                RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_TEAM, 0);
             }
 
         }

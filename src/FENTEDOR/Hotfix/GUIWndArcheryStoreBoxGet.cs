@@ -198,7 +198,7 @@ namespace FENTEDOR.Hotfix
         private void _onClickStoreRoom(GameObject _go)
         {
             // --活动界面检测
-            var activityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(950);
+            var activityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
             // The jump is allowed only while activity 950 is in Start or Finish; any other state,
             // or no info, shows the over tip instead.
             if (activityInfo == null || (activityInfo.ActivityStatus != EActivityStatus.Start && activityInfo.ActivityStatus != EActivityStatus.Finish))
