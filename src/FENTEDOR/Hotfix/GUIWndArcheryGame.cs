@@ -362,8 +362,8 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
         ModelUtil.archeryComponent.ReqRankScore_209_007();
         // The cancel-area hint follows the state machine. It is on only in state 4, the same rule
         // _onStateChange applies.
-        ALUGUICommon.setGameObjEnable(goCancleSightAreaTips, ArcheryGameMgr.instance.stateMachine.CurrentStateId == 4);
-        CommonActivityInfo commonActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(950L);
+        ALUGUICommon.setGameObjEnable(goCancleSightAreaTips, ArcheryGameMgr.instance.stateMachine.CurrentStateId == ArcheryGameState.TakeAim);
+        CommonActivityInfo commonActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
         // Without the activity record or a team group, the method returns before the tip
         // containers are shown and before the red tip is refreshed.
         if (commonActivityInfo == null || commonActivityInfo.ActivityMainRef == null || commonActivityInfo.ActivityMainRef.team_group_id == 0L)
@@ -969,7 +969,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
     private void _showNormalSight()
     {
         // The normal reticle is hidden while skill 1 is active.
-        ALUGUICommon.setGameObjEnable(rectTransSight, ArcheryGameMgr.instance.activateSkillId != 1);
+        ALUGUICommon.setGameObjEnable(rectTransSight, ArcheryGameMgr.instance.activateSkillId != HotfixConst.ARCHERY_SKILL_UNFAILING_SHOOT_ID);
     }
 
     private void _showSkillCDSld()
@@ -1193,7 +1193,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
     {
         // The frozen bar is driven only by skill id 2, using skill_args[0] as the full duration in
         // ms. The label rounds up to whole seconds, so 1200 ms shows 2.
-        if (ArcheryGameMgr.instance.curActivateSkill != null && ArcheryGameMgr.instance.curActivateSkill.id == 2L && ArcheryGameMgr.instance.curActivateSkill.skill_args != null && ArcheryGameMgr.instance.curActivateSkill.skill_args.Count >= 1)
+        if (ArcheryGameMgr.instance.curActivateSkill != null && ArcheryGameMgr.instance.curActivateSkill.id == HotfixConst.ARCHERY_SKILL_FREEZE_ID && ArcheryGameMgr.instance.curActivateSkill.skill_args != null && ArcheryGameMgr.instance.curActivateSkill.skill_args.Count >= 1)
         {
             ALUGUICommon.setGameObjEnable(goSkillTimeRemain, isSign: true);
             if (sldFrozenSkillRemainTime != null)
@@ -1214,7 +1214,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
         if (!(base.wnd == null))
         {
             string empty = string.Empty;
-            TeamGroupRefObj teamGroupRefByActivityId = GRefdataCoreMgr.instance.getTeamGroupRefByActivityId(950L);
+            TeamGroupRefObj teamGroupRefByActivityId = GRefdataCoreMgr.instance.getTeamGroupRefByActivityId(HotfixConst.ARCHERY_ACTIVITY_ID);
             if (teamGroupRefByActivityId != null)
             {
                 empty = NPGCommon.getItemName(teamGroupRefByActivityId.rank_item);
@@ -2021,8 +2021,8 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
     {
         // The cancel hint is shown only in state 4. Entering state 2 flushes queued team notices
         // and plays the second reticle clip.
-        ALUGUICommon.setGameObjEnable(goCancleSightAreaTips, _curState == 4);
-        if (_curState == 2)
+        ALUGUICommon.setGameObjEnable(goCancleSightAreaTips, _curState == ArcheryGameState.TakeAim);
+        if (_curState == ArcheryGameState.Ready)
         {
             if (_m_iTeamGroupInfo != null)
             {
@@ -2103,7 +2103,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
     {
         // Only the end or close of activity 950 prompts the return to the entrance. The serial
         // bump cancels any pending stage-up box step.
-        if (_params != null && _params.Length >= 1 && (long)_params[0] == 950)
+        if (_params != null && _params.Length >= 1 && (long)_params[0] == HotfixConst.ARCHERY_ACTIVITY_ID)
         {
             MesMgr.instance.showOneBtnMes(WCGSingleton<TextTranslate>.instance.getLanguage("#1_archery_close_tips"), WCGSingleton<TextTranslate>.instance.getLanguage("#1_confirm"), delegate
             {
@@ -2116,7 +2116,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
 
     private void _onActivityClose(object[] _params)
     {
-        if (_params != null && _params.Length >= 1 && (long)_params[0] == 950)
+        if (_params != null && _params.Length >= 1 && (long)_params[0] == HotfixConst.ARCHERY_ACTIVITY_ID)
         {
             MesMgr.instance.showOneBtnMes(WCGSingleton<TextTranslate>.instance.getLanguage("#1_archery_close_tips"), WCGSingleton<TextTranslate>.instance.getLanguage("#1_confirm"), delegate
             {
@@ -2251,7 +2251,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
             {
                 // Team notices show at once only in game state 2. Otherwise they queue, and are
                 // popped again when the state machine enters 2.
-                if (ArcheryGameMgr.instance.gameState == 2)
+                if (ArcheryGameMgr.instance.gameState == ArcheryGameState.Ready)
                 {
                     TeamRemindMsgMgrNew.instance.showMes(teamMsg, null, _onMsgShowDone);
                 }
@@ -2417,7 +2417,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
 
     private void _onClickChat(GameObject _go)
     {
-        CommonActivityInfo commonActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(950L);
+        CommonActivityInfo commonActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
         if (commonActivityInfo != null && commonActivityInfo.ActivityMainRef != null && commonActivityInfo.ActivityMainRef.team_group_id != 0)
         {
             TeamGroupInfo teamGroupInfo = NPPlayer.instance.teamComponent.getTeamGroupInfo(commonActivityInfo.ActivityMainRef.team_group_id);
@@ -2455,7 +2455,7 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
     private void refreshTeamRedTip(long _teamGroupId, ETeamRedTipType _type, bool _refreshAll = false)
     {
         bool showRedTip = false;
-        CommonActivityInfo commonActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(950L);
+        CommonActivityInfo commonActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
         if (commonActivityInfo == null || commonActivityInfo.ActivityMainRef == null || commonActivityInfo.ActivityMainRef.team_group_id == 0)
         {
             return;
@@ -2486,11 +2486,11 @@ public partial class GUIWndArcheryGame : NPGGUIWndCustom
         }
         if (showRedTip)
         {
-            RefdataRedTipMgr.instance.setCountByRefRedTipId(27004L, 1L);
+            RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_TEAM, 1L);
         }
         else
         {
-            RefdataRedTipMgr.instance.setCountByRefRedTipId(27004L, 0L);
+            RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_TEAM, 0L);
         }
     }
 }
