@@ -1491,7 +1491,7 @@ namespace FENTEDOR.Hotfix
                 UnityEngine.RaycastHit hit;
                 // The raycast uses a fixed layer mask. The player faces the screen centre only
                 // when that ray hits something on the masked layer.
-                if (UnityEngine.Physics.Raycast(((ALPackage.ALCameraController)WCGCameraController.instance).controlCamera.ScreenPointToRay(screenPos), out hit, float.MaxValue, 16777216))
+                if (UnityEngine.Physics.Raycast(((ALPackage.ALCameraController)WCGCameraController.instance).controlCamera.ScreenPointToRay(screenPos), out hit, float.MaxValue, HotfixConst.Mask_archery_take_aim_raycast_ground))
                 {
                     if (_m_mgr._m_player != null)
                     {
@@ -1619,7 +1619,7 @@ namespace FENTEDOR.Hotfix
             private void _onSightPosChg(UnityEngine.Vector2 _screenPos)
             {
                 UnityEngine.RaycastHit hit;
-                if (UnityEngine.Physics.Raycast(((ALPackage.ALCameraController)WCGCameraController.instance).controlCamera.ScreenPointToRay(_screenPos), out hit, float.MaxValue, 16777216))
+                if (UnityEngine.Physics.Raycast(((ALPackage.ALCameraController)WCGCameraController.instance).controlCamera.ScreenPointToRay(_screenPos), out hit, float.MaxValue, HotfixConst.Mask_archery_take_aim_raycast_ground))
                 {
                     if (_m_mgr._m_player != null)
                     {
@@ -1871,7 +1871,7 @@ namespace FENTEDOR.Hotfix
 
             private void _onSightPosChg(UnityEngine.Vector2 _screenPos) {
                 UnityEngine.RaycastHit hit;
-                if (UnityEngine.Physics.Raycast(((ALPackage.ALCameraController)WCGCameraController.instance).controlCamera.ScreenPointToRay(_screenPos), out hit, float.MaxValue, 16777216))
+                if (UnityEngine.Physics.Raycast(((ALPackage.ALCameraController)WCGCameraController.instance).controlCamera.ScreenPointToRay(_screenPos), out hit, float.MaxValue, HotfixConst.Mask_archery_take_aim_raycast_ground))
                 {
                     if (_m_mgr._m_player != null)
                     {

@@ -172,7 +172,7 @@ namespace FENTEDOR.Hotfix
 
             _m_targetPos = _targetPos;
 
-            _m_fireAudioId = PlayerAudioMgr.instance.playClip(6100L);
+            _m_fireAudioId = PlayerAudioMgr.instance.playClip(HotfixConst.ARCHERY_AUDIO_ID_ARROW_FIRE);
             _m_bIsMoving = true;
             
             var duration = HotfixRefdataCoreMgr.instance.archeryGameCore.arrow_fly_duration;
@@ -212,7 +212,7 @@ namespace FENTEDOR.Hotfix
             _m_moveTarget = _target; //设置移动目标
             _m_bIsMoving = true;
 
-            _m_fireAudioId = PlayerAudioMgr.instance.playClip(6100L);
+            _m_fireAudioId = PlayerAudioMgr.instance.playClip(HotfixConst.ARCHERY_AUDIO_ID_ARROW_FIRE);
             return;
         }
 
@@ -288,7 +288,7 @@ namespace FENTEDOR.Hotfix
             
             if (_m_bIsHitEnemy)
             {
-                _m_hitAudioId = PlayerAudioMgr.instance.playClip(6101L);
+                _m_hitAudioId = PlayerAudioMgr.instance.playClip(HotfixConst.ARCHERY_AUDIO_ID_ARROW_HIT);
             }
                 
             // Set before _stopMove so the 16002 message already carries the final hit flag.
@@ -479,7 +479,7 @@ namespace FENTEDOR.Hotfix
 
                 float distance = (_m_transRootNode.position - _m_lastPos).magnitude;
                 //使用射线检测物体是否穿过某点 使用layer mask 过滤掉不是箭靶目标对象
-                var isHit = Physics.Raycast(startPos, direction, out hit, distance, 50331648);
+                var isHit = Physics.Raycast(startPos, direction, out hit, distance, HotfixConst.Mask_archery_arrow_mask_scene);
                 Debug.DrawLine(startPos, _m_transRootNode.position, Color.green, 3);
                 if (isHit)
                 {

@@ -270,7 +270,7 @@ namespace FENTEDOR.Hotfix
         // 展示命中 sfx
         public void showHitSfx(Transform _parent, Vector3 _pos)
         {
-            UISfxMgr.instance.playUISfx(12800,
+            UISfxMgr.instance.playUISfx(HotfixConst.ARCHERY_SFX_ARROW_HIT,
                                         _parent,
                                         (_uiSfxObj) =>
                                         {
@@ -351,7 +351,7 @@ namespace FENTEDOR.Hotfix
             }
 
 
-            UISfxMgr.instance.playUISfx(12810,
+            UISfxMgr.instance.playUISfx(HotfixConst.ARCHERY_SFX_SKILL_FROZEN,
                                         _m_part3,
                                         (_uiSfxObj) =>
                                         {

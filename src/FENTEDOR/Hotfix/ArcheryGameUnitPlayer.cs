@@ -113,7 +113,7 @@ namespace FENTEDOR.Hotfix
         {
             var ray = WCGCameraController.instance.controlCamera.ScreenPointToRay(_screenPos);
             // Only layer 24 is hit. A miss skips the arrow and sends message 16004 in its place.
-            var bResult = Physics.Raycast(ray, out var hit, float.MaxValue, 1 << 24);
+            var bResult = Physics.Raycast(ray, out var hit, float.MaxValue, HotfixConst.Mask_archery_take_aim_raycast_ground);
 
             Debug.DrawLine(ray.origin, ray.direction * 10000000, Color.green, 3);
 
