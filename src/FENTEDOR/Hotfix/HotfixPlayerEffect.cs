@@ -16,7 +16,7 @@ namespace FENTEDOR.Hotfix
 		{
 			if (null == ModelUtil.mountainComponent || false == ModelUtil.mountainComponent.isInited)
 				return ;
-			var actInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(1010);
+			var actInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.MOUNTAIN_ACTIVITY_ID);
 			if(actInfo==null||actInfo.ActivityStatus!=EActivityStatus.IN_ACT){
 				_AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate("#1_activity_is_over");
 				return;
@@ -39,7 +39,7 @@ namespace FENTEDOR.Hotfix
 			if (null == ModelUtil.mountainComponent || false == ModelUtil.mountainComponent.isInited)
 				return ;
 	        // 活动结束提示
-	        var actInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(1010);
+	        var actInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.MOUNTAIN_ACTIVITY_ID);
 			if(actInfo==null||actInfo.ActivityStatus!=EActivityStatus.IN_ACT){
 				_AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate("#1_activity_is_over");
 				return;
@@ -62,7 +62,7 @@ namespace FENTEDOR.Hotfix
 	        //打开弩箭手游戏界面
 	        global::WCGSingleton<MGGame>.instance.updateRes(GameResCore.instance, "add_pack/gui/act/archery.unity3d",
 	               () =>
-	               { var actInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(950);
+	               { var actInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.ARCHERY_ACTIVITY_ID);
 	                   // Activity 950 also needs its main ref; if it is missing, the activity is
 	                   // treated as over.
 	                   if (actInfo == null || actInfo.ActivityStatus != EActivityStatus.IN_ACT || actInfo.ActivityMainRef == null)
@@ -153,7 +153,7 @@ namespace FENTEDOR.Hotfix
 		public static void dealEffect(string _info)
 		{
 			// 活动结束提示
-			if(NPPlayer.instance.commonActivityComponent.getActivityStatus(1020) == EActivityStatus.END){
+			if(NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.INTIMACY_ACTIVITY_ID) == EActivityStatus.END){
 				_AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate("#1_activity_is_over");
 				return;
 			}
@@ -169,7 +169,7 @@ namespace FENTEDOR.Hotfix
 		public static void dealEffect(string _info)
 		{
 			// 活动结束提示
-			if(NPPlayer.instance.commonActivityComponent.getActivityStatus(16) == EActivityStatus.END){
+			if(NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.LIMIT_GIFT_ONLINE_REWARD) == EActivityStatus.END){
 				_AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate("#1_activity_is_over");
 				return;
 			}
@@ -185,7 +185,7 @@ namespace FENTEDOR.Hotfix
 		public static void dealEffect(string _info)
 		{
 			// 活动结束提示
-			if(NPPlayer.instance.commonActivityComponent.getActivityStatus(1030) == EActivityStatus.END){
+			if(NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.TAME_HORSE_ACTIVITY_ID) == EActivityStatus.END){
 				_AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate("#1_activity_is_over");
 				return;
 			}
@@ -200,7 +200,7 @@ namespace FENTEDOR.Hotfix
 		public static void dealEffect(string _info)
 		{
 			// 活动结束提示
-			if(NPPlayer.instance.commonActivityComponent.getActivityStatus(1030) == EActivityStatus.END){
+			if(NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.TAME_HORSE_ACTIVITY_ID) == EActivityStatus.END){
 				_AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate("#1_activity_is_over");
 				return;
 			}
