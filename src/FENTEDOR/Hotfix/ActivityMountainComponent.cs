@@ -148,7 +148,7 @@ namespace FENTEDOR.Hotfix
             long lActivityId = (long)_params[0];
             // Data is requested again only when activity 1010 starts. The badge counts below are
             // refreshed for any activity start.
-            if (lActivityId == 1010)
+            if (lActivityId == HotfixConst.MOUNTAIN_ACTIVITY_ID)
             {
                 reqActivityData();
             }
@@ -167,19 +167,19 @@ namespace FENTEDOR.Hotfix
 
             // The id must be a boxed long, the same as in _onActivityStart.
             long lActivityId = (long)_obj[0];
-            if (lActivityId == 1010)
+            if (lActivityId == HotfixConst.MOUNTAIN_ACTIVITY_ID)
             {
                 // When the event closes, every badge it owns is zeroed or marked read, so none
                 // stays lit after the event ends.
-                RefdataRedTipMgr.instance.setCountByRefRedTipId(10127,0);
-                RefdataRedTipMgr.instance.setCountByRefRedTipId(10126,0);
-                RefdataRedTipMgr.instance.setCountByRefRedTipId(10125,0);
-                RefdataRedTipMgr.instance.setCountByRefRedTipId(22032,0);
-                RefdataRedTipMgr.instance.setCountByRefRedTipId(22011,0);
-                RefdataRedTipMgr.instance.setReadByRefRedTipId(22010);//去打造台红点
-                RefdataRedTipMgr.instance.setReadByRefRedTipId(22013);
-                RefdataRedTipMgr.instance.setReadByRefRedTipId(22014);
-                RefdataRedTipMgr.instance.setReadByRefRedTipId(22015);//活动商店红点
+                RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_ACHIEVEMENT,0);
+                RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_RANK_REWARD,0);
+                RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_BOX,0);
+                RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_HAS_TOTEM,0);
+                RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_HAS_NIMAGAN,0);
+                RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_TIME_LIMIT_USE);//去打造台红点
+                RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_DOING);
+                RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_GAIN_ITEM);
+                RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_SHOP_NEW_LOCK);//活动商店红点
             }
         }
 
@@ -310,7 +310,7 @@ namespace FENTEDOR.Hotfix
 
             // Only achievement lists for activity 1010 refresh the count here. The count is also
             // refreshed by the start handler and at init.
-            if ((long)_params[0] != 1010)
+            if ((long)_params[0] != HotfixConst.MOUNTAIN_ACTIVITY_ID)
             {
                 return;
             }
@@ -320,7 +320,7 @@ namespace FENTEDOR.Hotfix
 
         private void _setRankRewardRedCount()
         {
-            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(1010);
+            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.MOUNTAIN_ACTIVITY_ID);
             if (null != info)
             {
                 // One badge covers two ranks. It shows if either the player rank or the alliance
@@ -329,23 +329,23 @@ namespace FENTEDOR.Hotfix
                 bool bAllianceUseable = NPPlayer.instance.commonRankComp.hasReward(info.ActivityMainRef.alliance_rank_id);
                 if (bPlayerUseable || bAllianceUseable)
                 {
-                    RefdataRedTipMgr.instance.setCountByRefRedTipId(10126, 1);
+                    RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_RANK_REWARD, 1);
                 }
                 else
                 {
-                    RefdataRedTipMgr.instance.setCountByRefRedTipId(10126, 0);
+                    RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_RANK_REWARD, 0);
                 }
             }
         }
 
         private void _setAchievementRewardCount()
         {
-            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(1010);
+            CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.MOUNTAIN_ACTIVITY_ID);
             if (null != info)
             {
                 // Badge 10127 carries the actual number of achievement rewards, not just a 0/1
                 // flag.
-                RefdataRedTipMgr.instance.setCountByRefRedTipId(10127, info.getAchievementRewardCount());
+                RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_ACHIEVEMENT, info.getAchievementRewardCount());
             }
         }
 
@@ -448,7 +448,7 @@ namespace FENTEDOR.Hotfix
                 }
             });
             if (total > 0)
-                RefdataRedTipMgr.instance.setTagByRefRedTipId(22010, TimeUtil.getTimeStampSec());
+                RefdataRedTipMgr.instance.setTagByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_TIME_LIMIT_USE, TimeUtil.getTimeStampSec());
         }
 
         /// <summary>
@@ -464,7 +464,7 @@ namespace FENTEDOR.Hotfix
             // Badge 22013 is only ever tagged, never cleared. It marks that sections have been
             // placed.
             if (null != _m_data.BlockList && _m_data.BlockList.Count > 0)
-                RefdataRedTipMgr.instance.setTagByRefRedTipId(22013, TimeUtil.getTimeStampSec());
+                RefdataRedTipMgr.instance.setTagByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_DOING, TimeUtil.getTimeStampSec());
 
         }
 
@@ -473,7 +473,7 @@ namespace FENTEDOR.Hotfix
         /// </summary>
         private void _calGOTOMakeRedTip_GetNewItem()
         {
-            RefdataRedTipMgr.instance.setTagByRefRedTipId(22014, TimeUtil.getTimeStampSec());
+            RefdataRedTipMgr.instance.setTagByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_GAIN_ITEM, TimeUtil.getTimeStampSec());
         }
 
         /// <summary>
@@ -493,7 +493,7 @@ namespace FENTEDOR.Hotfix
             });
             // Badge 22032 is the total count of every totem item held. For example, 2 of one totem
             // and 1 of another give 3.
-            RefdataRedTipMgr.instance.setCountByRefRedTipId(22032, totalTotem);
+            RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_HAS_TOTEM, totalTotem);
 
             long totalItem = 0;
             if (null != _m_data && null != _m_data.PoleList)
@@ -502,7 +502,7 @@ namespace FENTEDOR.Hotfix
                 totalItem += _m_data.PoleList.Count;
             }
 
-            RefdataRedTipMgr.instance.setCountByRefRedTipId(22011, totalItem);
+            RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_HAS_NIMAGAN, totalItem);
         }
 
         private void _onActivityShopRefresh(params object[] _objs)
@@ -513,7 +513,7 @@ namespace FENTEDOR.Hotfix
             }
             // The activity id must be a boxed long.
             long lActivityId = (long)_objs[0];
-            if(lActivityId == 1010)
+            if(lActivityId == HotfixConst.MOUNTAIN_ACTIVITY_ID)
             {
                 _calActivityShopRedTip();
             }
@@ -527,7 +527,7 @@ namespace FENTEDOR.Hotfix
             }
 
             long lActivityId = (long)_objs[0];
-            if(lActivityId == 1010)
+            if(lActivityId == HotfixConst.MOUNTAIN_ACTIVITY_ID)
             {
                 _calActivityShopRedTip();
             }
@@ -535,12 +535,12 @@ namespace FENTEDOR.Hotfix
 
         private void _calActivityShopRedTip()
         {
-            RefdataRedTipMgr.instance.setTagByRefRedTipId(22015, TimeUtil.getTimeStampSec());
+            RefdataRedTipMgr.instance.setTagByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_SHOP_NEW_LOCK, TimeUtil.getTimeStampSec());
         }
 
         private void _checkActivityShopRedTip()
         {
-            _ARedTipNode redTip = RefdataRedTipMgr.instance.getNodeByRefRedTipId(22015);
+            _ARedTipNode redTip = RefdataRedTipMgr.instance.getNodeByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_SHOP_NEW_LOCK);
             if(null != redTip)
             {
                 long lShopRedTipTimeTag = 0;
@@ -548,7 +548,7 @@ namespace FENTEDOR.Hotfix
                 // settings. A key with no saved entry leaves the value at 0.
                 AccountSettingMgr.instance.CommonRedTipTimeTagSaver.getTimeTagBySaveKey(redTip.saveKey, out lShopRedTipTimeTag);
 
-                CommonActivityInfo actInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(1010);
+                CommonActivityInfo actInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.MOUNTAIN_ACTIVITY_ID);
                 if(null != actInfo)
                 {
                     long lActOpenTimeTag = TimeUtil.dateTime2Seconds(actInfo.DtStartTime);
@@ -556,14 +556,14 @@ namespace FENTEDOR.Hotfix
                     // marked read. For example, a tag of 1000 against a start of 5000 clears it.
                     if(lShopRedTipTimeTag < lActOpenTimeTag)
                     {
-                        RefdataRedTipMgr.instance.setReadByRefRedTipId(22015);
+                        RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_SHOP_NEW_LOCK);
                     }
                 }
                 else
                 {
                     // With no activity info, there is no current event, so the shop badge is
                     // cleared.
-                    RefdataRedTipMgr.instance.setReadByRefRedTipId(22015);
+                    RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_SHOP_NEW_LOCK);
                 }
             }
         }
@@ -620,7 +620,7 @@ namespace FENTEDOR.Hotfix
             }
 
             // The new-item badge is marked read whether or not the place succeeded.
-            RefdataRedTipMgr.instance.setReadByRefRedTipId(22014);
+            RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_GAIN_ITEM);
         }
         /// <summary>
         /// 合成图腾回包
@@ -637,7 +637,7 @@ namespace FENTEDOR.Hotfix
             }
             _calDoneTotem();
 
-            RefdataRedTipMgr.instance.setReadByRefRedTipId(22014);
+            RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_GAIN_ITEM);
         }
 
         /// <summary>

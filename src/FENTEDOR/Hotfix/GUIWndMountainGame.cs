@@ -72,7 +72,7 @@ namespace FENTEDOR.Hotfix
             _hideAllPage();
             
             // Hiding the window marks red tip 22014 as read.
-            RefdataRedTipMgr.instance.setReadByRefRedTipId(22014);
+            RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_GAIN_ITEM);
         }
 
         protected override void _onReset()

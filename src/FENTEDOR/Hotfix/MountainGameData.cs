@@ -217,7 +217,7 @@ namespace FENTEDOR.Hotfix
             ALMsgSys.SendMsg(HotfixMsgType.Mountain_Gif_upd, new object[] { _m_curGiftCount });
 
             // Badge 10125 shows the number of gifts that can be claimed.
-            RefdataRedTipMgr.instance.setCountByRefRedTipId(10125, _m_curGiftCount);
+            RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_MOUNTAIN_BOX, _m_curGiftCount);
         }
     }
 }
