@@ -165,15 +165,15 @@ namespace FENTEDOR.Hotfix
 			PuzzleTreasureBox firstBox = this.getFirstBox();
 			if (firstBox == null)
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(10173L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_BOX, 0L);
 			}
 			else if (firstBox.cdMs - (long)Time.realtimeSinceStartup < 0L)
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(10173L, 1L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_BOX, 1L);
 			}
 			else
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(10173L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_BOX, 0L);
 			}
 			this._checkFreeRed();
 		}
@@ -185,9 +185,9 @@ namespace FENTEDOR.Hotfix
 		/// </summary>
 		private void _checkFreeRed()
 		{
-			if (!NPPlayer.instance.commonActivityComponent.isActivityRunning(990L))
+			if (!NPPlayer.instance.commonActivityComponent.isActivityRunning(HotfixConst.PUZZLE_ACTIVITY_ID))
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(10209L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_FREE_RECEIVE, 0L);
 			}
 			else if (this._m_leftGainFreeChanceTime != -1L)
 			{
@@ -196,12 +196,12 @@ namespace FENTEDOR.Hotfix
 				if (this._m_leftGainFreeChanceTime - (long)Time.realtimeSinceStartup <= 0L)
 				{
 					this._m_leftGainFreeChanceTime = -1L;
-					RefdataRedTipMgr.instance.setCountByRefRedTipId(10209L, 1L);
+					RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_FREE_RECEIVE, 1L);
 					ALMsgSys.SendMsg(HotfixMsgType.PUZZLE_FREE_TIME_DONE);
 				}
 				else
 				{
-					RefdataRedTipMgr.instance.setCountByRefRedTipId(10209L, 0L);
+					RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_FREE_RECEIVE, 0L);
 				}
 			}
 		}
@@ -210,11 +210,11 @@ namespace FENTEDOR.Hotfix
 		{
 			if (this._m_isMapClean && !this._m_isGainMapCleanReward)
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(24008L, 1L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_MAP_DONE_REWARD, 1L);
 			}
 			else
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(24008L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_MAP_DONE_REWARD, 0L);
 			}
 		}
 
@@ -226,7 +226,7 @@ namespace FENTEDOR.Hotfix
 		{
 			if (_params != null && _params.Length >= 1)
 			{
-				if ((long)_params[0] == 990L)
+				if ((long)_params[0] == HotfixConst.PUZZLE_ACTIVITY_ID)
 				{
 					this.reqActivityData();
 				}
@@ -244,7 +244,7 @@ namespace FENTEDOR.Hotfix
 			if (_params != null && _params.Length != 0)
 			{
 				long num = (long)_params[0];
-				if (num == 990L || num == 1040L)
+				if (num == HotfixConst.PUZZLE_ACTIVITY_ID || num == HotfixConst.PUZZLE_ACTIVITY_CRYSTAL_ID)
 				{
 					if (this._m_helpPlayerList != null)
 					{
@@ -263,7 +263,7 @@ namespace FENTEDOR.Hotfix
 					this._setHelpRed();
 				}
 				// Buffs and the map reference are not cleared on this path.
-				if (num == 990L)
+				if (num == HotfixConst.PUZZLE_ACTIVITY_ID)
 				{
 					this._m_freeDice = 0;
 					this._m_leftGainFreeChanceTime = -1L;
@@ -301,7 +301,7 @@ namespace FENTEDOR.Hotfix
 			if (_params != null && _params.Length != 0)
 			{
 				long num = (long)_params[0];
-				if (num == 990L)
+				if (num == HotfixConst.PUZZLE_ACTIVITY_ID)
 				{
 					this._setAchievementRewardCount();
 				}
@@ -314,21 +314,21 @@ namespace FENTEDOR.Hotfix
 		/// </summary>
 		private void _setAchievementRewardCount()
 		{
-			CommonActivityInfo activityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(990L);
+			CommonActivityInfo activityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.PUZZLE_ACTIVITY_ID);
 			if (activityInfo != null)
 			{
 				if (activityInfo.ActivityStatus == EActivityStatus.AS_RUN || activityInfo.ActivityStatus == EActivityStatus.AS_END_ANNOUNCE)
 				{
-					RefdataRedTipMgr.instance.setCountByRefRedTipId(10169L, activityInfo.getAchievementRewardCount());
+					RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_ACHIEVEMENT, activityInfo.getAchievementRewardCount());
 					return;
 				}
 			}
-			RefdataRedTipMgr.instance.setCountByRefRedTipId(10169L, 0L);
+			RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_ACHIEVEMENT, 0L);
 		}
 
 		private void _setRedFreeCount()
 		{
-			RefdataRedTipMgr.instance.setCountByRefRedTipId(10170L, this._m_freeDice);
+			RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_FREE, this._m_freeDice);
 		}
 
 		private void _setRedVIPExpCount()
@@ -336,18 +336,18 @@ namespace FENTEDOR.Hotfix
 			// Integer division, so partial progress is dropped. For example, 250 / 100 gives 2. A
 			// vip_exp of 0 would throw DivideByZeroException.
 			int num = this._m_vipScore / HotfixRefdataCoreMgr.instance.puzzleOtherGeneralCore.vip_exp;
-			RefdataRedTipMgr.instance.setCountByRefRedTipId(10171L, num);
+			RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_VIP_EXP, num);
 		}
 
 		private void _setHelpRed()
 		{
 			if (this._m_helpPlayerList == null)
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(10167L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_HELP, 0L);
 			}
 			else
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(10167L, this._m_helpPlayerList.Count);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_HELP, this._m_helpPlayerList.Count);
 			}
 		}
 
@@ -391,11 +391,11 @@ namespace FENTEDOR.Hotfix
 						}
 					}
 				}
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(10172L, num);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_LINE_REWARD, num);
 			}
 			else
 			{
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(10172L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_LINE_REWARD, 0L);
 			}
 		}
 
