@@ -114,7 +114,7 @@ namespace FENTEDOR.Hotfix
                 {
                     if (!global::WCGSingleton<MGGame>.instance.isInTutorial)
                     {
-                        NPGUIQueueMgr.instance.AddNode(new GQueueCommonActivityInfo(1020L));
+                        NPGUIQueueMgr.instance.AddNode(new GQueueCommonActivityInfo(HotfixConst.INTIMACY_ACTIVITY_ID));
                     }
 
                     return;
@@ -772,7 +772,7 @@ namespace FENTEDOR.Hotfix
 
         private void _onClickChooseConsort(UnityEngine.GameObject _go)
         {
-            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(1020L) == EActivityStatus.EActivityStatus_DONE)
+            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.INTIMACY_ACTIVITY_ID) == EActivityStatus.EActivityStatus_DONE)
             {
                 _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate("#1_activity_is_over");
                 return;
@@ -807,7 +807,7 @@ namespace FENTEDOR.Hotfix
 
         private void _onClickJewelStore(UnityEngine.GameObject _go)
         {
-            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(1020L) == EActivityStatus.EActivityStatus_DONE)
+            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.INTIMACY_ACTIVITY_ID) == EActivityStatus.EActivityStatus_DONE)
             {
                 _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate("#1_activity_is_over");
                 return;
@@ -831,7 +831,7 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(1020L) == EActivityStatus.EActivityStatus_DONE)
+            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.INTIMACY_ACTIVITY_ID) == EActivityStatus.EActivityStatus_DONE)
             {
                 _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate("#1_activity_is_over");
                 return;
@@ -878,7 +878,7 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(1020L) == EActivityStatus.EActivityStatus_DONE)
+            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.INTIMACY_ACTIVITY_ID) == EActivityStatus.EActivityStatus_DONE)
             {
                 _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate("#1_activity_is_over");
                 return;

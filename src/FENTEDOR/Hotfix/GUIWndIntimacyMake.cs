@@ -42,8 +42,8 @@ namespace FENTEDOR.Hotfix
 		protected override void _onShowWnd(object _customParam)
 		{
 			WCGSingleton<EvenTrackingListener>.instance.sendStepReport(HotFixEvenConst.INTIMACY_GAME, "妙语连珠活动游戏窗口",true);
-			RefdataRedTipMgr.instance.setReadByRefRedTipId(10206);
-            RefdataRedTipMgr.instance.setReadByRefRedTipId(10208);
+			RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_INTIMACY_GOTOMAKE_BUTTON);
+            RefdataRedTipMgr.instance.setReadByRefRedTipId(HotfixConst.RED_TIP_INTIMACY_GOTOMAKE_BUTTON_2);
 
             if (_customParam is EJewelMakeTabType)
 			{
