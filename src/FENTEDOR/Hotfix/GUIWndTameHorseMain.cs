@@ -33,7 +33,7 @@ namespace FENTEDOR.Hotfix
             if (HotfixData.instance.isFirstEnterHours)
             {
                 HotfixData.instance.isFirstEnterHours = false;
-                NPGUIQueueMgr.instance.AddNode(new GQueueCommonActivityInfo(1030L));
+                NPGUIQueueMgr.instance.AddNode(new GQueueCommonActivityInfo(HotfixConst.TAME_HORSE_ACTIVITY_ID));
             }
 
             // _refreshRankScore runs again as the callback when the rank and score request
@@ -93,7 +93,7 @@ namespace FENTEDOR.Hotfix
         {
             // The game opens only while activity 1030 is in the open state; otherwise a tip is
             // shown.
-            var tmpActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(1030L);
+            var tmpActivityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.TAME_HORSE_ACTIVITY_ID);
 
             if(tmpActivityInfo == null || tmpActivityInfo.ActivityStatus != EActivityStatus.ACTIVITY_STATUS_OPEN)
             {
