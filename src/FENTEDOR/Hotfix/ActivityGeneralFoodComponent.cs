@@ -133,9 +133,9 @@ namespace FENTEDOR.Hotfix
                 return;
             // The boxed argument must be a long, because unboxing it as any other type throws
             // InvalidCastException.
-            if (12 == (long)_obj[0])    //换算成int直接clone类型报错了
+            if (HotfixConst.FOOD_ACTIVITY_ID == (long)_obj[0])    //换算成int直接clone类型报错了
             {
-                RefdataRedTipMgr.instance.setCountByRefRedTipId(10137, 0);
+                RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_RAMADAN_FOOD, 0);
             }
         }
 
@@ -146,7 +146,7 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            if ((long)_params[0] == 12)
+            if ((long)_params[0] == HotfixConst.FOOD_ACTIVITY_ID)
             {
                 reqFoodInit();
             }
@@ -229,7 +229,7 @@ namespace FENTEDOR.Hotfix
                 _count++;
             }
 
-            RefdataRedTipMgr.instance.setCountByRefRedTipId(10137, _count);
+            RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_RAMADAN_FOOD, _count);
         }
         ///// protocol methods
 

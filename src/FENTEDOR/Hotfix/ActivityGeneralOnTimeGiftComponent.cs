@@ -72,16 +72,16 @@ namespace FENTEDOR.Hotfix
                 return;
             // Only activity 16 clears the reminder badge; close notices for other activities are
             // ignored.
-            if((long)_obj[0] == 16L)
+            if((long)_obj[0] == HotfixConst.LIMIT_GIFT_ONLINE_REWARD)
             {
-                RefdataRedTipMgr.instance.setCountByRefRedTipId(10139L, 0);
+                RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_RAMADAN_ONLINE, 0);
             }
         }
         private void _onActivityStart(params object[] _params)
         {
             if (_params == null || _params.Length < 1)
                 return;
-            if ((long)_params[0] == 16L)
+            if ((long)_params[0] == HotfixConst.LIMIT_GIFT_ONLINE_REWARD)
             {
                 // A restart of activity 16 asks the server for fresh slot data, and the reply
                 // rebuilds both lists.
@@ -135,7 +135,7 @@ namespace FENTEDOR.Hotfix
         {
             // The badge is updated only while activity 16 is running; in any other state the badge
             // count is left as it is.
-            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(16L) != EActivityStatus.ACTIVITYSTATUS_START)
+            if (NPPlayer.instance.commonActivityComponent.getActivityStatus(HotfixConst.LIMIT_GIFT_ONLINE_REWARD) != EActivityStatus.ACTIVITYSTATUS_START)
                 return;
             int _iRedCount = 0;
             if (_m_giftInfoList != null)
@@ -151,7 +151,7 @@ namespace FENTEDOR.Hotfix
                     }
                 }
             }
-            RefdataRedTipMgr.instance.setCountByRefRedTipId(10139L, _iRedCount);
+            RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_RAMADAN_ONLINE, _iRedCount);
         }
 
         //OnTimeGiftOp

@@ -74,7 +74,7 @@ namespace FENTEDOR.Hotfix
 			// params[0] must be a boxed long, or the unboxing cast throws. Only activity type 13
 			// triggers a fresh request.
 			long activity_type = (long)_params [0];
-			if (activity_type == 13L) {
+			if (activity_type == HotfixConst.TASK_ACTIVITY_ID) {
 				ReqTaskInit ();
 			}
 		}
@@ -85,9 +85,9 @@ namespace FENTEDOR.Hotfix
 				return;
 			}			
 			long     _activity_type  =  (long) _obj[0];
-			if (_activity_type == 13L) {
+			if (_activity_type == HotfixConst.TASK_ACTIVITY_ID) {
 				// Closing this activity type forces the badge count to zero.
-				RefdataRedTipMgr.instance.setCountByRefRedTipId (10138L, 0L);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId (HotfixConst.RED_TIP_RAMADAN_TASK, 0L);
 			}
 		}
 
@@ -264,7 +264,7 @@ namespace FENTEDOR.Hotfix
 			if (canLoopReward ()) {
 				_redCount++;
 			}
-			RefdataRedTipMgr.instance.setCountByRefRedTipId (10138L, _redCount);
+			RefdataRedTipMgr.instance.setCountByRefRedTipId (HotfixConst.RED_TIP_RAMADAN_TASK, _redCount);
 		}
 
 		public void onRetTaskInit(GS2GC.p206_TaskOp.GS2GC_206_001_RetTaskInit _msg)
