@@ -415,7 +415,7 @@ namespace FENTEDOR.Hotfix
 
         private void _onBtnTicket(GameObject _go)
         {
-            MesMgr.instance.showOneBtnMes(WCGSingleton<TextTranslate>.instance.getLanguage("#1_activity_ticket_get_tip", NPGCommon.getItemName(CommonEnum.EItemType.LockNormal, 200), NPGCommon.getItemName(CommonEnum.EItemType.LockNormal, 200)), WCGSingleton<TextTranslate>.instance.getLanguage("#1_ok"), null);
+            MesMgr.instance.showOneBtnMes(WCGSingleton<TextTranslate>.instance.getLanguage("#1_activity_ticket_get_tip", NPGCommon.getItemName(CommonEnum.EItemType.LockNormal, HotfixConst.FOOD_ACTIVITY_TICKET_ID), NPGCommon.getItemName(CommonEnum.EItemType.LockNormal, HotfixConst.FOOD_ACTIVITY_TICKET_ID)), WCGSingleton<TextTranslate>.instance.getLanguage("#1_ok"), null);
         }
 
         private void _onBtnLogOpen(GameObject _go)
@@ -608,7 +608,7 @@ namespace FENTEDOR.Hotfix
             }
             else
             {
-                MesMgr.instance.showOneBtnMes(WCGSingleton<TextTranslate>.instance.getLanguage("#1_activity_ticket_get_tip", NPGCommon.getItemName(CommonEnum.EItemType.LockNormal, 200), NPGCommon.getItemName(CommonEnum.EItemType.LockNormal, 200)), WCGSingleton<TextTranslate>.instance.getLanguage("#1_ok"), null);
+                MesMgr.instance.showOneBtnMes(WCGSingleton<TextTranslate>.instance.getLanguage("#1_activity_ticket_get_tip", NPGCommon.getItemName(CommonEnum.EItemType.LockNormal, HotfixConst.FOOD_ACTIVITY_TICKET_ID), NPGCommon.getItemName(CommonEnum.EItemType.LockNormal, HotfixConst.FOOD_ACTIVITY_TICKET_ID)), WCGSingleton<TextTranslate>.instance.getLanguage("#1_ok"), null);
             }
         }
 

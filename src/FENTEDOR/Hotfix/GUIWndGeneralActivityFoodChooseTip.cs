@@ -118,7 +118,7 @@ namespace FENTEDOR.Hotfix
                     if (effect != null)
                     {
                         // The cost line names material item 200 and the chosen food's item.
-                        ALUGUICommon.setLabelTxt(this.txtDesc, WCGSingleton<TextTranslate>.instance.getLanguage("#1_eat_food_cost_item_tip", new object[] { NPGCommon.getItemName(CommonEnum.EItemType.Material, 200L), NPGCommon.getItemName(effect.common_item) }));
+                        ALUGUICommon.setLabelTxt(this.txtDesc, WCGSingleton<TextTranslate>.instance.getLanguage("#1_eat_food_cost_item_tip", new object[] { NPGCommon.getItemName(CommonEnum.EItemType.Material, HotfixConst.FOOD_ACTIVITY_TICKET_ID), NPGCommon.getItemName(effect.common_item) }));
                     }
                 }
             }

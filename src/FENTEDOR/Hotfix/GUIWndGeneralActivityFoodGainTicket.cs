@@ -85,7 +85,7 @@ namespace FENTEDOR.Hotfix
                         {
                             // The ticket row always uses material item 200 with the gained count,
                             // even when that count is zero.
-                            this._m_wTickContainer.setShowData(new List<CommonItemData> { new CommonItemData(CommonEnum.EItemType.Material, 200L, room.getNewGainTicket()) });
+                            this._m_wTickContainer.setShowData(new List<CommonItemData> { new CommonItemData(CommonEnum.EItemType.Material, HotfixConst.FOOD_ACTIVITY_TICKET_ID, room.getNewGainTicket()) });
                         }
                     }
                     else
@@ -109,7 +109,7 @@ namespace FENTEDOR.Hotfix
                         }
                         if (this._m_wTickContainer != null)
                         {
-                            this._m_wTickContainer.setShowData(new List<CommonItemData> { new CommonItemData(CommonEnum.EItemType.Material, 200L, room.getNewGainTicket()) });
+                            this._m_wTickContainer.setShowData(new List<CommonItemData> { new CommonItemData(CommonEnum.EItemType.Material, HotfixConst.FOOD_ACTIVITY_TICKET_ID, room.getNewGainTicket()) });
                         }
                         // The count in the text is the raw list size, including ids that were not
                         // found.
