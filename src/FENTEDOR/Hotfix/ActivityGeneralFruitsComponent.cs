@@ -153,7 +153,7 @@ namespace FENTEDOR.Hotfix
 
             // Reloads the data whenever the activity numbered 14 starts; _params[0] must be a
             // boxed long for the cast to succeed.
-            if ((long)_params[0] == 14)
+            if ((long)_params[0] == HotfixConst.FRUITS_ACTIVITY_ID)
             {
                 ReqFruitInit();
                 ReqExchangePlateList();
@@ -290,7 +290,7 @@ namespace FENTEDOR.Hotfix
             int count = 0;
             // The entrance red dot lights only while the lazy CD entry has reached its maximum
             // count.
-            var lazyInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(2001, 0L);
+            var lazyInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(HotfixConst.FRUIT_ENERGY_LAZY, 0L);
             if (lazyInfo != null && lazyInfo.Count >= lazyInfo.MaxCount)
             {
                 ++count;

@@ -567,7 +567,7 @@ namespace FENTEDOR.Hotfix
         }
         private void _refreshEnergyTxt(PlayerLazyCDInfo _cdInfo)
         {
-            if (_cdInfo.lazyCdType == 2001)
+            if (_cdInfo.lazyCdType == HotfixConst.FRUIT_ENERGY_LAZY)
             {
                 long nowEnergy = _cdInfo.Count;
                 long maxEnergy = _cdInfo.MaxCount;
@@ -578,8 +578,8 @@ namespace FENTEDOR.Hotfix
         {
             // The entry keyed 2001 is the one read by the launch cost check. The overload taking a
             // PlayerLazyCDInfo updates only this same type.
-            PlayerLazyCDInfo _cdInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(2001, 0);
-            PlayerLazyCDRefObj plazyObj = GRefdataCoreMgr.instance.lazyCdRefCore.getRef(2001, true);
+            PlayerLazyCDInfo _cdInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(HotfixConst.FRUIT_ENERGY_LAZY, 0);
+            PlayerLazyCDRefObj plazyObj = GRefdataCoreMgr.instance.lazyCdRefCore.getRef(HotfixConst.FRUIT_ENERGY_LAZY, true);
             if (_cdInfo != null && plazyObj != null)
             {
                 // Energy is shown as empty only while a regeneration countdown is running and none
@@ -812,7 +812,7 @@ namespace FENTEDOR.Hotfix
             // once, so the next knife is already centred and opaque before it flies.
             // A queued left or right click is dropped first, so _onRotationEnd does not replay it.
             if (_m_bHasRotation) { _m_lRotationOpSerialize++; _m_iNextOp = 0; _onRotationEnd(); }
-            PlayerLazyCDInfo _lazyCdInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(2001, 0);
+            PlayerLazyCDInfo _lazyCdInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(HotfixConst.FRUIT_ENERGY_LAZY, 0);
             GeneralFruitsKnifeInfoRefObj _info = HotfixRefdataCoreMgr.instance.generalFruitsKnifeInfoCore.getRef(_m_iNowKnifeId);
             if (_lazyCdInfo == null || _info == null)
             {

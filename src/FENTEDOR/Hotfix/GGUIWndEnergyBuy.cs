@@ -162,7 +162,7 @@ namespace FENTEDOR.Hotfix
                 _m_wEnergyBagItemWndList.Clear();
             }
             // The same filter is used in _getBagItemCount, so the list and the empty hint agree.
-            List<BagItem> _bagInfo = NPGCommon.getDefectCommonItem(CommonEnum.EItemType.FRUIT_ENERGY, 2001);
+            List<BagItem> _bagInfo = NPGCommon.getDefectCommonItem(CommonEnum.EItemType.FRUIT_ENERGY, HotfixConst.FRUIT_ENERGY_LAZY);
             _refreshNoItemShow();
             if (_bagInfo == null) {
                 return;
@@ -243,7 +243,7 @@ namespace FENTEDOR.Hotfix
             _refreshNoItemShow();
         }
         private int _getBagItemCount() {
-            List<BagItem> _bagInfo = NPGCommon.getDefectCommonItem(CommonEnum.EItemType.FRUIT_ENERGY, 2001);
+            List<BagItem> _bagInfo = NPGCommon.getDefectCommonItem(CommonEnum.EItemType.FRUIT_ENERGY, HotfixConst.FRUIT_ENERGY_LAZY);
             // Null and empty both count as 0.
             if (_bagInfo == null || _bagInfo.Count <= 0) {
                 return 0;

@@ -30,7 +30,7 @@ namespace FENTEDOR.Hotfix
 
         private void _onBtnCutFruit(GameObject _go)
         {
-            CommonActivityInfo activityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(14L);
+            CommonActivityInfo activityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.FRUITS_ACTIVITY_ID);
             // The game opens only while activity 14 is running.
             if ((activityInfo == null) || (activityInfo.ActivityStatus != EActivityStatus.Running))
             {
@@ -41,7 +41,7 @@ namespace FENTEDOR.Hotfix
                 // After the game window closes, ask for the rank of activity 14. The activity is
                 // read again at that time, since it may have changed.
                 NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode("gui/act/festival.unity3d", "win_activity_festival_gather_cut_fruit_game", EALUIWndLayer.B_WINDOW_LAYER, null, 0L, delegate {
-                    CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(14L);
+                    CommonActivityInfo info = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.FRUITS_ACTIVITY_ID);
                     if ((info != null) && (info.ActivityMainRef != null))
                     {
                         NPPlayer.instance.commonRankComp.reqSimpleRankInfo((int) info.ActivityMainRef.rank_id);
@@ -52,7 +52,7 @@ namespace FENTEDOR.Hotfix
 
         private void _onBtnMarket(GameObject _go)
         {
-            CommonActivityInfo activityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(14L);
+            CommonActivityInfo activityInfo = NPPlayer.instance.commonActivityComponent.getActivityInfo(HotfixConst.FRUITS_ACTIVITY_ID);
             // The market also opens after the activity has ended, unlike the game.
             if ((activityInfo == null) || ((activityInfo.ActivityStatus != EActivityStatus.Running) && (activityInfo.ActivityStatus != EActivityStatus.End)))
             {
