@@ -502,7 +502,7 @@ namespace FENTEDOR.Hotfix
         {
             ALUGUICommon.setLabelTxt(txtMoney, ModelUtil.generalFruitComponent.getMoney());
             // Item 100 is the ticket currency shown in the balance text.
-            ALUGUICommon.setLabelTxt(txtMoneyDesc, TextTranslate.instance.getLanguage("#1_make_fruit_market_ticket", NPGCommon.getItemName(EItemType.Item, 100L)));
+            ALUGUICommon.setLabelTxt(txtMoneyDesc, TextTranslate.instance.getLanguage("#1_make_fruit_market_ticket", NPGCommon.getItemName(EItemType.Item, HotfixConst.FRUIT_MONEY_TICKET_ID)));
         }
 
         /// <summary>

@@ -172,7 +172,7 @@ namespace FENTEDOR.Hotfix
             }
             else
             {
-                string fruitMoneyName = NPGCommon.getItemName(CommonEnum.EItemType.Item, 100L);
+                string fruitMoneyName = NPGCommon.getItemName(CommonEnum.EItemType.Item, HotfixConst.FRUIT_MONEY_TICKET_ID);
                 GGUIWndCenterTips.instance.showTextInfo(TextTranslate.instance.getLanguage("#1_activity_buy_no_money_get", fruitMoneyName, fruitMoneyName));
             }
         }

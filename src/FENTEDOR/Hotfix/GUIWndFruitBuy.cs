@@ -185,7 +185,7 @@ namespace FENTEDOR.Hotfix
             }
 
             // The currency name comes from SHARE item 100. The shortfall tip uses the same name.
-            var itemName = NPGCommon.getItemName(CommonEnum.EItemType.SHARE, 100);
+            var itemName = NPGCommon.getItemName(CommonEnum.EItemType.SHARE, HotfixConst.FRUIT_MONEY_TICKET_ID);
             ALPackage.ALUGUICommon.setLabelTxt(title, TextTranslate.instance.getLanguage("#1_business_buy_fruit_tip",itemName));
 
         }
@@ -197,7 +197,7 @@ namespace FENTEDOR.Hotfix
             // range was set.
             if (fruitNum <= 0||_m_iBuyNum> fruitNum)
             {
-                var itemName = NPGCommon.getItemName(CommonEnum.EItemType.SHARE, 100);
+                var itemName = NPGCommon.getItemName(CommonEnum.EItemType.SHARE, HotfixConst.FRUIT_MONEY_TICKET_ID);
                 GUIAddSceneCenterTip.instance.showTextInfo(TextTranslate.instance.getLanguage("#1_fruit_money_not_enough",itemName));
                 return;
             }
