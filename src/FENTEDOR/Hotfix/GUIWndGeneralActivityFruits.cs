@@ -85,7 +85,7 @@ namespace FENTEDOR.Hotfix
             WCGSingleton<EvenTrackingListener>.instance.sendStepReport(HotFixEvenConst.RAMADAN_FRUITS_PLAY, "斋月活动水果游戏窗口", true);
             // Stamina is shown as "count/max", for example 3/5, read from lazy-CD entry 0x7d1. The
             // formatted text goes through the translation lookup as its key.
-            PlayerLazyCDInfo lazyCDInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(0x7d1, 0x0L);
+            PlayerLazyCDInfo lazyCDInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(HotfixConst.FRUIT_ENERGY_LAZY, 0x0L);
             if (lazyCDInfo != null)
             {
                 long count = lazyCDInfo.Count;
@@ -107,7 +107,7 @@ namespace FENTEDOR.Hotfix
 
         private void _refreshPower()
         {
-            PlayerLazyCDInfo lazyCDInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(0x7d1, 0x0L);
+            PlayerLazyCDInfo lazyCDInfo = NPPlayer.instance.lazyCdComp.getLazyCDInfo(HotfixConst.FRUIT_ENERGY_LAZY, 0x0L);
             if (lazyCDInfo != null)
             {
                 long count = lazyCDInfo.Count;
