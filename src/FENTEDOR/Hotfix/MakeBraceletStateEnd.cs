@@ -32,7 +32,7 @@ namespace FENTEDOR.Hotfix
         {
             get
             {
-                return (int)EMakeBraceletState.END;
+                return EMakeBraceletState.END;
             }
         }
 
@@ -99,9 +99,9 @@ namespace FENTEDOR.Hotfix
             // stays in END.
             if (_m_bIsClose)
             {
-                return (int)EMakeBraceletState.NONE;
+                return EMakeBraceletState.NONE;
             }
-            return (int)EMakeBraceletState.END;
+            return EMakeBraceletState.END;
         }
 
         #endregion

@@ -41,7 +41,7 @@ namespace FENTEDOR.Hotfix
         {
             get
             {
-                return (int)EMakeBraceletState.FREE;
+                return EMakeBraceletState.FREE;
             }
         }
 
@@ -85,9 +85,9 @@ namespace FENTEDOR.Hotfix
             param = null;
             if (_m_bIsMoveFinish)
             {
-                return (int)EMakeBraceletState.MOVE;
+                return EMakeBraceletState.MOVE;
             }
-            return (int)EMakeBraceletState.FREE;
+            return EMakeBraceletState.FREE;
         }
 
         #endregion

@@ -38,7 +38,7 @@ namespace FENTEDOR.Hotfix
         {
             get
             {
-                return (int)EMakeBraceletState.MOVE;
+                return EMakeBraceletState.MOVE;
             }
         }
 
@@ -79,11 +79,11 @@ namespace FENTEDOR.Hotfix
                 // next input.
                 if (_m_dStateDate != null && _m_dStateDate.IsFinish)
                 {
-                    return (int)EMakeBraceletState.END;
+                    return EMakeBraceletState.END;
                 }
-                return (int)EMakeBraceletState.CLICK;
+                return EMakeBraceletState.CLICK;
             }
-            return (int)EMakeBraceletState.MOVE;
+            return EMakeBraceletState.MOVE;
         }
 
         #endregion

@@ -14,7 +14,7 @@ namespace FENTEDOR.Hotfix
         {
             get
             {
-                return (int)EMakeBraceletState.NONE;
+                return EMakeBraceletState.NONE;
             }
         }
         #endregion
@@ -38,7 +38,7 @@ namespace FENTEDOR.Hotfix
         public int Check(float deltaTime, out object[] param)
         {
             param = null;
-            return (int)EMakeBraceletState.NONE;
+            return EMakeBraceletState.NONE;
         }
 
         #endregion
