@@ -182,24 +182,24 @@ namespace FENTEDOR.Hotfix
             // because Length is read without a null check.
             var _aGUIMonoSkin = _GUIMonoSkin.GetMultipleProperty("maniganListInner", typeof(GUIMonoSkin)) as GUIMonoSkin[];
             go_manigan.maniganListInner = new GUIWndActivityExample.go_manigan_Class.maniganListInner_Class[_aGUIMonoSkin.Length];
-            for (int countsss = 0; countsss < _aGUIMonoSkin.Length; countsss++)
+            for (int i = 0; i < _aGUIMonoSkin.Length; i++)
             {
-                go_manigan.maniganListInner[countsss] = new GUIWndActivityExample.go_manigan_Class.maniganListInner_Class();
-                go_manigan.maniganListInner[countsss].manigan = _aGUIMonoSkin[countsss].GetSingleProperty("manigan") as GameObject;
+                go_manigan.maniganListInner[i] = new GUIWndActivityExample.go_manigan_Class.maniganListInner_Class();
+                go_manigan.maniganListInner[i].manigan = _aGUIMonoSkin[i].GetSingleProperty("manigan") as GameObject;
                 // blabla and every scalar below are read from the entry's own skin, so each entry
                 // in this loop gets its own values.
-                _GUIMonoSkin = _aGUIMonoSkin[countsss].GetSingleProperty("blabla") as GUIMonoSkin;
-                go_manigan.maniganListInner[countsss].blabla = new GUIWndActivityExample.go_manigan_Class.maniganListInner_Class.blabla_Class();
-                go_manigan.maniganListInner[countsss].blabla.goBla = _GUIMonoSkin.GetSingleProperty("goBla") as GameObject;
-                go_manigan.maniganListInner[countsss].blabla.mulBla = _GUIMonoSkin.GetMultipleProperty("mulBla", typeof(UnityEngine.Object)) as UnityEngine.Object[];
-                go_manigan.maniganListInner[countsss].blabla.intBla = _GUIMonoSkin.GetSingleIntProperty("intBla");
-                go_manigan.maniganListInner[countsss].blabla.floatBla = _GUIMonoSkin.GetSingleFloatProperty("floatBla");
-                go_manigan.maniganListInner[countsss].blabla.boolBla = _GUIMonoSkin.GetSingleBoolProperty("boolBla");
-                go_manigan.maniganListInner[countsss].blabla.stringBla = _GUIMonoSkin.GetSingleStringProperty("stringBla");
-                go_manigan.maniganListInner[countsss].intManigan = _aGUIMonoSkin[countsss].GetSingleIntProperty("intManigan");
-                go_manigan.maniganListInner[countsss].floatManigan = _aGUIMonoSkin[countsss].GetSingleFloatProperty("floatManigan");
-                go_manigan.maniganListInner[countsss].boolManigan = _aGUIMonoSkin[countsss].GetSingleBoolProperty("boolManigan");
-                go_manigan.maniganListInner[countsss].stringManigan = _aGUIMonoSkin[countsss].GetSingleStringProperty("stringManigan");
+                _GUIMonoSkin = _aGUIMonoSkin[i].GetSingleProperty("blabla") as GUIMonoSkin;
+                go_manigan.maniganListInner[i].blabla = new GUIWndActivityExample.go_manigan_Class.maniganListInner_Class.blabla_Class();
+                go_manigan.maniganListInner[i].blabla.goBla = _GUIMonoSkin.GetSingleProperty("goBla") as GameObject;
+                go_manigan.maniganListInner[i].blabla.mulBla = _GUIMonoSkin.GetMultipleProperty("mulBla", typeof(UnityEngine.Object)) as UnityEngine.Object[];
+                go_manigan.maniganListInner[i].blabla.intBla = _GUIMonoSkin.GetSingleIntProperty("intBla");
+                go_manigan.maniganListInner[i].blabla.floatBla = _GUIMonoSkin.GetSingleFloatProperty("floatBla");
+                go_manigan.maniganListInner[i].blabla.boolBla = _GUIMonoSkin.GetSingleBoolProperty("boolBla");
+                go_manigan.maniganListInner[i].blabla.stringBla = _GUIMonoSkin.GetSingleStringProperty("stringBla");
+                go_manigan.maniganListInner[i].intManigan = _aGUIMonoSkin[i].GetSingleIntProperty("intManigan");
+                go_manigan.maniganListInner[i].floatManigan = _aGUIMonoSkin[i].GetSingleFloatProperty("floatManigan");
+                go_manigan.maniganListInner[i].boolManigan = _aGUIMonoSkin[i].GetSingleBoolProperty("boolManigan");
+                go_manigan.maniganListInner[i].stringManigan = _aGUIMonoSkin[i].GetSingleStringProperty("stringManigan");
             }
             // Scalar values for the nested class are read from its child skin.
             _GUIMonoSkin = base.wnd.GetSingleProperty("go_manigan") as GUIMonoSkin;
@@ -210,24 +210,24 @@ namespace FENTEDOR.Hotfix
             // The same pattern again for the top-level list, reusing the local array variable.
             _aGUIMonoSkin = base.wnd.GetMultipleProperty("maniganList", typeof(GUIMonoSkin)) as GUIMonoSkin[];
             maniganList = new GUIWndActivityExample.maniganList_Class[_aGUIMonoSkin.Length];
-            for (int countsfwe = 0; countsfwe < _aGUIMonoSkin.Length; countsfwe++)
+            for (int i = 0; i < _aGUIMonoSkin.Length; i++)
             {
-                maniganList[countsfwe] = new GUIWndActivityExample.maniganList_Class();
-                maniganList[countsfwe].manigan = _aGUIMonoSkin[countsfwe].GetSingleProperty("manigan") as GameObject;
+                maniganList[i] = new GUIWndActivityExample.maniganList_Class();
+                maniganList[i].manigan = _aGUIMonoSkin[i].GetSingleProperty("manigan") as GameObject;
                 // As in the loop above, blabla comes from the entry's skin, not from the window
                 // skin.
-                _GUIMonoSkin = _aGUIMonoSkin[countsfwe].GetSingleProperty("blabla") as GUIMonoSkin;
-                maniganList[countsfwe].blabla = new GUIWndActivityExample.maniganList_Class.blabla_Class();
-                maniganList[countsfwe].blabla.goBla = _GUIMonoSkin.GetSingleProperty("goBla") as GameObject;
-                maniganList[countsfwe].blabla.mulBla = _GUIMonoSkin.GetMultipleProperty("mulBla", typeof(UnityEngine.Object)) as UnityEngine.Object[];
-                maniganList[countsfwe].blabla.intBla = _GUIMonoSkin.GetSingleIntProperty("intBla");
-                maniganList[countsfwe].blabla.floatBla = _GUIMonoSkin.GetSingleFloatProperty("floatBla");
-                maniganList[countsfwe].blabla.boolBla = _GUIMonoSkin.GetSingleBoolProperty("boolBla");
-                maniganList[countsfwe].blabla.stringBla = _GUIMonoSkin.GetSingleStringProperty("stringBla");
-                maniganList[countsfwe].intManigan = _aGUIMonoSkin[countsfwe].GetSingleIntProperty("intManigan");
-                maniganList[countsfwe].floatManigan = _aGUIMonoSkin[countsfwe].GetSingleFloatProperty("floatManigan");
-                maniganList[countsfwe].boolManigan = _aGUIMonoSkin[countsfwe].GetSingleBoolProperty("boolManigan");
-                maniganList[countsfwe].stringManigan = _aGUIMonoSkin[countsfwe].GetSingleStringProperty("stringManigan");
+                _GUIMonoSkin = _aGUIMonoSkin[i].GetSingleProperty("blabla") as GUIMonoSkin;
+                maniganList[i].blabla = new GUIWndActivityExample.maniganList_Class.blabla_Class();
+                maniganList[i].blabla.goBla = _GUIMonoSkin.GetSingleProperty("goBla") as GameObject;
+                maniganList[i].blabla.mulBla = _GUIMonoSkin.GetMultipleProperty("mulBla", typeof(UnityEngine.Object)) as UnityEngine.Object[];
+                maniganList[i].blabla.intBla = _GUIMonoSkin.GetSingleIntProperty("intBla");
+                maniganList[i].blabla.floatBla = _GUIMonoSkin.GetSingleFloatProperty("floatBla");
+                maniganList[i].blabla.boolBla = _GUIMonoSkin.GetSingleBoolProperty("boolBla");
+                maniganList[i].blabla.stringBla = _GUIMonoSkin.GetSingleStringProperty("stringBla");
+                maniganList[i].intManigan = _aGUIMonoSkin[i].GetSingleIntProperty("intManigan");
+                maniganList[i].floatManigan = _aGUIMonoSkin[i].GetSingleFloatProperty("floatManigan");
+                maniganList[i].boolManigan = _aGUIMonoSkin[i].GetSingleBoolProperty("boolManigan");
+                maniganList[i].stringManigan = _aGUIMonoSkin[i].GetSingleStringProperty("stringManigan");
             }
             // Plain typed values are read through the typed getters, not cast from objects.
             this.int1 = base.wnd.GetSingleIntProperty("int1");
