@@ -171,7 +171,7 @@ namespace FENTEDOR.Hotfix
 		{
 			get
 			{
-				return (long)this._m_myRank;
+				return this._m_myRank;
 			}
 		}
 
@@ -187,7 +187,7 @@ namespace FENTEDOR.Hotfix
 		{
 			get
 			{
-				return (long)this._m_teamRank;
+				return this._m_teamRank;
 			}
 		}
 
@@ -502,7 +502,7 @@ namespace FENTEDOR.Hotfix
 			// shared lazy-CD arrows.
 			if (this._m_enterStageInstance.is_reward_stage)
 			{
-				num = (long)this._m_rewardChapterArrowCount;
+				num = this._m_rewardChapterArrowCount;
 			}
 			else
 			{
@@ -583,12 +583,12 @@ namespace FENTEDOR.Hotfix
 			// level.
 			for (int i = 1; i <= _level + 1L; i++)
 			{
-				ArcheryStageRefObj @ref = HotfixRefdataCoreMgr.instance.archeryStageCore.getRef((long)i);
+				ArcheryStageRefObj @ref = HotfixRefdataCoreMgr.instance.archeryStageCore.getRef(i);
 				if (@ref == null)
 				{
 					break;
 				}
-				num += (long)@ref.level_up_score;
+				num += @ref.level_up_score;
 			}
 			return num;
 		}

@@ -453,7 +453,7 @@ namespace FENTEDOR.Hotfix
             WCGSingleton<MGGame>.instance.closeAddSceneReconnecting(207, 2);
             if (_msg.getErrCode() != (ushort)EErrorCode.ERROR_SUCCESS)
             {
-                _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo((int)_msg.getErrCode());
+                _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo(_msg.getErrCode());
                 return;
             }
 
@@ -464,7 +464,7 @@ namespace FENTEDOR.Hotfix
         {
             if (_msg.getErrCode() != (ushort)EErrorCode.ERROR_SUCCESS)
             {
-                _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo((int)_msg.getErrCode());
+                _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo(_msg.getErrCode());
                 return;
             }
 
@@ -480,7 +480,7 @@ namespace FENTEDOR.Hotfix
         {
             if (_msg.getErrCode() != (ushort)EErrorCode.ERROR_SUCCESS)
             {
-                _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo((int)_msg.getErrCode());
+                _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo(_msg.getErrCode());
                 return;
             }
             ALMsgSys.SendMsg((int)MSG_HOTFIX_TYPE.FRUIT_SHOP_BUY_FRUIT, _msg);
@@ -490,7 +490,7 @@ namespace FENTEDOR.Hotfix
         {
             if (_msg.getErrCode() != (ushort)EErrorCode.ERROR_SUCCESS)
             {
-                _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo((int)_msg.getErrCode());
+                _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo(_msg.getErrCode());
                 return;
             }
             ALMsgSys.SendMsg((int)MSG_HOTFIX_TYPE.FRUIT_SHOP_SELL_FRUIT, _msg);
@@ -602,7 +602,7 @@ namespace FENTEDOR.Hotfix
             var fruitPlateExchangeInfo = getPlateExchangeInfo(_fruitExchangePlate.getId());
             if (fruitPlateExchangeInfo == null)
             {
-                fruitPlateExchangeInfo = new FruitPlateExchangeInfo(_fruitExchangePlate.getId(), _fruitExchangePlate.getNeedFruits(), (int)_fruitExchangePlate.getExchangeCount());
+                fruitPlateExchangeInfo = new FruitPlateExchangeInfo(_fruitExchangePlate.getId(), _fruitExchangePlate.getNeedFruits(), _fruitExchangePlate.getExchangeCount());
                 // Assumes the exchange list has already been created by RetExchangePlateList;
                 // before that it is null.
                 _m_fruitPlateExchangeInfoList.Add(fruitPlateExchangeInfo);
@@ -623,7 +623,7 @@ namespace FENTEDOR.Hotfix
             }
             else
             {
-                fruitPlateExchangeInfo.updateExchangeCount((int)_fruitExchangePlate.getExchangeCount());
+                fruitPlateExchangeInfo.updateExchangeCount(_fruitExchangePlate.getExchangeCount());
             }
 
             if (!_m_bIsInited)
@@ -637,7 +637,7 @@ namespace FENTEDOR.Hotfix
         {
             if (_msg.getErrCode() != (ushort)EErrorCode.ERROR_SUCCESS)
             {
-                _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo((int)_msg.getErrCode());
+                _AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showErrorInfo(_msg.getErrCode());
                 return;
             }
 

@@ -96,7 +96,7 @@ namespace FENTEDOR.Hotfix
                         // may show fewer items than the count in the text.
                         foreach (int num in newGainFoodList)
                         {
-                            GeneralFoodInfoRefObj reff = HotfixRefdataCoreMgr.instance.generalFoodInfoCore.getRef((long) num);
+                            GeneralFoodInfoRefObj reff = HotfixRefdataCoreMgr.instance.generalFoodInfoCore.getRef(num);
                             if (reff != null)
                             {
                                 CommonItemData data = new CommonItemData(reff.common_item, 1L);

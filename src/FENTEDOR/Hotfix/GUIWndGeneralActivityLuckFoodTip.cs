@@ -26,7 +26,7 @@ namespace FENTEDOR.Hotfix
             // A null blessedFoodList is treated as empty here, so the title check below is still reached.
             foreach (int num in ModelUtil.generalFoodComponent.blessedFoodList ?? new List<int>())
             {
-                GeneralFoodInfoRefObj reff = HotfixRefdataCoreMgr.instance.generalFoodInfoCore.getRef((long) num);
+                GeneralFoodInfoRefObj reff = HotfixRefdataCoreMgr.instance.generalFoodInfoCore.getRef(num);
                 if (reff != null)
                 {
                     CommonItemData data = new CommonItemData(reff.common_item, 1L);

@@ -1019,7 +1019,7 @@ namespace FENTEDOR.Hotfix{
                         return;
                     }
 
-                    var _mineTabList = HotfixRefdataCoreMgr.instance.mountPoleGradeCore.getRef((long)_m_placeResult.getFinishData().getLevel());
+                    var _mineTabList = HotfixRefdataCoreMgr.instance.mountPoleGradeCore.getRef(_m_placeResult.getFinishData().getLevel());
                     if(null == _mineTabList) {
                         return;
                     }
@@ -1090,7 +1090,7 @@ namespace FENTEDOR.Hotfix{
                                     return;
                                 }
 
-                                var _mineTabList = HotfixRefdataCoreMgr.instance.mountPoleGradeCore.getRef((long)_m_placeResult.getFinishData().getLevel());
+                                var _mineTabList = HotfixRefdataCoreMgr.instance.mountPoleGradeCore.getRef(_m_placeResult.getFinishData().getLevel());
                                 if(null == _mineTabList) {
                                     return;
                                 }
@@ -1137,7 +1137,7 @@ namespace FENTEDOR.Hotfix{
                             return;
                         }
 
-                        var _mineTabList = HotfixRefdataCoreMgr.instance.mountPoleGradeCore.getRef((long)_m_placeResult.getFinishData().getLevel());
+                        var _mineTabList = HotfixRefdataCoreMgr.instance.mountPoleGradeCore.getRef(_m_placeResult.getFinishData().getLevel());
                         if(null == _mineTabList) {
                             return;
                         }
