@@ -497,28 +497,28 @@ namespace FENTEDOR.Hotfix
 			{
 				return false;
 			}
-			long num = 0L;
+			long arrowCount = 0L;
 			// A reward stage spends its own arrow pool from the server. A normal stage spends the
 			// shared lazy-CD arrows.
 			if (this._m_enterStageInstance.is_reward_stage)
 			{
-				num = this._m_rewardChapterArrowCount;
+				arrowCount = this._m_rewardChapterArrowCount;
 			}
 			else
 			{
-				num = NPPlayer.instance.lazyCdComp.getCountValue(6, 0L);
+				arrowCount = NPPlayer.instance.lazyCdComp.getCountValue(6, 0L);
 			}
 			// The arrow count must meet the selected skill's cost_arrow. An unknown skill id fails
 			// the check before this point.
-			bool flag = num >= @ref.cost_arrow;
-			if (!flag && _pop)
+			bool isEnough = arrowCount >= @ref.cost_arrow;
+			if (!isEnough && _pop)
 			{
 				_AT_AdditionUIScene<GUIAddSceneCenterTip>.instance.showTextTranslate(global::WCGSingleton<TextTranslate>.instance.getLanguage("#1_arrow_not_enough_tip", new object[]
 				{
 					@ref.cost_arrow
 				}));
 			}
-			return flag;
+			return isEnough;
 		}
 
 		public ArcheryEnemyInfo getEnemyInfo(long _dbId)
@@ -576,7 +576,7 @@ namespace FENTEDOR.Hotfix
 			{
 				return 0L;
 			}
-			long num = 0L;
+			long maxExp = 0L;
 			// Sums level_up_score for every stage from 1 through _level + 1, so the result is a
 			// running total, not the span of one stage. For example, with scores 10, 20 and 30 for
 			// levels 1 to 3, calcStageMaxExp(2) returns 60. The loop stops at the first missing
@@ -588,9 +588,9 @@ namespace FENTEDOR.Hotfix
 				{
 					break;
 				}
-				num += @ref.level_up_score;
+				maxExp += @ref.level_up_score;
 			}
-			return num;
+			return maxExp;
 		}
 
 		public long getcurNormalStageInstanceSceneId()
@@ -640,19 +640,19 @@ namespace FENTEDOR.Hotfix
 				global::Debug.LogError("找不到ArcheryStageRefObj, id:  " + _stageLevel);
 				return 0;
 			}
-			ArcheryStageInstanceRefObj ref2 = HotfixRefdataCoreMgr.instance.archeryStageInstanceCore.getRef(@ref.normal_stage_ins_id);
-			if (ref2 == null)
+			ArcheryStageInstanceRefObj stageInstanceRef = HotfixRefdataCoreMgr.instance.archeryStageInstanceCore.getRef(@ref.normal_stage_ins_id);
+			if (stageInstanceRef == null)
 			{
 				global::Debug.LogError("找不到ArcheryStageInstanceRefObj, id:  " + @ref.normal_stage_ins_id);
 				return 0;
 			}
-			ArcheryEnemyInstanceRefObj ref3 = HotfixRefdataCoreMgr.instance.archeryEnemyInstanceCore.getRef(ref2.enemy_score);
-			if (ref3 == null)
+			ArcheryEnemyInstanceRefObj enemyInstanceRef = HotfixRefdataCoreMgr.instance.archeryEnemyInstanceCore.getRef(stageInstanceRef.enemy_score);
+			if (enemyInstanceRef == null)
 			{
-				global::Debug.LogError("找不到ArcheryStageInstanceRefObj, id:  " + ref2.enemy_score);
+				global::Debug.LogError("找不到ArcheryStageInstanceRefObj, id:  " + stageInstanceRef.enemy_score);
 				return 0;
 			}
-			return ref3.kill_score;
+			return enemyInstanceRef.kill_score;
 		}
 
 		public void clearStageUpBoxId()
@@ -716,15 +716,15 @@ namespace FENTEDOR.Hotfix
 			// or team ranks has an unclaimed reward.
 			if (activityInfo != null && activityInfo.ActivityMainRef != null && activityInfo.ActivityStatus == EActivityStatus.EAS_Reward)
 			{
-				bool flag = NPPlayer.instance.commonRankComp.hasReward(activityInfo.ActivityMainRef.rank_id);
-				bool flag2 = NPPlayer.instance.commonRankComp.hasReward(activityInfo.ActivityMainRef.alliance_rank_id);
-				bool flag3 = false;
+				bool hasRankReward = NPPlayer.instance.commonRankComp.hasReward(activityInfo.ActivityMainRef.rank_id);
+				bool hasAllianceRankReward = NPPlayer.instance.commonRankComp.hasReward(activityInfo.ActivityMainRef.alliance_rank_id);
+				bool hasTeamRankReward = false;
 				TeamGroupRefObj @ref = GRefdataCoreMgr.instance.teamGroupRefCore.getRef(activityInfo.ActivityMainRef.team_group_id, true);
 				if (@ref != null)
 				{
-					flag3 = NPPlayer.instance.commonRankComp.hasReward(@ref.team_rank_id);
+					hasTeamRankReward = NPPlayer.instance.commonRankComp.hasReward(@ref.team_rank_id);
 				}
-				if (flag || flag2 || flag3)
+				if (hasRankReward || hasAllianceRankReward || hasTeamRankReward)
 				{
 					RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_ARCHERY_RANK, 1L);
 					return;
@@ -826,8 +826,8 @@ namespace FENTEDOR.Hotfix
 			}
 			// The hit reply's score, kill score and no-hit score are added on top of the current
 			// myScore. A later RetRankScore reply replaces that total outright.
-			long num = _msg.getScore() + _msg.getKillScore() + _msg.getNoHitScore();
-			this._setMyScore(this._m_myScore + num);
+			long addScore = _msg.getScore() + _msg.getKillScore() + _msg.getNoHitScore();
+			this._setMyScore(this._m_myScore + addScore);
 			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_TARGET_RET, new object[]
 			{
 				_msg
@@ -1004,14 +1004,14 @@ namespace FENTEDOR.Hotfix
 				return;
 			}
 			// Listeners get the list size before and after the add.
-			int count = this._m_listRewardStageId.Count;
+			int oldCount = this._m_listRewardStageId.Count;
 			this._m_listRewardStageId.Add(_msg.getChapterId());
-			int count2 = this._m_listRewardStageId.Count;
+			int newCount = this._m_listRewardStageId.Count;
 			this._setHasRewardStageRedTip();
 			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_ADD_REWARD_STAGE, new object[]
 			{
-				count,
-				count2
+				oldCount,
+				newCount
 			});
 		}
 
@@ -1045,21 +1045,21 @@ namespace FENTEDOR.Hotfix
 			// The new list size is computed before the append, as old count plus incoming count.
 			// For example, 3 held and 2 received sends 3, then the old value, then 5, then the new
 			// value, even when nothing is appended.
-			int count = _msg.getGainSpoilsList().Count;
-			int count2 = this._m_gainSpoilsList.Count;
+			int gainCount = _msg.getGainSpoilsList().Count;
+			int oldCount = this._m_gainSpoilsList.Count;
 			int spoilsValue = this._m_spoilsValue;
-			int num = this._m_gainSpoilsList.Count + count;
+			int newCount = this._m_gainSpoilsList.Count + gainCount;
 			int value = _msg.getValue();
 			this._setSpoilsValue(_msg.getValue());
-			if (count > 0)
+			if (gainCount > 0)
 			{
 				this._m_gainSpoilsList.AddRange(_msg.getGainSpoilsList());
 			}
 			ALMsgSys.SendMsg(HotfixMsgType.ARCHERY_SPOILS_CHG, new object[]
 			{
-				count2,
+				oldCount,
 				spoilsValue,
-				num,
+				newCount,
 				value
 			});
 		}

@@ -243,8 +243,8 @@ namespace FENTEDOR.Hotfix
 		{
 			if (_params != null && _params.Length != 0)
 			{
-				long num = (long)_params[0];
-				if (num == HotfixConst.PUZZLE_ACTIVITY_ID || num == HotfixConst.PUZZLE_ACTIVITY_CRYSTAL_ID)
+				long activityId = (long)_params[0];
+				if (activityId == HotfixConst.PUZZLE_ACTIVITY_ID || activityId == HotfixConst.PUZZLE_ACTIVITY_CRYSTAL_ID)
 				{
 					if (this._m_helpPlayerList != null)
 					{
@@ -254,7 +254,7 @@ namespace FENTEDOR.Hotfix
 						list.AddRange(this._m_helpPlayerList);
 						foreach (Puzzle_PlayerInfo item in list)
 						{
-							if (item != null && item.getActivityId() == num)
+							if (item != null && item.getActivityId() == activityId)
 							{
 								this._m_helpPlayerList.Remove(item);
 							}
@@ -263,7 +263,7 @@ namespace FENTEDOR.Hotfix
 					this._setHelpRed();
 				}
 				// Buffs and the map reference are not cleared on this path.
-				if (num == HotfixConst.PUZZLE_ACTIVITY_ID)
+				if (activityId == HotfixConst.PUZZLE_ACTIVITY_ID)
 				{
 					this._m_freeDice = 0;
 					this._m_leftGainFreeChanceTime = -1L;
@@ -300,8 +300,8 @@ namespace FENTEDOR.Hotfix
 		{
 			if (_params != null && _params.Length != 0)
 			{
-				long num = (long)_params[0];
-				if (num == HotfixConst.PUZZLE_ACTIVITY_ID)
+				long activityId = (long)_params[0];
+				if (activityId == HotfixConst.PUZZLE_ACTIVITY_ID)
 				{
 					this._setAchievementRewardCount();
 				}
@@ -335,8 +335,8 @@ namespace FENTEDOR.Hotfix
 		{
 			// Integer division, so partial progress is dropped. For example, 250 / 100 gives 2. A
 			// vip_exp of 0 would throw DivideByZeroException.
-			int num = this._m_vipScore / HotfixRefdataCoreMgr.instance.puzzleOtherGeneralCore.vip_exp;
-			RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_VIP_EXP, num);
+			int vipCount = this._m_vipScore / HotfixRefdataCoreMgr.instance.puzzleOtherGeneralCore.vip_exp;
+			RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_VIP_EXP, vipCount);
 		}
 
 		private void _setHelpRed()
@@ -368,12 +368,12 @@ namespace FENTEDOR.Hotfix
 			List<PuzzleLineRefObj> refList = HotfixRefdataCoreMgr.instance.puzzleLineCore.refList;
 			if (refList != null)
 			{
-				int num = 0;
+				int lineRewardCount = 0;
 				foreach (PuzzleLineRefObj item in refList)
 				{
 					if (item != null && item.map_reward_type_id == this._m_puzzleMapRefObj.map_reward_type_id && !this._m_takenLineBoxList.Contains(item.id))
 					{
-						bool flag = true;
+						bool isAllOpen = true;
 						foreach (long cube in item.cube_list)
 						{
 							int value = 0;
@@ -381,17 +381,17 @@ namespace FENTEDOR.Hotfix
 							// open, matching ContainsCubeIndex.
 							if (!this._m_openedCubeIndexList.TryGetValue(cube, out value) || value == 0)
 							{
-								flag = false;
+								isAllOpen = false;
 								break;
 							}
 						}
-						if (flag)
+						if (isAllOpen)
 						{
-							num++;
+							lineRewardCount++;
 						}
 					}
 				}
-				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_LINE_REWARD, num);
+				RefdataRedTipMgr.instance.setCountByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_LINE_REWARD, lineRewardCount);
 			}
 			else
 			{
@@ -610,14 +610,14 @@ namespace FENTEDOR.Hotfix
 			// line-reward badge stops updating.
 			this._m_puzzleMapRefObj = HotfixRefdataCoreMgr.instance.puzzleMapCore.getRef(_msg.getMapId());
 			List<Puzzle_Buff> buffList = _msg.getBuffList();
-			foreach (Puzzle_Buff item2 in buffList)
+			foreach (Puzzle_Buff buff in buffList)
 			{
-				this._m_buffList.Add(new PuzzleBuffInfo(item2));
+				this._m_buffList.Add(new PuzzleBuffInfo(buff));
 			}
 			List<Puzzle_TreasureBox> treasureBoxes = _msg.getTreasureBoxes();
-			foreach (Puzzle_TreasureBox item3 in treasureBoxes)
+			foreach (Puzzle_TreasureBox treasureBox in treasureBoxes)
 			{
-				this._m_treasureBoxList.Add(new PuzzleTreasureBox(item3));
+				this._m_treasureBoxList.Add(new PuzzleTreasureBox(treasureBox));
 			}
 			// Stores a deadline in whole seconds on the realtimeSinceStartup clock, not a
 			// duration. The ceiling rounds it up so the badge never fires early. For example, 2500
@@ -946,13 +946,13 @@ namespace FENTEDOR.Hotfix
 		{
 			if (_infoList != null && _infoList.Count != 0)
 			{
-				long num = 0L;
+				long lastSerialId = 0L;
 				// GetLast on an empty list is avoided by this Count check.
 				if (this._m_commonPuzzleCrackLogList.Count > 0)
 				{
-					num = this._m_commonPuzzleCrackLogList.GetLast().getSerailId();
+					lastSerialId = this._m_commonPuzzleCrackLogList.GetLast().getSerailId();
 				}
-				if (num != _infoList.GetLast().getSerailId())
+				if (lastSerialId != _infoList.GetLast().getSerailId())
 				{
 					this._m_commonPuzzleCrackLogList.Clear();
 					this._m_commonPuzzleCrackLogList.AddRange(_infoList);

@@ -77,17 +77,17 @@ namespace FENTEDOR.Hotfix
                     this._m_cacheItem.init(this.prefabMono);
                     foreach (Food_RewardItem item in list)
                     {
-                        GUIWndGenealFoodPreviewRewardItem item2 = this._m_cacheItem.popItem();
-                        this._m_generalItemList.Add(item2);
-                        item2.rectTransform.SetParent(this.transItemParent);
+                        GUIWndGenealFoodPreviewRewardItem itemWnd = this._m_cacheItem.popItem();
+                        this._m_generalItemList.Add(itemWnd);
+                        itemWnd.rectTransform.SetParent(this.transItemParent);
                         // Reset position and scale after reparenting so pooled items do not keep
                         // offsets from earlier use.
-                        item2.rectTransform.localPosition = Vector3.zero;
-                        item2.rectTransform.localScale = Vector3.one;
-                        item2.showWnd();
+                        itemWnd.rectTransform.localPosition = Vector3.zero;
+                        itemWnd.rectTransform.localScale = Vector3.one;
+                        itemWnd.showWnd();
                         // showWnd comes before setInfo, so the item is already active when its
                         // data is filled in.
-                        item2.setInfo(item);
+                        itemWnd.setInfo(item);
                     }
                     if (this.scrollRect != null)
                     {

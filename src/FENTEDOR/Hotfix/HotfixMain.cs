@@ -220,9 +220,9 @@ namespace FENTEDOR.Hotfix
             // ids 5, 5, 7 give two regScene calls, for 5 and 7.
             HashSet<long> hasRegScene = new HashSet<long>();
             ArcheryStageInstanceRefObj tempObj = null;
-            for (int i2 = 0; i2 < HotfixRefdataCoreMgr.instance.archeryStageInstanceCore.refList.Count; i2++)
+            for (int i = 0; i < HotfixRefdataCoreMgr.instance.archeryStageInstanceCore.refList.Count; i++)
             {
-                tempObj = HotfixRefdataCoreMgr.instance.archeryStageInstanceCore.refList[i2];
+                tempObj = HotfixRefdataCoreMgr.instance.archeryStageInstanceCore.refList[i];
                 // Empty rows in refList are skipped, so they never register a scene.
                 if(tempObj==null)
                     continue;
