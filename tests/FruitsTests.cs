@@ -23,7 +23,7 @@ namespace Hotfix.Tests
     [Collection("Host")]
     public class FruitsTests : IDisposable
     {
-        private const string F = "gui/act/festival.unity3d";
+        private const string FESTIVAL = "gui/act/festival.unity3d";
         private const string GAME = "win_activity_festival_gather_cut_fruit_game";
 
         private static ActivityGeneralFruitsComponent comp { get { return ModelUtil.generalFruitComponent; } }
@@ -56,7 +56,7 @@ namespace Hotfix.Tests
 
         private static T open<T>(string _objName, object _param = null) where T : NPGGUIWndCustom
         {
-            NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(F, _objName, EALUIWndLayer.NORMAL, _param));
+            NPGUIQueueMgr.instance.AddNode(new NPGGUICustomWndQueueNode(FESTIVAL, _objName, EALUIWndLayer.NORMAL, _param));
             return (T)NPGUIQueueMgr.instance.nodes.Last().wnd;
         }
 
