@@ -523,16 +523,18 @@ namespace Hotfix.Tests
             NPPlayer.instance.commonActivityComponent.setActivityStatus(1040, EActivityStatus.START);
         }
 
-        [Fact]
-        public void AnAchievementRewardChangeOfThePuzzleRecountsItsBadge()
+        [Theory]
+        [InlineData(WinMsgType.ACHIEVE_REWARD_GAIN_STATE_CHG, 990L, HotfixConst.RED_TIP_PUZZLE_ACHIEVEMENT)]
+        [InlineData(WinMsgType.ACHIEVE_CHG, 1040L, HotfixConst.RED_TIP_CRYSTAL_PUZZLE_ACHIEVEMENT)]
+        public void AnAchievementRewardChangeOfEachPuzzleRecountsItsBadge(WinMsgType _msg, long _activityId, long _redTipId)
         {
             start();
-            List<CommonActivityAchieveInfo> achieves = NPPlayer.instance.commonActivityComponent.getActivityInfo(990).achieveList;
-            achieves.Add(new CommonActivityAchieveInfo { id = 99001, CurCount = 5, CurStepInfo = new AchieveStepInfo { CompleteCount = 5 } });
-            WinMsg.SendMsg(WinMsgType.ACHIEVE_REWARD_GAIN_STATE_CHG, 990L);
-            Assert.Equal(1L, RefdataRedTipMgr.instance.getNodeByRefRedTipId(HotfixConst.RED_TIP_PUZZLE_ACHIEVEMENT).count);
+            List<CommonActivityAchieveInfo> achieves = NPPlayer.instance.commonActivityComponent.getActivityInfo(_activityId).achieveList;
+            achieves.Add(new CommonActivityAchieveInfo { id = _activityId * 100 + 1, CurCount = 5, CurStepInfo = new AchieveStepInfo { CompleteCount = 5 } });
+            WinMsg.SendMsg(_msg, _activityId);
+            Assert.Equal(1L, RefdataRedTipMgr.instance.getNodeByRefRedTipId(_redTipId).count);
             achieves.Clear();
-            WinMsg.SendMsg(WinMsgType.ACHIEVE_REWARD_GAIN_STATE_CHG, 990L);
+            WinMsg.SendMsg(_msg, _activityId);
         }
 
         // ---- the host's part ----

@@ -304,9 +304,8 @@ namespace FENTEDOR.Hotfix
                 return;
             }
 
-            // Achievement changes of PUZZLE4 itself are ignored here; changes of any other
-            // activity recompute the PUZZLE4 achievement badge.
-            if(((long)_params[0]) == (long)(ECommonActivity.PUZZLE4))
+            // Only achievement changes of PUZZLE4 itself recompute the PUZZLE4 achievement badge.
+            if(((long)_params[0]) != (long)(ECommonActivity.PUZZLE4))
             {
                 return;
             }
