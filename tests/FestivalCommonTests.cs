@@ -111,6 +111,13 @@ namespace Hotfix.Tests
                 "id\tis_hiding\tactivity_score\treward_item_list\n1\tfalse\t15\tITEM:1101:1\n2\tfalse\t25\tITEM:1102:1\n3\tfalse\t35\tITEM:1103:2\n4\tfalse\t45\tITEM:1104:1\n"));
         }
 
+        /// <summary>Whether the item of a gift row is shown highlighted and whether grayed.</summary>
+        private static (bool, bool) look(GUIMonoSkin _row)
+        {
+            GGUIWndCommonItem item = (GGUIWndCommonItem)typeof(GUIMonoSkin).GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(_row.GetSingleProperty("commonItemMono"));
+            return (item.isHighlight, item.isGray);
+        }
+
         private static OnTimeGift_Section slot(int _id, long _startMs, long _endMs, bool _taken = false)
         {
             return new OnTimeGift_Section(_id, _startMs, _endMs, _taken, new List<Common_ItemInfo> { Host.item(1, 6000 + _id, _id) });
@@ -458,6 +465,7 @@ namespace Hotfix.Tests
 
             GUIMonoSkin gift = null;
             Dictionary<string, string> shown = Host.labels(() => gift = clickTab(hub, 16));
+            (bool, bool) claimable = look(Assert.Single(rows(gift, "parentItem")));
             List<byte[]> claim = Host.sent(() => ALUGUICommon.click(go(gift, "btnReward")));
             Host.receive(new GS2GC_208_002_RetTakeReward(0, 2));
             Host.receive(new GS2GC_208_051_OnRewardTooken(2));
@@ -466,7 +474,8 @@ namespace Hotfix.Tests
             Assert.StartsWith("#1_activity_receive_time_tip #1_time_duration{0}-{1}(UTC{2}) ", shown["txtShowTime"]);
             Assert.Equal(2, Host.decode<GC2GS_208_002_ReqTakeReward>(Assert.Single(claim)).getId());
             Assert.StartsWith("#1_activity_eat_food_tomorrow ", text(gift, "txtShowTime"));
-            Assert.Single(rows(gift, "parentItem"));
+            Assert.Equal((false, true), look(Assert.Single(rows(gift, "parentItem"))));
+            Assert.Equal((true, false), claimable);
             Assert.Equal(new object[] { 2000 }, Assert.Single(store));
             hub.onClickBackBtn();
         }

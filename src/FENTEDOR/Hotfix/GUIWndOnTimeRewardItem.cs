@@ -73,7 +73,7 @@ namespace FENTEDOR.Hotfix
         }
 
         /// <summary>
-        /// NORMAL shows the item highlighted and not grayed; any other status, such as CAN_REWARD,
+        /// CAN_REWARD shows the item highlighted and not grayed; any other status, such as NORMAL,
         /// shows it grayed and not highlighted.
         /// </summary>
         public void setInfo(Common.Common_ItemInfo _commonItem, EOnTimeStatus _status)
@@ -82,7 +82,7 @@ namespace FENTEDOR.Hotfix
             {
                 _m_wRewardItem.setItemInfo(_commonItem, null);
                 _m_wRewardItem.showWnd();
-                if(_status == EOnTimeStatus.NORMAL)
+                if(_status == EOnTimeStatus.CAN_REWARD)
                 {
                     _m_wRewardItem.setHighlight(true);
                     _m_wRewardItem.setGray(false);
