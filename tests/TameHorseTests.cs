@@ -321,6 +321,23 @@ namespace Hotfix.Tests
         }
 
         [Fact]
+        public void ABatchAfterOneOfMoreRowsThanThePoolHoldsShowsOnlyItsOwnRows()
+        {
+            init();
+            GUIWndTameHorseGame game = openGame(new TameHorse_HorseInfo(5, 1));
+            ALUGUICommon.click(game.tabMultiPlay.gameObject);
+            foreach (int caught in new[] { 101, 1 })
+            {
+                Assert.True(runUntil(() => TameHorseGameMgr.instance.inputController.isEnable));
+                ALUGUICommon.click(game.btnShoot);
+                Host.receive(new GS2GC_202_003_RetBatchCatchHorse(0, Enumerable.Repeat(new TameHorse_HorseCount(1, 1), caught).ToList(), new List<Common.Common_ItemInfo>()));
+                Assert.True(runUntil(() => NPGUIQueueMgr.instance.nodes.Last().wnd is GUIWndTameHorseBatchHorseGet));
+                Assert.Equal(caught, top<GUIWndTameHorseBatchHorseGet>().transItemParent.Cast<Transform>().Count(_t => _t.gameObject.activeSelf));
+                top<GUIWndTameHorseBatchHorseGet>().onClickBackBtn();
+            }
+        }
+
+        [Fact]
         public void ShootShortOfLassosOpensTheShop()
         {
             init();

@@ -57,6 +57,7 @@ namespace FENTEDOR.Hotfix
             if (_item != null)
             {
                 _item.discard();
+                HofixCommon.releaseGameObj(_item.wnd);
             }
         }
     }
