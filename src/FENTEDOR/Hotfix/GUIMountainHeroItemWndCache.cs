@@ -6,7 +6,7 @@ namespace FENTEDOR.Hotfix
 {
     /// <summary>
     /// Pool for hero list items; each item is a copy of the skin template, hidden on return and
-    /// discarded when dropped.
+    /// discarded and destroyed when dropped.
     /// </summary>
     public class GUIMountainHeroItemWndCache : _AHotfixCacheController<GUIWndMountainHeroItem, GUIMonoSkin>
     {
@@ -58,6 +58,7 @@ namespace FENTEDOR.Hotfix
             if (_item != null)
             {
                 _item.discard();
+                HofixCommon.releaseGameObj(_item.wnd);
             }
         }
 
