@@ -407,6 +407,8 @@ namespace Hotfix.Tests
                 Assert.Equal("ITEM_3303", _wnd.imgBraceletIcon.sprite.name);
                 Assert.Equal("3/1", _wnd.texNecklaceCount.text);
                 Assert.Equal("icon_3202", _wnd.imgNecklaceIcon.sprite.name);
+                setItem(3201, 4);
+                Assert.Equal("5/1", _wnd.texNecklaceCount.text);
 
                 int ranksBefore = NPPlayer.instance.commonRankComp.requestedRankIds.Count;
                 Host.receive(new GS2GC_201_060_OnUpdateRomantic(260));

@@ -79,6 +79,8 @@ namespace FENTEDOR.Hotfix
             global::WCGSingleton<EvenTrackingListener>.instance.sendStepReport(global::HotFixEvenConst.INTIMACY_MAIN, "妙语连珠活动主窗口", true);
             global::WinMsg.RegisterMsg(global::WinMsgType.ACTIVITY_SOURCE_CHG, new global::BroadcastCallBack(this._onSourceChg));
             global::WinMsg.RegisterMsg(global::WinMsgType.CONSORT_INTIMACY_CHG, new global::BroadcastCallBack(this._onIntimacyChg));
+            global::WinMsg.RegisterMsg(global::WinMsgType.BAG_ADD, new global::BroadcastCallBack(this._onBagItemChg));
+            global::WinMsg.RegisterMsg(global::WinMsgType.BAG_CHANGE, new global::BroadcastCallBack(this._onBagItemChg));
             global::ALPackage.ALMsgSys.RegisterMsg(global::HotfixMsgType.Intimacy_Remove_Bracelete, new global::ALPackage.MsgRecAction(this._onRemoveBracelete));
             global::ALPackage.ALMsgSys.RegisterMsg(global::HotfixMsgType.Intimacy_Add_Reward_List, new global::ALPackage.MsgRecAction(this._onAddRewardList));
             global::ALPackage.ALMsgSys.RegisterMsg(global::HotfixMsgType.Intimacy_Remove_Reward_List, new global::ALPackage.MsgRecAction(this._onRemoveRewardList));
@@ -151,6 +153,8 @@ namespace FENTEDOR.Hotfix
             // _onShowWnd.
             global::WinMsg.UnregisterMsg(global::WinMsgType.ACTIVITY_SOURCE_CHG, new global::BroadcastCallBack(this._onSourceChg));
             global::WinMsg.UnregisterMsg(global::WinMsgType.CONSORT_INTIMACY_CHG, new global::BroadcastCallBack(this._onIntimacyChg));
+            global::WinMsg.UnregisterMsg(global::WinMsgType.BAG_ADD, new global::BroadcastCallBack(this._onBagItemChg));
+            global::WinMsg.UnregisterMsg(global::WinMsgType.BAG_CHANGE, new global::BroadcastCallBack(this._onBagItemChg));
             global::ALPackage.ALMsgSys.UnregisterMsg(global::HotfixMsgType.Intimacy_Remove_Bracelete, new global::ALPackage.MsgRecAction(this._onRemoveBracelete));
             global::ALPackage.ALMsgSys.UnregisterMsg(global::HotfixMsgType.Intimacy_Add_Reward_List, new global::ALPackage.MsgRecAction(this._onAddRewardList));
             global::ALPackage.ALMsgSys.UnregisterMsg(global::HotfixMsgType.Intimacy_Remove_Reward_List, new global::ALPackage.MsgRecAction(this._onRemoveRewardList));
