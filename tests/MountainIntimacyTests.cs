@@ -119,6 +119,9 @@ namespace Hotfix.Tests
             open<GUIWndMountainSacrifice>(MOUNTAIN, "win_mountain_sacrifice", null, _wnd =>
             {
                 Assert.Equal("3/3", _wnd.txt_totem_num.text);
+                setItem(2201, 4);
+                Assert.Equal("5/3", _wnd.txt_totem_num.text);
+                setItem(2201, 2);
                 Assert.Equal(13, Assert.Single(sent<GC2GS_200_004_ReqSacrifyPole>(() => ALUGUICommon.click(_wnd.btn_manigan))).getPloeId());
                 Assert.Equal(2201, Assert.Single(sent<GC2GS_200_006_ReqSacrifyTotem>(() => ALUGUICommon.click(_wnd.btn_totem))).getTotemId());
                 Assert.Single(sent<GC2GS_200_005_ReqTakeGifts>(() => ALUGUICommon.click(_wnd.btn_reward)));

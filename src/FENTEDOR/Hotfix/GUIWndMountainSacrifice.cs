@@ -65,6 +65,8 @@ namespace FENTEDOR.Hotfix
             ALMsgSys.RegisterMsg(HotfixMsgType.Mountain_Gif_upd, _onRewardList);
             ALMsgSys.RegisterMsg(HotfixMsgType.Mountain_Dispatch_Hero_update, _onUpdDispatchHero);
             WinMsg.RegisterMsg(WinMsgType.tribePoplutionChg, _onPopulationChg);
+            WinMsg.RegisterMsg(WinMsgType.BAG_ADD_ITEMS, _onBagItemChg);
+            WinMsg.RegisterMsg(WinMsgType.BAG_UPDATE_ITEMS, _onBagItemChg);
             // The activity info popup is queued only on the first entry, and not at all during the
             // tutorial; the flag is cleared even when the tutorial skips the popup.
             if (HotfixData.instance.isFirstEnterMountain)
@@ -100,6 +102,8 @@ namespace FENTEDOR.Hotfix
             ALMsgSys.UnregisterMsg(HotfixMsgType.Mountain_Gif_upd, _onRewardList);
             ALMsgSys.UnregisterMsg(HotfixMsgType.Mountain_Dispatch_Hero_update, _onUpdDispatchHero);
             WinMsg.UnregisterMsg(WinMsgType.tribePoplutionChg, _onPopulationChg);
+            WinMsg.UnregisterMsg(WinMsgType.BAG_ADD_ITEMS, _onBagItemChg);
+            WinMsg.UnregisterMsg(WinMsgType.BAG_UPDATE_ITEMS, _onBagItemChg);
             _m_NowShowTotem = null;
             _m_sfxObjLow?.discard();
             _m_sfxObjLow = null;
@@ -205,9 +209,6 @@ namespace FENTEDOR.Hotfix
             GUIAddSceneGainTips.instance.showTip(tribeRef.spt_icon, info.tribeName, curDecadePopulation - preDecadePopulation);
         }
 
-        /// <summary>
-        /// Not registered in _onShowWnd, so nothing in this window calls it.
-        /// </summary>
         private void _onBagItemChg(params object[] _objects)
         {
             _refreshTotemCount();
